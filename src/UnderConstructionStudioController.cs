@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Whenever this object wakes or is enabled, puts the construction panel back up if a studio
+/// purchase was saved before the build finished.
+/// </summary>
+public class UnderConstructionStudioController : MonoBehaviour
+{
+
+    public GameObject[] Studios;
+    public GameObject UnderConstructionStudios;
+    private void Awake()
+    {
+        ControlUndeConstructionStudios();
+    }
+    private void OnEnable()
+    {
+        ControlUndeConstructionStudios();
+    }
+    public void ControlUndeConstructionStudios()
+    {
+        // The saved flag is the string "true"; any other value, or no key, counts as not bought.
+        if (PlayerPrefs.GetString("BoughtNewStudio") == "true")
+        {
+            DialoguePopup.ConstructionOfNewStudio = true;
+            UnderConstructionStudios.SetActive(true);
+            BuyStudio.BoughtNewStudio = true;
+        }
+    }
+}
