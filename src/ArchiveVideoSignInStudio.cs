@@ -1,5 +1,5 @@
 using FMODUnity;
-using NewDragAndDrop;
+using static NewDragAndDrop;
 using UnityEngine;
 using UnityEngine.Events;
 using static OpenCloseArchive;

@@ -1,11 +1,8 @@
 using FMODUnity;
-using Sirenix.OdinInspector;
 using System;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 
 public class BusyStudioController : MonoBehaviour
 {

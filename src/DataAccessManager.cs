@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System;
-using Newtonsoft.Json.Bson;
 using UnityEngine;
 
 /// <summary>

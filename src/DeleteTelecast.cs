@@ -1,4 +1,3 @@
-using Excel;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

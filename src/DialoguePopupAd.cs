@@ -1,5 +1,5 @@
 using UnityEngine;
-using DialoguePopup;
+using static DialoguePopup;
 using UnityEngine.UI;
 
 public class DialoguePopupAd : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ChartboostSDK;
 using PlayFab;
 using PlayFab.ClientModels;
 using PlayFab.ServerModels;

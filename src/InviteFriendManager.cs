@@ -1,4 +1,3 @@
-using ChartboostSDK;
 using PlayFab;
 using PlayFab.ClientModels;
 using System;

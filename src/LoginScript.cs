@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
-using UnityPersianSupport;
 using System.Collections.Generic;
 
 public class LoginScript : MonoBehaviour {

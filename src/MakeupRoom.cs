@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using ChancyPack;
+using static ChancyPack;
 
 /// <summary>
 /// Screen that lists every animation element in four tabs and previews the selected one on the

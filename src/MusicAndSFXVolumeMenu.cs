@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Submodules.Scripts.AnalyticsSystem;
 using FMOD.Studio;
 
 /// <summary>

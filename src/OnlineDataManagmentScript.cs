@@ -6,7 +6,7 @@ using PlayFab;
 using PlayFab.ClientModels;
 using Newtonsoft.Json;
 using System.Linq;
-using SetChannelLogoAndName;
+using static SetChannelLogoAndName;
 
 public class OnlineDataManagmentScript : MonoBehaviour {
 

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Xml.Serialization;
 using UnityEngine.UI;
-using SimpleFileBrowser;
 using FMODUnity;
-using FMOD;
 using FMOD.Studio;
 
 public class PlaySharedAnimation : MonoBehaviour

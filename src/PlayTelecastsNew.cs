@@ -1,8 +1,5 @@
-using Main;
-using Extentions;
 using UnityEngine.UI;
 using UnityEngine;
-using DRM;
 
 public class PlayTelecastsNew : MonoBehaviour
 {    

@@ -14,6 +14,7 @@ using FMODUnity;
 public class QuestsController : MonoBehaviour {
 
     public static QuestsController Instance;
+    public enum SpecialQuest { BuyArchiveSlot = 9 }
 
     #region Props
     [Header("Design Props:")]

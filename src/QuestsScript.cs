@@ -1,5 +1,4 @@
 using System;
-using Main;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using FMODUnity;
-using FMOD;
 
 public class Studio : MonoBehaviour
 {

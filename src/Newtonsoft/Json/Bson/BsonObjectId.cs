@@ -15,7 +15,7 @@ namespace Newtonsoft.Json.Bson
         /// </summary>
         public BsonObjectId(byte[] value)
         {
-            Newtonsoft.Json.Utilities.ValidationUtils.ArgumentNotNull(value, "value");
+            if (value == null) throw new System.ArgumentNullException("value");
 
             if (value.Length != 12)
             {

@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds the game state. Almost everything is static and read as DataHandler.X; the scene objects
+/// (texts, icons, sprites, sheets) are Inspector fields reached through DataHandlerScript.
+/// Loading the state from PlayerPrefs and saving it on quit are not done here yet: the statics
+/// start at the defaults below, and only the Add/Decreasing calls save what they change.
+/// </summary>
+public class DataHandler : MonoBehaviour
+{
+    public static DataHandler DataHandlerScript;
+
+    /// <summary>
+    /// The audio of one animation action; its event path is passed to RuntimeManager.CreateInstance.
+    /// </summary>
+    [System.Serializable]
+    public struct AnimationActionAudio_struct
+    {
+        [FMODUnity.EventRef]
+        public string MainAudioClip_EventRef;
+    }
+
+    #region Static state
+    // ---------------------Currencies and progress-----------------------
+    public static int Coins = 0;
+    public static int Gems = 0;
+    /// <summary>
+    /// XP gathered towards the next level; it goes back down by the cost of each level gained.
+    /// TotalEarnedXP keeps the lifetime sum.
+    /// </summary>
+    public static int XP = 0;
+    public static int Level = 1;
+    public static int Fans = 0;
+    public static int FanLevel = 1;
+    public static int FamePoint = 0;
+    public static string ChannelName = string.Empty;
+    public static string RealWordPriceCurrency = "Toman";
+
+    public static Text CoinsText;
+    public static Text GemsText;
+    public static ParticleSystem CoinsParticleSystem;
+    public static ParticleSystem GemsParticleSystem;
+
+    // ---------------------Time-----------------------
+    /// <summary>
+    /// The server clock. It starts at the device clock and runs on with game time (see Update).
+    /// </summary>
+    public static DateTime TimeFromServer = DateTime.Now;
+    /// <summary>
+    /// Time of the last exit; it starts equal to TimeFromServer so the time away is zero.
+    /// </summary>
+    public static DateTime exitTime = TimeFromServer;
+    public static TimeSpan IntervalTimespan = TimeSpan.Zero;
+    public static int time_hour = 0;
+    public static float time_min = 0f;
+    public static int time_day = 1;
+    public static int time_mounth = 1;
+    public static int time_year = 1;
+    /// <summary>
+    /// In-game minutes per real second.
+    /// </summary>
+    public static float timeConvertor = 1f;
+    public static bool DayIsDone;
+    public static bool GameIsPaused;
+    public static int TotalInGamePassedDays = 0;
+
+    // ---------------------Schedule and archive-----------------------
+    public static Dictionary<Category.CategoryName, Category> Categories = new Dictionary<Category.CategoryName, Category>();
+    public static List<Telecast> archives = new List<Telecast>();
+    public static int archieveCap = 6;
+    public static List<Telecast> yesterday_schedule = new List<Telecast>();
+    public static List<Telecast> today_schedule = new List<Telecast>();
+    public static List<Telecast> tomorrow_schedule = new List<Telecast>();
+    public static List<GameObject> yesterday_GameObjects = new List<GameObject>();
+    public static List<GameObject> today_GameObjects = new List<GameObject>();
+    public static List<GameObject> tomorrow_GameObjects = new List<GameObject>();
+    /// <summary>
+    /// The bookable hours of a day, from AvailableHours_Start up to (not including) AvailableHours_End.
+    /// </summary>
+    public static int AvailableHours_Start = 0;
+    public static int AvailableHours_End = 24;
+    public static int NewSlotPrice = 0;
+    public static int LastTelecastIndexBeforeExit = 0;
+
+    // ---------------------Shop items-----------------------
+    public static BoosterItem[] BoosterItems = new BoosterItem[0];
+    public static InvestmentItem[] InvestmentItems = new InvestmentItem[0];
+    public static Equipment[] EquipmentItems = new Equipment[0];
+    public static int DailyIncomeInvestment = 0;
+    public static int NumberOfWatchedAds = 0;
+    /// <summary>
+    /// 0 until an ad boosts the claims; DialoguePopup then steps it through the boost amounts.
+    /// </summary>
+    public static float AdsForClaimCoinFactor = 0f;
+    public static float AdsForClaimXPFactor = 1f;
+    public static float AdsForClaimFanFactor = 1f;
+
+    // ---------------------Animation elements-----------------------
+    public static ActionElement[] AnimationElements_Action = new ActionElement[0];
+    public static StarElement[] AnimationElements_Star = new StarElement[0];
+    public static ToolElement[] AnimationElements_Tool = new ToolElement[0];
+    public static BackGroundElement[] AnimationElement_BackG = new BackGroundElement[0];
+
+    // ---------------------Shared animation-----------------------
+    public static AnimationAE SharedAnimation = null;
+    public static int SharedAnimation_Likes = 0;
+    public static int SharedAnimation_Dislikes = 0;
+
+    // ---------------------Statistics-----------------------
+    public static int TotalBroadcastedTeles;
+    public static int TotalBroadcastedNEWS;
+    public static int TotalBroadcastedCooking;
+    public static int TotalBroadcastedCartoon;
+    public static int TotalBroadcastedSport;
+    public static int TotalBroadcastedMusic;
+    public static int TotalBroadcastedGameShow;
+    public static int TotalBroadcastedCommercial;
+    public static int TotalMadeTeles;
+    public static int TotalMadeNEWS;
+    public static int TotalMadeCooking;
+    public static int TotalMadeCartoon;
+    public static int TotalMadeSport;
+    public static int TotalMadeMusic;
+    public static int TotalMadeGameShow;
+    public static int TotalTakenCommercial;
+    public static float AverageTeleStar;
+    public static float TotalTeleStars;
+    public static float averageOfAverages;
+    public static int TotalGainedCoins;
+    public static int TotalGainedGems;
+    public static int TotalEarnedXP;
+    public static int TotalEarnedFans;
+    public static int MaxTeleFans;
+    public static int MaxTeleCoins;
+    public static int MaxGainedViewNEWS;
+    public static int MaxGainedViewCooking;
+    public static int MaxGainedViewCartoon;
+    public static int MaxGainedViewSport;
+    public static int MaxGainedViewMusic;
+    public static int MaxGainedViewGameShow;
+    public static int MaxGainedViewCommercial;
+    public static int TotalComments;
+    public static int TotalDoneQuests;
+    public static int TotalGainedLikes;
+    public static int TotalGivenLikes;
+    /// <summary>
+    /// Best rank reached; lower is better, so it starts at the worst possible rank.
+    /// </summary>
+    public static int MaxReachedRanked = int.MaxValue;
+    public static int TotalAgencyBought;
+    #endregion
+
+    #region Scene objects
+    [Header("Header UI:")]
+    public Text Coins_txt;
+    public Text Gems_txt;
+    public ParticleSystem CoinsParticle;
+    public ParticleSystem GemsParticle;
+    public Image ChannelLogo_img;
+    public PersianText ChannelName_txt;
+
+    [Header("No money popup:")]
+    public GameObject NoMoneyPopup;
+    public Text NoMoneyPrice_txt;
+    public Image NoMoneyCurrency_img;
+    public Sprite CoinSprite;
+    public Sprite GemSprite;
+
+    [Header("New icons:")]
+    public GameObject NewIcon_Quests;
+    public GameObject NewIcon_LivePage;
+    public GameObject NewIcon_Studio;
+    public GameObject NewIcon_MakeupRome;
+    public GameObject NewIcon_MakeupRome_Actions;
+    public GameObject NewIcon_MakeupRome_Backgrounds;
+    public GameObject NewIcon_MakeupRome_Starts;
+    public GameObject NewIcon_MakeupRome_Tools;
+    public GameObject NewIcon_LogoInHeader;
+    public GameObject NewIcon_LogoInProfileInfo;
+    public GameObject NewIcon_Controls;
+    public GameObject NewIcon_Investments;
+    public GameObject NewIcon_Boosters;
+    public GameObject NewIcon_Equipments;
+    public GameObject NewIcon_FFControls;
+
+    [Header("Animation assets:")]
+    public AnimationClip[] AnimationAction_clips;
+    public AnimationClip[] AnimationAction_TitlesCredits_clips;
+    public Sprite[] AnimationBackG_spt;
+    public Sprite AnimationBackGWhite_spt;
+    public Color[] AnimationBGTitle_clr;
+    public Sprite[] AnimationStars_spt;
+    public Sprite[] AnimationTools_spt;
+    public Sprite PleaseUpdate_spt;
+
+    [Header("Sheets:")]
+    public AchievementsExcel ExcelOfAchievements;
+
+    /// <summary>
+    /// Percentage of the fans of a claimed telecast that are really gained.
+    /// </summary>
+    [Header("Design vars:")]
+    public int FanBalancePercentage = 100;
+    /// <summary>
+    /// Skips ads and real-money purchases in development builds. Stays false.
+    /// </summary>
+    public bool DisableSelectedFeaturesForDevelopmentBuild = false;
+
+    [Header("SFXs:")]
+    [FMODUnity.EventRef]
+    public string CoinGainingSFX_EventRef;
+    [FMODUnity.EventRef]
+    public string GemGainingSFX_EventRef;
+    [FMODUnity.EventRef]
+    public string FamePointGainingSFX_EventRef;
+    #endregion
+
+    void Awake()
+    {
+        DataHandlerScript = this;
+        // The statics are what the other scripts use; the Inspector can only set instance fields.
+        CoinsText = Coins_txt;
+        GemsText = Gems_txt;
+        CoinsParticleSystem = CoinsParticle;
+        GemsParticleSystem = GemsParticle;
+        UpdateCurrencyTexts();
+    }
+
+    /// <summary>
+    /// The server clock runs on with game time, so countdowns measured against it advance.
+    /// </summary>
+    void Update()
+    {
+        TimeFromServer = TimeFromServer.AddSeconds(Time.deltaTime);
+    }
+
+    #region Currencies
+    /// <summary>
+    /// IsIncome marks coins earned by the channel itself (claims, comments, daily income and
+    /// rewards) as opposed to bought or awarded ones; only income counts in TotalGainedCoins.
+    /// </summary>
+    public static void AddCoins(int amount, bool IsIncome = false)
+    {
+        Coins += amount;
+        if (IsIncome)
+            TotalGainedCoins += amount;
+        PlayerPrefs.SetInt("Coins", Coins);
+        UpdateCurrencyTexts();
+    }
+
+    public static void AddGems(int amount)
+    {
+        Gems += amount;
+        TotalGainedGems += amount;
+        PlayerPrefs.SetInt("Gems", Gems);
+        UpdateCurrencyTexts();
+    }
+
+    /// <summary>
+    /// Callers check the balance first, so the balance does not go below zero.
+    /// </summary>
+    public static void DecreasingCoins(int amount)
+    {
+        Coins -= amount;
+        PlayerPrefs.SetInt("Coins", Coins);
+        UpdateCurrencyTexts();
+    }
+
+    public static void DecreasingGems(int amount)
+    {
+        Gems -= amount;
+        PlayerPrefs.SetInt("Gems", Gems);
+        UpdateCurrencyTexts();
+    }
+
+    public static void AddFamePoint(int amount)
+    {
+        FamePoint += amount;
+        PlayerPrefs.SetInt("FamePoint", FamePoint);
+    }
+
+    static void UpdateCurrencyTexts()
+    {
+        if (CoinsText != null)
+            CoinsText.text = Coins.ToString();
+        if (GemsText != null)
+            GemsText.text = Gems.ToString();
+    }
+
+    /// <summary>
+    /// Shows the shared "not enough money" popup with the missing amount; currency is 'c' for coins
+    /// and 'g' for gems.
+    /// </summary>
+    public void ActiveNoMoneyPopup(int amount, char currency)
+    {
+        NoMoneyPopup.SetActive(true);
+        NoMoneyPrice_txt.text = amount.ToString();
+        NoMoneyCurrency_img.sprite = currency == 'g' ? GemSprite : CoinSprite;
+    }
+    #endregion
+
+    #region Levels
+    /// <summary>
+    /// Adds XP and levels up while the XP covers the next level. The costs come from the
+    /// LevelUpVariables table the loading scene stores: going from level L to L + 1 costs
+    /// MaxFinalXP * (L / (MaxLevel - 1)) ^ XP_Power, so the last level costs MaxFinalXP. Each
+    /// new level also pays a coin and a gem reward that grows from Min..._LU to Max..._LU with
+    /// RewardsPower. Without the table no level is gained.
+    /// </summary>
+    public static void AddXP(int amount)
+    {
+        XP += amount;
+        TotalEarnedXP += amount;
+
+        int maxLevel = (int)ReadVariable("MaxLevel");
+        float maxFinalXP = ReadVariable("MaxFinalXP");
+        float xpPower = ReadVariable("XP_Power");
+        while (maxLevel > 1 && Level < maxLevel)
+        {
+            int cost = (int)Mathf.Ceil(maxFinalXP * Mathf.Pow((float)Level / (maxLevel - 1), xpPower));
+            if (cost <= 0 || XP < cost)
+                break;
+            XP -= cost;
+            Level++;
+            LevelUpRewards(maxLevel);
+            if (SendAnalytics.Instance != null)
+                SendAnalytics.Instance.LevelUped(Level);
+        }
+        PlayerPrefs.SetInt("Xp", XP);
+        PlayerPrefs.SetInt("Level", Level);
+    }
+
+    static void LevelUpRewards(int maxLevel)
+    {
+        float progress = Mathf.Pow((float)(Level - 1) / (maxLevel - 1), ReadVariable("RewardsPower"));
+        int coins = Mathf.FloorToInt(0.5f + Mathf.Lerp(ReadVariable("MinCoinReward_LU"), ReadVariable("MaxCoinReward_LU"), progress));
+        int gems = Mathf.FloorToInt(0.5f + Mathf.Lerp(ReadVariable("MinGemReward_LU"), ReadVariable("MaxGemReward_LU"), progress));
+        if (coins > 0)
+            AddCoins(coins, false);
+        if (gems > 0)
+            AddGems(gems);
+    }
+
+    /// <summary>
+    /// Fans can also go down. Only gains count in TotalEarnedFans. The fan level is the highest L
+    /// whose threshold MaxFinalFan * ((L - 1) / (MaxFanLevel - 1)) ^ Fan_Power the fans reach.
+    /// </summary>
+    public static void AddFan(int amount)
+    {
+        Fans += amount;
+        if (amount > 0)
+            TotalEarnedFans += amount;
+
+        int maxFanLevel = (int)ReadVariable("MaxFanLevel");
+        float maxFinalFan = ReadVariable("MaxFinalFan");
+        float fanPower = ReadVariable("Fan_Power");
+        if (maxFanLevel > 1 && maxFinalFan > 0)
+        {
+            int fanLevel = 1;
+            while (fanLevel < maxFanLevel && Fans >= maxFinalFan * Mathf.Pow((float)fanLevel / (maxFanLevel - 1), fanPower))
+                fanLevel++;
+            FanLevel = fanLevel;
+        }
+        PlayerPrefs.SetInt("Fans", Fans);
+        PlayerPrefs.SetInt("FanLevel", FanLevel);
+    }
+
+    /// <summary>
+    /// A number stored by the loading scene; a missing key, or one stored as null, reads as 0.
+    /// </summary>
+    static float ReadVariable(string key)
+    {
+        return DataAccessManager.Deserialize<float?>(key) ?? 0f;
+    }
+    #endregion
+
+    #region SFX
+    public static void PlayCoinGainingSFX()
+    {
+        FMODUnity.RuntimeManager.PlayOneShot(DataHandlerScript.CoinGainingSFX_EventRef);
+    }
+
+    public static void PlayGemGainingSFX()
+    {
+        FMODUnity.RuntimeManager.PlayOneShot(DataHandlerScript.GemGainingSFX_EventRef);
+    }
+
+    public static void PlayFamePointGainingSFX()
+    {
+        FMODUnity.RuntimeManager.PlayOneShot(DataHandlerScript.FamePointGainingSFX_EventRef);
+    }
+    #endregion
+}
