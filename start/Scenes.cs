@@ -31,19 +31,136 @@ public static class Scenes
         {
             new Part(typeof(ClientScript)) { Inactive = new[] { "SecondPage", "ErrorPage", "InternetErrorPage", "ForgotMailSucess" } },
         },
-        ["Loading Scene"] = new Part[0],
+        ["Loading Scene"] = new[]
+        {
+            new Part(typeof(GetInfoFromServer)) { Inactive = new[] { "ConnectionError", "DataPopUp", "ForcePopUp" } },
+            new Part(typeof(ChangeLoadingTexts))
+            {
+                Values = { ["languageFiles"] = (Func<object>)(() => new List<TextAsset> { Lang("English") }), ["currentLanguageID"] = 1 },
+            },
+        },
         ["Main Scene"] = new[]
         {
             new Part(typeof(LogoutScript)),
+            new Part(typeof(AchivementsInUI)),
+            new Part(typeof(AddLikesToServer)),
+            new Part(typeof(AgencyPage)),
+            new Part(typeof(AnimationEditor)),
+            new Part(typeof(AnimationMuter)),
+            new Part(typeof(AnimationSfxController)),
+            new Part(typeof(Archive)),
+            new Part(typeof(ArchiveVideoSignInStudio)),
+            new Part(typeof(AvailableHoursHandler)),
+            new Part(typeof(BoostersControl)),
+            new Part(typeof(BoostersHandler)),
+            new Part(typeof(BusyStudioController)),
+            new Part(typeof(BusySudio)),
+            new Part(typeof(BuyCoinAndGem)),
+            new Part(typeof(BuyEquipmentBtn)),
+            new Part(typeof(BuyFastForwardEquip)),
+            new Part(typeof(BuyStudio)),
+            new Part(typeof(CategorizedColoredSlots)),
+            new Part(typeof(ChancyPack)),
+            new Part(typeof(ChangeAnimationFrame)),
+            new Part(typeof(ChannelLogo)),
+            new Part(typeof(CheatCodes)),
+            new Part(typeof(CoinBehaviour)),
+            new Part(typeof(CoinsParentBehaviour)),
+            new Part(typeof(CommentBTN)),
+            new Part(typeof(CommentNotifyIcon)),
+            new Part(typeof(Comments)),
+            new Part(typeof(CommercialSugestion)),
+            new Part(typeof(ControlsLevelManager)),
+            new Part(typeof(CreateTelePagesBtns)),
+            new Part(typeof(CreditsScrolling)),
+            new Part(typeof(DailyQuest)),
+            new Part(typeof(DailyReward)),
+            new Part(typeof(DarkRoomSwitch)),
+            new Part(typeof(DataHandler)),
+            new Part(typeof(DeactiveNewIcon)),
+            new Part(typeof(DeleteTelecast)),
+            new Part(typeof(DialoguePopup)),
+            new Part(typeof(DialoguePopupAd)),
+            new Part(typeof(EachStudioStat)),
+            new Part(typeof(FastForward)),
+            new Part(typeof(FirstInitial)),
+            new Part(typeof(FirstTimeTutorialOtherPages)),
+            new Part(typeof(FriendListButtonsController)),
+            new Part(typeof(FriendsScript)),
+            new Part(typeof(GetPlayersIDList)),
+            new Part(typeof(GiveFirstRewardInChancyPack)),
+            new Part(typeof(InGameLoadingTimeOut)),
+            new Part(typeof(InternetConnectionTest)),
+            new Part(typeof(InvestmentsControl)),
+            new Part(typeof(InviteFriendManager)),
+            new Part(typeof(LivePageInitializer)),
+            new Part(typeof(ChangeLoadingTexts)),
+            new Part(typeof(LocalizationManager)),
+            new Part(typeof(MakeupRoom)),
+            new Part(typeof(MusicAndSFXVolumeMenu)),
+            new Part(typeof(MusicController)),
+            new Part(typeof(NewDragAndDrop)),
+            new Part(typeof(NewShift)),
+            new Part(typeof(NewsPopup)),
+            new Part(typeof(NumberOfStudiosController)),
+            new Part(typeof(OfflineNotification)),
+            new Part(typeof(OnlineDataManagmentScript)),
+            new Part(typeof(OpenCloseArchive)),
+            new Part(typeof(OpenCloseExtrabtn)),
+            new Part(typeof(PlayAnimation)),
+            new Part(typeof(PlayAnimationInfo)),
+            new Part(typeof(PlayFriendSharedAnimation)),
+            new Part(typeof(PlayGifAnimation)),
+            new Part(typeof(PlaySharedAnimation)),
+            new Part(typeof(PlayTelecast)),
+            new Part(typeof(QuestsController)),
+            new Part(typeof(QuestPrefabVarHolder)),
+            new Part(typeof(Ranking)),
+            new Part(typeof(ReadyToArchiveStudio)),
+            new Part(typeof(Record)),
+            new Part(typeof(ResetTextForInputField)),
+            new Part(typeof(DeleteSaved)),
+            new Part(typeof(SaveControls)),
+            new Part(typeof(SaveList)),
+            new Part(typeof(ScrollbarReset)),
+            new Part(typeof(SelectEquipment)),
+            new Part(typeof(SendAnalytics)),
+            new Part(typeof(SetChannelLogoAndName)),
+            new Part(typeof(SetStatistictsToServer)),
+            new Part(typeof(SettingsButtons)),
+            new Part(typeof(ShareAnimationToServer)),
+            new Part(typeof(ShareVoteAnimation)),
+            new Part(typeof(ShopAnimationManager)),
+            new Part(typeof(ShopDeactivationController)),
+            new Part(typeof(Slot)),
+            new Part(typeof(StatisticsScript)),
+            new Part(typeof(Studio)),
+            new Part(typeof(StudioEntryController)),
+            new Part(typeof(TapsellInitilization)),
+            new Part(typeof(TelecastBackAndColorSet)),
+            new Part(typeof(TelecastInfoController)),
+            new Part(typeof(TimeManager)),
+            new Part(typeof(ToggleColor)),
+            new Part(typeof(ToggleOptions)),
+            new Part(typeof(TogglePages)),
+            new Part(typeof(ToggleSprites)),
+            new Part(typeof(Tutorial)),
+            new Part(typeof(UnderConstructionStudio)),
+            new Part(typeof(UnderConstructionStudioController)),
+            new Part(typeof(graph)),
+            new Part(typeof(toggleCupsDescription)),
         },
     };
 
     /// <summary>The folder of the files the game ships (data/), beside the executable.</summary>
     public static string DataFolder { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); } }
 
+    static List<Component> sceneComponents = new List<Component>();
+
     public static void Load(string name)
     {
         Engine.SceneName = name;
+        Engine.Wiring = c => Wire(c, new Part(c.GetType()), sceneComponents, c.transform);
         var built = new List<GameObject>();
         var parts = new List<KeyValuePair<Component, Part>>();
         Engine.Suspend();
@@ -56,7 +173,8 @@ public static class Scenes
             parts.Add(new KeyValuePair<Component, Part>(go.AddComponent(part.Type), part));
             built.Add(go);
         }
-        foreach (var p in parts) Wire(p.Key, p.Value, parts.Select(x => x.Key).ToList(), content.transform);
+        sceneComponents = parts.Select(x => x.Key).ToList();
+        foreach (var p in parts) Wire(p.Key, p.Value, sceneComponents, content.transform);
         built.Add(content);
         built.AddRange(content.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         Engine.Resume(built.Distinct());
@@ -131,6 +249,19 @@ public static class Scenes
     public static TextAsset Lang(string language)
     {
         return new TextAsset(File.ReadAllText(Path.Combine(DataFolder, "lang", language + ".xml"))) { name = language };
+    }
+
+    /// <summary>A prefab asset holding these game components, each wired with placeholders of its own.</summary>
+    public static Func<object> Prefab(string name, params Type[] components)
+    {
+        return () =>
+        {
+            var go = new GameObject(name);
+            Engine.SetPlaceholder(go, true);
+            Engine.MakeAsset(go);
+            foreach (var t in components) Wire(go.AddComponent(t), new Part(t), new List<Component>(), go.transform);
+            return go;
+        };
     }
 
     static object Resolve(object given, Type t)

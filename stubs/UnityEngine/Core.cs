@@ -41,6 +41,8 @@ namespace UnityEngine
         internal bool keep;
         /// <summary>Stands for scene content that is not written: GetChild and GetComponent create what is asked.</summary>
         internal bool placeholder;
+        /// <summary>A prefab: an asset, not in the scene; Instantiate makes live copies of it.</summary>
+        internal bool asset;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -56,7 +58,7 @@ namespace UnityEngine
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy
         {
-            get { return activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelfValue && !destroyed && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
@@ -72,7 +74,7 @@ namespace UnityEngine
         {
             foreach (var c in components) if (c is T t && !c.destroyed) return t;
             if (placeholder && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
-                return (T)(object)AddComponent(typeof(T));
+                return (T)(object)Engine.CreateOnDemand(this, typeof(T));
             return default(T);
         }
         public Component GetComponent(Type type)

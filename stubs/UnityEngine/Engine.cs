@@ -45,7 +45,10 @@ namespace UnityEngine.StandIn
 
         public static void Log(string message) { Console.WriteLine(message); }
         public static void Post(Action action) { posted.Add(action); }
-        public static IEnumerable<GameObject> Objects() { return objects.Where(o => !o.destroyed).ToList(); }
+        /// <summary>Set by the start: wires a game component that a placeholder creates on demand, as the scene would.</summary>
+        public static Action<Component> Wiring;
+
+        public static IEnumerable<GameObject> Objects() { return objects.Where(o => !o.destroyed && !o.transform.root.gameObject.asset).ToList(); }
         public static IEnumerable<GameObject> Roots() { return Objects().Where(o => o.transform.parent == null); }
         public static T Find<T>() where T : Component
         {
@@ -78,6 +81,16 @@ namespace UnityEngine.StandIn
             return go;
         }
         public static bool IsPlaceholder(GameObject go) { return go.placeholder; }
+        public static void MakeAsset(GameObject go) { go.asset = true; }
+        internal static Component CreateOnDemand(GameObject go, Type type)
+        {
+            Suspend();
+            var c = go.AddComponent(type);
+            if (type.Namespace == null || !type.Namespace.StartsWith("UnityEngine")) Wiring?.Invoke(c);
+            suspended--;
+            Added(c);
+            return c;
+        }
         public static void SetPlaceholder(GameObject go, bool value) { go.placeholder = value; }
 
         // ---- lifecycle ----
@@ -278,6 +291,7 @@ namespace UnityEngine.StandIn
                 PendingScene = null;
                 foreach (var go in Roots().Where(go => !go.keep).ToList()) DestroyNow(go);
                 SceneName = name;
+                Log("scene loaded: " + name);
                 SceneLoader?.Invoke(name);
             }
         }
@@ -322,6 +336,7 @@ namespace UnityEngine.StandIn
         static GameObject CopyObject(GameObject go, Transform parent, Dictionary<object, object> map)
         {
             var n = new GameObject(go.name) { tag = go.tag, activeSelfValue = go.activeSelfValue, placeholder = go.placeholder };
+            n.asset = false;
             map[go] = n;
             map[go.transform] = n.transform;
             var from = (RectTransform)go.transform;

@@ -18,7 +18,7 @@ public class LoginTests
     {
         string dir = Play.NewDataDir();
         string output = Play.Run(dir, Register + "show ClientScript.SecondPage\nscene\n");
-        Assert.Contains("scene: Loading Scene", output);
+        Assert.Contains("scene loaded: Loading Scene", output);
         Assert.Contains("alice.smith", File.ReadAllText(Path.Combine(dir, "playfab-server.json")));
     }
 
@@ -56,7 +56,7 @@ public class LoginTests
         string dir = Play.NewDataDir();
         Play.Run(dir, Register);
         File.Delete(Path.Combine(dir, "playerprefs.json"));
-        Assert.Contains("scene: Loading Scene", Play.Run(dir, SignIn("Secret123")));
+        Assert.Contains("scene loaded: Loading Scene", Play.Run(dir, SignIn("Secret123")));
     }
 
     [Fact]
@@ -75,7 +75,7 @@ public class LoginTests
     {
         string dir = Play.NewDataDir();
         File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"username\":{\"type\":\"string\",\"value\":\"\\\"alice.smith\\\"\"}}");
-        Assert.Contains("scene: Loading Scene", Play.Run(dir, "scene\n"));
+        Assert.Contains("scene loaded: Loading Scene", Play.Run(dir, "scene\n"));
         string offline = Play.Run(dir, "scene\nshow ClientScript.InternetErrorPUP\nshow ClientScript.InternetErrorPage\n", offline: true);
         Assert.Contains("scene: Login Scene", offline);
         Assert.Contains("\"NO Internet Connection!\"", offline);
@@ -98,6 +98,6 @@ public class LoginTests
     [Fact]
     public void PlayOfflineGoesToTheMainScene()
     {
-        Assert.Contains("scene: Main Scene", Play.Run(Play.NewDataDir(), "click ClientScript.GoOffline\nscene\n"));
+        Assert.Contains("scene loaded: Main Scene", Play.Run(Play.NewDataDir(), "click ClientScript.GoOffline\nscene\n"));
     }
 }
