@@ -126,10 +126,10 @@ namespace UnityEngine.StandIn
             }
         }
 
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
         static MethodInfo Method(Type type, string name, int args)
         {
-            string key = type.FullName + "." + name + "/" + args;
+            var key = Tuple.Create(type, name, args);
             if (methods.TryGetValue(key, out var m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -250,10 +250,10 @@ namespace UnityEngine.StandIn
             return Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
                 .Where(m => !m.destroyed && m.enabledValue && m.awoken && (!startedOnly || m.started)).ToList();
         }
-        static void Each(string message, bool startedOnly = true)
+        static void Each(List<MonoBehaviour> live, string message)
         {
-            foreach (var mb in Live(startedOnly))
-                if (!mb.destroyed && mb.isActiveAndEnabled) Send(mb, message);
+            foreach (var mb in live)
+                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, message);
         }
 
         /// <summary>Runs one frame of FrameTime simulated seconds.</summary>
@@ -266,10 +266,11 @@ namespace UnityEngine.StandIn
             {
                 try { a(); } catch (Exception e) { Report(e); }
             }
-            foreach (var mb in Live(false))
+            var live = Live(false);
+            foreach (var mb in live)
                 if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
-            Each("FixedUpdate");
-            Each("Update");
+            Each(live, "FixedUpdate");
+            Each(live, "Update");
             foreach (var i in invokes.Where(i => i.at <= Now + 1e-4f).OrderBy(i => i.at).ToList())
             {
                 if (!invokes.Contains(i)) continue;
@@ -279,7 +280,7 @@ namespace UnityEngine.StandIn
             }
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && (r.waitFor == null ? r.resumeAt <= Now + 1e-4f : r.waitFor.done)) Step(r);
-            Each("LateUpdate");
+            Each(live, "LateUpdate");
             foreach (var d in doomed.Where(d => d.Value <= Now + 1e-4f).ToList())
             {
                 doomed.Remove(d);
