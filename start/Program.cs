@@ -58,6 +58,7 @@ public static class Program
                 case "click": Click(words[1], rest); break;
                 case "type": Type(words[1], rest ?? ""); break;
                 case "toggle": Target<Toggle>(Resolve(words[1])).isOn = rest == "on"; break;
+                case "drag": Drag(Position(Resolve(words[1])), rest == "bottom" ? new Vector3(540, 100, 0) : Position(Resolve(rest))); break;
                 case "show": Console.WriteLine(words[1] + ": " + Describe(Resolve(words[1]))); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
@@ -83,6 +84,29 @@ public static class Program
         var ps = method.GetParameters();
         object[] values = ps.Length == 0 ? null : new[] { arg == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : Default(ps[0].ParameterType)) : Convert(arg, ps[0].ParameterType) };
         method.Invoke(method.IsStatic ? null : instance, values);
+    }
+
+    static Vector3 Position(object o)
+    {
+        return (o as GameObject ?? (o as Component)?.gameObject ?? throw new Exception("not an object")).transform.position;
+    }
+
+    /// <summary>Presses the mouse at one point, moves it over 10 frames and releases it at another.</summary>
+    static void Drag(Vector3 from, Vector3 to)
+    {
+        InputState.MousePosition = from;
+        InputState.MouseDown = InputState.MouseHeld = true;
+        Engine.Frame();
+        InputState.MouseDown = false;
+        for (int i = 1; i <= 10; i++)
+        {
+            InputState.MousePosition = from + (to - from) * (i / 10f);
+            Engine.Frame();
+        }
+        InputState.MouseHeld = false;
+        InputState.MouseUp = true;
+        Engine.Frame();
+        InputState.MouseUp = false;
     }
 
     static void Type(string target, string text)
