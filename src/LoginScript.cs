@@ -92,7 +92,7 @@ public class LoginScript : MonoBehaviour {
         }
 
 
-        if (checkMail && checkPass && checkRepeat) {
+        if (checkDsiplayName && checkMail && checkPass && checkRepeat) {
             RegisterPlayFabUser(_email, _password, _displayname);
         } else {
             ErrorPUP.GetComponent<Text>().text = errorMsg;

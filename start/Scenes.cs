@@ -42,6 +42,7 @@ public static class Scenes
         ["Main Scene"] = new[]
         {
             new Part(typeof(LogoutScript)),
+            new Part(typeof(LoginScript)) { Inactive = new[] { "ErrorPage" } },
             new Part(typeof(AchivementsInUI)),
             new Part(typeof(AddLikesToServer)),
             new Part(typeof(AgencyPage)),

@@ -42,6 +42,8 @@ namespace PlayFab.StandIn
     public class Store
     {
         public List<Account> Players = new List<Account>();
+        /// <summary>Title data set on the server (e.g. "Version"), over TitleData.json's values.</summary>
+        public Dictionary<string, string> TitleData = new Dictionary<string, string>();
 
         public static string FilePath { get { return Path.Combine(Engine.DataDir, "playfab-server.json"); } }
 
@@ -400,12 +402,13 @@ namespace PlayFab.StandIn
             }
         }
 
-        /// <summary>The title data's string values (e.g. "Version"); the tables are served by CloudScript.</summary>
+        /// <summary>The title data's string values (e.g. "Version"), the server file's over TitleData.json's; the tables are served by CloudScript.</summary>
         public static GetTitleDataResult GetTitleData(GetTitleDataRequest r)
         {
             var data = new Dictionary<string, string>();
             foreach (var p in TitleData.Properties())
                 if (p.Value.Type == JTokenType.String) data[p.Name] = (string)p.Value;
+            foreach (var p in Store.Load().TitleData) data[p.Key] = p.Value;
             return new GetTitleDataResult { Data = data };
         }
 
