@@ -128,6 +128,7 @@ public class AnimationEditor : MonoBehaviour
     {
         AnimationEditorScript = this;
         isEditingAnimation = false;
+        FindAvailableElements();
     }
 
     // Use this for initialization

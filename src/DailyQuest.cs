@@ -48,6 +48,10 @@ public class DailyQuest: MonoBehaviour {
     private int MaxGem;
     #endregion
 
+    void Awake() {
+        DailyQuestScript = this;
+    }
+
     void Start() {
         // The highest reward of each type is kept as the scale for the coin and gem animations.
         // Quests already claimed (IsActive false) show their done state.

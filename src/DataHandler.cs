@@ -6,8 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Holds the game state. Almost everything is static and read as DataHandler.X; the scene objects
 /// (texts, icons, sprites, sheets) are Inspector fields reached through DataHandlerScript.
-/// Loading the state from PlayerPrefs and saving it on quit are not done here yet: the statics
-/// start at the defaults below, and only the Add/Decreasing calls save what they change.
+/// Awake loads the state from the PlayerPrefs keys the loading scene and the cloud restore write.
 /// </summary>
 public class DataHandler : MonoBehaviour
 {
@@ -196,8 +195,19 @@ public class DataHandler : MonoBehaviour
     public Sprite[] AnimationTools_spt;
     public Sprite PleaseUpdate_spt;
 
+    public AnimationActionAudio_struct[] AnimationAction_audios;
+
     [Header("Sheets:")]
     public AchievementsExcel ExcelOfAchievements;
+    /// <summary>
+    /// The categories' balance; the tables the loading scene downloads ("News", "Cooking", ...)
+    /// replace these rows. Commercials come only from here.
+    /// </summary>
+    public CategorySheet CategoryExcel;
+    public AnimationActionsSheet AnimationActionsExcel;
+    public AnimationBackgroundsSheet AnimationBackgroundsExcel;
+    public AnimationStarsSheet AnimationStarsExcel;
+    public AnimationToolsSheet AnimationToolsExcel;
 
     /// <summary>
     /// Percentage of the fans of a claimed telecast that are really gained.
@@ -226,8 +236,97 @@ public class DataHandler : MonoBehaviour
         GemsText = Gems_txt;
         CoinsParticleSystem = CoinsParticle;
         GemsParticleSystem = GemsParticle;
+        LoadData();
         UpdateCurrencyTexts();
     }
+
+    #region Load
+    /// <summary>
+    /// Reads every value from its PlayerPrefs key, in the form its writers use. A first launch
+    /// (no "Coins" yet) starts from the first-time parameters the loading scene stored.
+    /// </summary>
+    void LoadData()
+    {
+        Coins = PlayerPrefs.HasKey("Coins") ? PlayerPrefs.GetInt("Coins") : DataAccessManager.Deserialize<int>("firstTimeCoins");
+        Gems = PlayerPrefs.HasKey("Gems") ? PlayerPrefs.GetInt("Gems") : DataAccessManager.Deserialize<int>("firstTimeGems");
+        Level = PlayerPrefs.HasKey("Level") ? PlayerPrefs.GetInt("Level") : DataAccessManager.Deserialize<int?>("firstTimeLevel") ?? Level;
+        FanLevel = PlayerPrefs.HasKey("FanLevel") ? PlayerPrefs.GetInt("FanLevel") : DataAccessManager.Deserialize<int?>("firstTimeFanLevel") ?? FanLevel;
+        Fans = PlayerPrefs.HasKey("Fans") ? PlayerPrefs.GetInt("Fans") : DataAccessManager.Deserialize<int>("firstTimeFan");
+        XP = PlayerPrefs.GetInt("Xp", XP);
+        FamePoint = PlayerPrefs.GetInt("FamePoint", FamePoint);
+        ChannelName = PlayerPrefs.GetString("ChannelName", ChannelName);
+        time_day = PlayerPrefs.GetInt("time_day", time_day);
+        time_mounth = PlayerPrefs.GetInt("time_mounth", time_mounth);
+        time_year = PlayerPrefs.GetInt("time_year", time_year);
+        TotalInGamePassedDays = PlayerPrefs.GetInt("TotalInGamePassedDays", TotalInGamePassedDays);
+        DailyIncomeInvestment = PlayerPrefs.GetInt("DailyIncomeInvestment", DailyIncomeInvestment);
+        archieveCap = PlayerPrefs.GetInt("ArchieveCap", archieveCap);
+        AvailableHours_Start = PlayerPrefs.GetInt("AvailableHoursStart", AvailableHours_Start);
+        AvailableHours_End = PlayerPrefs.GetInt("AvailableHoursEnd", AvailableHours_End);
+        NumberOfWatchedAds = PlayerPrefs.GetInt("NumberOfWatchedAds", NumberOfWatchedAds);
+        averageOfAverages = PlayerPrefs.GetFloat("AverageOfAverages", averageOfAverages);
+        if (PlayerPrefs.HasKey("TimeFromServer"))
+            TimeFromServer = DataAccessManager.Deserialize<DateTime>("TimeFromServer");
+        exitTime = PlayerPrefs.HasKey("exitTime") ? DataAccessManager.Deserialize<DateTime>("exitTime") : TimeFromServer;
+        if (PlayerPrefs.HasKey("timeConvertor"))
+            timeConvertor = DataAccessManager.Deserialize<float>("timeConvertor");
+
+        Categories = new Dictionary<Category.CategoryName, Category>();
+        foreach (CategorySheetData row in CategoryExcel.dataArray)
+        {
+            Category.CategoryName name = (Category.CategoryName)Enum.Parse(typeof(Category.CategoryName), row.Catagories, true);
+            Categories[name] = PlayerPrefs.HasKey(row.Catagories) ? DataAccessManager.Deserialize<Category>(row.Catagories)
+                : new Category(name, row.Baseview, row.Maxview, row.Maxincome, row.Maxfan, row.Baseaverageview, row.Basecost,
+                               row.Maxteleviewinstudio, row.Leveltounlock, row.Baseaverageview, 1);
+        }
+
+        AnimationElements_Action = new ActionElement[AnimationActionsExcel.dataArray.Length];
+        for (int i = 0; i < AnimationElements_Action.Length; i++)
+        {
+            AnimationActionsSheetData row = AnimationActionsExcel.dataArray[i];
+            AnimationElements_Action[i] = new ActionElement(i, row.Elementname, row.Requiredlevel, ElementCategory(row.Category), row.Price, row.Pricecurrency, null,
+                row.Actioninteger, AnimationAction_audios[i], AnimationAction_clips[i], IsBought("IsBought_Actions" + i, row.Price), AnimationElement.FindRarityType(row.Rarity));
+        }
+        AnimationElement_BackG = new BackGroundElement[AnimationBackgroundsExcel.dataArray.Length];
+        for (int i = 0; i < AnimationElement_BackG.Length; i++)
+        {
+            AnimationBackgroundsSheetData row = AnimationBackgroundsExcel.dataArray[i];
+            AnimationElement_BackG[i] = new BackGroundElement(i, row.Elementname, row.Requiredlevel, ElementCategory(row.Category), row.Price, row.Pricecurrency,
+                AnimationBackG_spt[i], IsBought("IsBought_BGs" + i, row.Price), AnimationElement.FindRarityType(row.Rarity));
+        }
+        AnimationElements_Star = new StarElement[AnimationStarsExcel.dataArray.Length];
+        for (int i = 0; i < AnimationElements_Star.Length; i++)
+        {
+            AnimationStarsSheetData row = AnimationStarsExcel.dataArray[i];
+            AnimationElements_Star[i] = new StarElement(i, row.Elementname, row.Requiredlevel, ElementCategory(row.Category), row.Price, row.Pricecurrency,
+                AnimationStars_spt[i], IsBought("IsBought_Stars" + i, row.Price), AnimationElement.FindRarityType(row.Rarity));
+        }
+        AnimationElements_Tool = new ToolElement[AnimationToolsExcel.dataArray.Length];
+        for (int i = 0; i < AnimationElements_Tool.Length; i++)
+        {
+            AnimationToolsSheetData row = AnimationToolsExcel.dataArray[i];
+            AnimationElements_Tool[i] = new ToolElement(i, row.Elementname, row.Requiredlevel, ElementCategory(row.Category), row.Price, row.Pricecurrency,
+                AnimationTools_spt[i], IsBought("IsBought_Tools" + i, row.Price), AnimationElement.FindRarityType(row.Rarity));
+        }
+    }
+
+    /// <summary>
+    /// An element's saved ownership; before anything is saved, the free ones are owned.
+    /// </summary>
+    static bool IsBought(string key, int price)
+    {
+        return PlayerPrefs.HasKey(key) ? DataAccessManager.Deserialize<bool>(key) : price == 0;
+    }
+
+    /// <summary>
+    /// The sheet names a category as the tables do ("News", "GameShow", ...); an empty cell is
+    /// "nothing".
+    /// </summary>
+    static Category.CategoryName ElementCategory(string name)
+    {
+        return string.IsNullOrEmpty(name) ? Category.CategoryName.nothing : (Category.CategoryName)Enum.Parse(typeof(Category.CategoryName), name, true);
+    }
+    #endregion
 
     /// <summary>
     /// The server clock runs on with game time, so countdowns measured against it advance.

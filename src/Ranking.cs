@@ -127,6 +127,12 @@ public class Ranking : MonoBehaviour
     List<ChancyPack.EachPackInfo> AllRankingRewardPacks = new List<ChancyPack.EachPackInfo>();
     bool CheckReset;
     bool GiveRewards;
+    private void Awake()
+    {
+        RankingScript = this;
+        // The saved rank; a new player starts at the entry rank.
+        _Rank = PlayerPrefs.GetInt("Rank", 10);
+    }
     private void Start()
     {
         // Always overwritten from stored data. The stored array must hold at least 10 values.

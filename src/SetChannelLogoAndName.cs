@@ -48,6 +48,14 @@ public class SetChannelLogoAndName : MonoBehaviour
     public static int IconToBuy;
     public static int TempLogo;
 
+    void Awake()
+    {
+        SetChannelLogoAndNameScript = this;
+        ChannelLogoIndex = PlayerPrefs.GetInt("ChannelLogoIndex");
+        if (PlayerPrefs.HasKey("BoughtIconsList"))
+            UnlockedLogosList = DataAccessManager.Deserialize<List<int>>("BoughtIconsList");
+    }
+
     void Start()
     {
         CommonList = ListOfCommonLogosIndex.ToList();

@@ -22,8 +22,47 @@ public static class Scenes
         public Dictionary<string, int> Lengths = new Dictionary<string, int>();
         /// <summary>Values set on fields; Sheet(...) and Lang(...) load a data file.</summary>
         public Dictionary<string, object> Values = new Dictionary<string, object>();
+        /// <summary>False for a page or popup that the scene keeps hidden until the player opens it.</summary>
+        public bool Active = true;
         public Part(Type type) { Type = type; }
     }
+
+    /// <summary>The telecast tiles of the schedules, and the archive's cards, which can also be deleted.</summary>
+    static readonly Func<object> ScheduleTile = Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController));
+    static readonly Func<object> ArchiveCard = Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast));
+
+    /// <summary>Objects the scene holds several of (one per studio, pooled coins), each with its game component;
+    /// a field names them with Group(name). Set gives object i its own values.</summary>
+    public class Many
+    {
+        public int Count;
+        public Part Part;
+        public Action<Component, int> Set = (c, i) => { };
+    }
+
+    public static readonly Dictionary<string, Many> Groups = new Dictionary<string, Many>
+    {
+        ["Studios"] = new Many { Count = 7, Part = new Part(typeof(EachStudioStat)) { Active = false }, Set = (c, i) => ((EachStudioStat)c).StudioNumber = i + 1 },
+        ["BusyStudios"] = new Many
+        {
+            Count = 7,
+            Part = new Part(typeof(BusySudio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["FinishedStudios"] = Group("FinishedStudios") } },
+            Set = (c, i) => { ((BusySudio)c).StudioNumber = i + 1; ((BusySudio)c).FinishedStudio = ((BusySudio)c).FinishedStudios[i]; },
+        },
+        ["FinishedStudios"] = new Many
+        {
+            Count = 7,
+            Part = new Part(typeof(ReadyToArchiveStudio))
+            {
+                Active = false,
+                Values = { ["Studios"] = Group("Studios"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard },
+            },
+            Set = (c, i) => ((ReadyToArchiveStudio)c).StudioNumber = i + 1,
+        },
+        ["Coins"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false }, Set = (c, i) => ((CoinBehaviour)c).IsCoin = true },
+        ["Gems"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false }, Set = (c, i) => ((CoinBehaviour)c).IsGem = true },
+        ["Fans"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false } },
+    };
 
     public static readonly Dictionary<string, Part[]> Table = new Dictionary<string, Part[]>
     {
@@ -41,113 +80,132 @@ public static class Scenes
         },
         ["Main Scene"] = new[]
         {
+            new Part(typeof(DataHandler))
+            {
+                Lengths = { ["AnimationAction_clips"] = 8, ["AnimationAction_audios"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
+            },
+            new Part(typeof(LocalizationManager))
+            {
+                Values = { ["languageFiles"] = (Func<object>)(() => new List<TextAsset> { Lang("English") }), ["currentLanguageID"] = 1 },
+            },
             new Part(typeof(LogoutScript)),
-            new Part(typeof(AchivementsInUI)),
+            new Part(typeof(AchivementsInUI)) { Active = false },
             new Part(typeof(AddLikesToServer)),
-            new Part(typeof(AgencyPage)),
+            new Part(typeof(AgencyPage))
+            {
+                Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
+                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard },
+            },
             new Part(typeof(AnimationEditor)),
             new Part(typeof(AnimationMuter)),
             new Part(typeof(AnimationSfxController)),
-            new Part(typeof(Archive)),
-            new Part(typeof(ArchiveVideoSignInStudio)),
+            new Part(typeof(Archive)) { Values = { ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
+            new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
-            new Part(typeof(BoostersControl)),
+            new Part(typeof(BoostersControl)) { Active = false },
             new Part(typeof(BoostersHandler)),
-            new Part(typeof(BusyStudioController)),
-            new Part(typeof(BusySudio)),
+            new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
             new Part(typeof(BuyCoinAndGem)),
-            new Part(typeof(BuyEquipmentBtn)),
-            new Part(typeof(BuyFastForwardEquip)),
-            new Part(typeof(BuyStudio)),
+            new Part(typeof(BuyEquipmentBtn)) { Active = false },
+            new Part(typeof(BuyFastForwardEquip)) { Active = false },
+            new Part(typeof(BuyStudio)) { Active = false },
             new Part(typeof(CategorizedColoredSlots)),
             new Part(typeof(ChancyPack)),
             new Part(typeof(ChangeAnimationFrame)),
-            new Part(typeof(ChannelLogo)),
             new Part(typeof(CheatCodes)),
-            new Part(typeof(CoinBehaviour)),
-            new Part(typeof(CoinsParentBehaviour)),
+            new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
             new Part(typeof(CommentBTN)),
             new Part(typeof(CommentNotifyIcon)),
-            new Part(typeof(Comments)),
-            new Part(typeof(CommercialSugestion)),
+            new Part(typeof(Comments))
+            {
+                Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
+            },
+            new Part(typeof(CommercialSugestion)) { Values = { ["CommercialGameObject"] = ArchiveCard } },
             new Part(typeof(ControlsLevelManager)),
             new Part(typeof(CreateTelePagesBtns)),
-            new Part(typeof(CreditsScrolling)),
+            new Part(typeof(CreditsScrolling)) { Active = false },
             new Part(typeof(DailyQuest)),
             new Part(typeof(DailyReward)),
             new Part(typeof(DarkRoomSwitch)),
-            new Part(typeof(DataHandler)),
             new Part(typeof(DeactiveNewIcon)),
-            new Part(typeof(DeleteTelecast)),
-            new Part(typeof(DialoguePopup)),
+            new Part(typeof(DialoguePopup))
+            {
+                Active = false,
+                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5 },
+            },
             new Part(typeof(DialoguePopupAd)),
-            new Part(typeof(EachStudioStat)),
             new Part(typeof(FastForward)),
             new Part(typeof(FirstInitial)),
             new Part(typeof(FirstTimeTutorialOtherPages)),
             new Part(typeof(FriendListButtonsController)),
-            new Part(typeof(FriendsScript)),
+            new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
             new Part(typeof(GetPlayersIDList)),
-            new Part(typeof(GiveFirstRewardInChancyPack)),
-            new Part(typeof(InGameLoadingTimeOut)),
+            new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
+            new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
-            new Part(typeof(InvestmentsControl)),
+            new Part(typeof(InvestmentsControl)) { Active = false },
             new Part(typeof(InviteFriendManager)),
             new Part(typeof(LivePageInitializer)),
-            new Part(typeof(ChangeLoadingTexts)),
-            new Part(typeof(LocalizationManager)),
             new Part(typeof(MakeupRoom)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            new Part(typeof(NewDragAndDrop)),
+            new Part(typeof(NewDragAndDrop)) { Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
             new Part(typeof(NewShift)),
             new Part(typeof(NewsPopup)),
-            new Part(typeof(NumberOfStudiosController)),
+            new Part(typeof(NumberOfStudiosController)) { Values = { ["AllStudios"] = Group("Studios"), ["NewStudioButton"] = ObjectOf(typeof(BuyStudio)) } },
             new Part(typeof(OfflineNotification)),
             new Part(typeof(OnlineDataManagmentScript)),
             new Part(typeof(OpenCloseArchive)),
-            new Part(typeof(OpenCloseExtrabtn)),
             new Part(typeof(PlayAnimation)),
             new Part(typeof(PlayAnimationInfo)),
             new Part(typeof(PlayFriendSharedAnimation)),
             new Part(typeof(PlayGifAnimation)),
             new Part(typeof(PlaySharedAnimation)),
-            new Part(typeof(PlayTelecast)),
-            new Part(typeof(QuestsController)),
-            new Part(typeof(QuestPrefabVarHolder)),
+            new Part(typeof(PlayTelecast))
+            {
+                Lengths = { ["YesterdaySlots"] = 24, ["TodaySlots"] = 24, ["TomorrowSlots"] = 24 },
+                Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile },
+            },
+            new Part(typeof(QuestsController)) { Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)) } },
             new Part(typeof(Ranking)),
-            new Part(typeof(ReadyToArchiveStudio)),
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
-            new Part(typeof(DeleteSaved)),
             new Part(typeof(SaveControls)),
             new Part(typeof(SaveList)),
             new Part(typeof(ScrollbarReset)),
-            new Part(typeof(SelectEquipment)),
             new Part(typeof(SendAnalytics)),
-            new Part(typeof(SetChannelLogoAndName)),
+            new Part(typeof(SetChannelLogoAndName))
+            {
+                // Ten logos by rarity; the first two are free.
+                Values =
+                {
+                    ["ChannelLogoPrefab"] = Prefab("ChannelLogo", typeof(ChannelLogo)), ["UnlockedLogosList"] = (Func<object>)(() => new List<int> { 0, 1 }),
+                    ["ListOfCommonLogosIndex"] = new[] { 0, 1, 2, 3, 4 }, ["ListOfRareLogosIndex"] = new[] { 5, 6, 7 }, ["ListOfLegendaryLogosIndex"] = new[] { 8, 9 },
+                },
+            },
             new Part(typeof(SetStatistictsToServer)),
             new Part(typeof(SettingsButtons)),
             new Part(typeof(ShareAnimationToServer)),
             new Part(typeof(ShareVoteAnimation)),
             new Part(typeof(ShopAnimationManager)),
             new Part(typeof(ShopDeactivationController)),
-            new Part(typeof(Slot)),
             new Part(typeof(StatisticsScript)),
-            new Part(typeof(Studio)),
-            new Part(typeof(StudioEntryController)),
+            new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
+            new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
-            new Part(typeof(TelecastBackAndColorSet)),
-            new Part(typeof(TelecastInfoController)),
-            new Part(typeof(TimeManager)),
+            new Part(typeof(TimeManager)) { Values = { ["timeConvertor"] = 1f } },
             new Part(typeof(ToggleColor)),
             new Part(typeof(ToggleOptions)),
             new Part(typeof(TogglePages)),
             new Part(typeof(ToggleSprites)),
             new Part(typeof(Tutorial)),
-            new Part(typeof(UnderConstructionStudio)),
-            new Part(typeof(UnderConstructionStudioController)),
-            new Part(typeof(graph)),
+            new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
+            new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
+            new Part(typeof(graph))
+            {
+                // One sprite per pair of view bands, named "from-to" as the graph looks them up.
+                Values = { ["GSprites"] = (Func<object>)(() => (from a in Enumerable.Range(1, 5) from b in Enumerable.Range(1, 5) select new Sprite { name = a + "-" + b }).ToList()) },
+            },
             new Part(typeof(toggleCupsDescription)),
         },
     };
@@ -156,6 +214,8 @@ public static class Scenes
     public static string DataFolder { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"); } }
 
     static List<Component> sceneComponents = new List<Component>();
+    static Dictionary<string, List<GameObject>> groups = new Dictionary<string, List<GameObject>>();
+    static Transform sceneContent;
 
     public static void Load(string name)
     {
@@ -166,10 +226,13 @@ public static class Scenes
         Engine.Suspend();
         var content = Engine.Placeholder("(scene content)", null);
         Engine.SetPlaceholder(content, false);
+        sceneContent = content.transform;
+        groups = new Dictionary<string, List<GameObject>>();
         foreach (var part in Table[name])
         {
             var go = new GameObject(part.Type.Name);
             Engine.SetPlaceholder(go, true);
+            go.SetActive(part.Active);
             parts.Add(new KeyValuePair<Component, Part>(go.AddComponent(part.Type), part));
             built.Add(go);
         }
@@ -188,8 +251,15 @@ public static class Scenes
         {
             string label = component.GetType().Name + "." + f.Name;
             if (part.Values.TryGetValue(f.Name, out var given)) { f.SetValue(component, Resolve(given, f.FieldType)); continue; }
-            if (f.GetValue(component) != null && !(f.GetValue(component) is ICollection c && c.Count == 0)) continue;
             var t = f.FieldType;
+            if (f.GetValue(component) is Array sized && sized.Length > 0)
+            {
+                // An array the code sizes itself holds the scene's objects in each element.
+                for (int i = 0; i < sized.Length; i++)
+                    if (sized.GetValue(i) == null) sized.SetValue(Blank(t.GetElementType(), label + "[" + i + "]", scene, content, part), i);
+                continue;
+            }
+            if (f.GetValue(component) != null && !(f.GetValue(component) is ICollection c && c.Count == 0)) continue;
             int length = part.Lengths.TryGetValue(f.Name, out var n) ? n : 10;
             object value;
             if (t == typeof(string)) value = "";
@@ -264,9 +334,53 @@ public static class Scenes
         };
     }
 
+    /// <summary>The scene's object that holds the component of type t (for a GameObject field that refers to it).</summary>
+    public static Func<object> ObjectOf(Type t)
+    {
+        return () => sceneComponents.First(t.IsInstanceOfType).gameObject;
+    }
+
+    /// <summary>The objects of the named group (see Groups), made once a scene, for a GameObject or component array or list.</summary>
+    public static Func<Type, object> Group(string name)
+    {
+        return t =>
+        {
+            if (!groups.TryGetValue(name, out var objects))
+            {
+                var many = Groups[name];
+                groups[name] = objects = new List<GameObject>();
+                var made = new List<Component>();
+                for (int i = 0; i < many.Count; i++)
+                {
+                    var go = Engine.Placeholder(name + "[" + i + "]", sceneContent);
+                    go.SetActive(many.Part.Active);
+                    objects.Add(go);
+                    made.Add(go.AddComponent(many.Part.Type));
+                }
+                for (int i = 0; i < many.Count; i++)
+                {
+                    Wire(made[i], many.Part, sceneComponents, objects[i].transform);
+                    many.Set(made[i], i);
+                }
+            }
+            var element = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+            var items = objects.Select(o => element == typeof(GameObject) ? (object)o : o.GetComponent(element)).ToList();
+            if (t.IsArray)
+            {
+                var a = Array.CreateInstance(element, items.Count);
+                for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+                return a;
+            }
+            var list = (IList)Activator.CreateInstance(t);
+            foreach (var x in items) list.Add(x);
+            return list;
+        };
+    }
+
     static object Resolve(object given, Type t)
     {
         if (given is Func<object> make) return make();
+        if (given is Func<Type, object> makeFor) return makeFor(t);
         return given;
     }
 }

@@ -39,10 +39,12 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool keep;
-        /// <summary>Stands for scene content that is not written: GetChild and GetComponent create what is asked.</summary>
+        /// <summary>Stands for scene content that is not written: GetChild, Find and GetComponent create what is asked.</summary>
         internal bool placeholder;
         /// <summary>A prefab: an asset, not in the scene; Instantiate makes live copies of it.</summary>
         internal bool asset;
+        /// <summary>The frame loop's mark of objects found active in the hierarchy.</summary>
+        internal int activeMark;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -64,6 +66,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
+            Engine.Changed();
             var before = transform.Subtree().Where(t => t.gameObject.activeInHierarchy).ToList();
             activeSelfValue = value;
             if (value) Engine.Activated(transform);
@@ -129,6 +132,7 @@ namespace UnityEngine
             {
                 if (enabledValue == value) return;
                 enabledValue = value;
+                Engine.Changed();
                 if (this is MonoBehaviour mb && gameObject != null && gameObject.activeInHierarchy && mb.awoken)
                     Engine.Send(mb, value ? "OnEnable" : "OnDisable");
             }
@@ -198,7 +202,7 @@ namespace UnityEngine
         public Transform Find(string n)
         {
             foreach (var c in children) if (c.name == n) return c;
-            return null;
+            return gameObject.placeholder ? Engine.Placeholder(n, this).transform : null;
         }
         public Transform FindChild(string n) { return Find(n); }
         public int GetSiblingIndex() { return parentValue == null ? Engine.RootIndex(this) : parentValue.children.IndexOf(this); }

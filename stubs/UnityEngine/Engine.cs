@@ -59,8 +59,10 @@ namespace UnityEngine.StandIn
             return Objects().SelectMany(o => o.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
 
-        internal static void Register(GameObject go) { objects.Add(go); }
-        internal static void Reparented(GameObject go) { }
+        internal static void Register(GameObject go) { objects.Add(go); Changed(); }
+        internal static void Reparented(GameObject go) { Changed(); }
+        /// <summary>Something that decides which behaviours are live changed (objects, activity, components, enabled).</summary>
+        internal static void Changed() { liveDirty = true; }
         internal static int RootIndex(Transform t) { return Roots().ToList().IndexOf(t.gameObject); }
 
         /// <summary>While suspended (a scene or a clone being built), no message is sent.</summary>
@@ -96,6 +98,7 @@ namespace UnityEngine.StandIn
         // ---- lifecycle ----
         internal static void Activated(Transform root)
         {
+            Changed();
             if (suspended > 0) return;
             foreach (var t in root.Subtree())
             {
@@ -110,6 +113,7 @@ namespace UnityEngine.StandIn
         }
         internal static void Deactivated(GameObject go)
         {
+            Changed();
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
                 if (mb.awoken && mb.enabledValue) Send(mb, "OnDisable");
@@ -118,6 +122,7 @@ namespace UnityEngine.StandIn
         }
         internal static void Added(Component c)
         {
+            Changed();
             if (suspended == 0 && c is MonoBehaviour mb && c.gameObject.activeInHierarchy)
             {
                 mb.awoken = true;
@@ -126,10 +131,10 @@ namespace UnityEngine.StandIn
             }
         }
 
-        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static MethodInfo Method(Type type, string name, int args)
         {
-            var key = Tuple.Create(type, name, args);
+            var key = (type, name, args);
             if (methods.TryGetValue(key, out var m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -213,6 +218,7 @@ namespace UnityEngine.StandIn
         }
         static void DestroyNow(Object obj)
         {
+            Changed();
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
@@ -245,10 +251,41 @@ namespace UnityEngine.StandIn
         }
 
         // ---- the frame ----
-        static List<MonoBehaviour> Live(bool startedOnly)
+        static int mark;
+        /// <summary>Marks the objects active in the hierarchy, walking down from a root.</summary>
+        static void MarkActive(Transform t)
         {
-            return Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
-                .Where(m => !m.destroyed && m.enabledValue && m.awoken && (!startedOnly || m.started)).ToList();
+            var go = t.gameObject;
+            if (!go.activeSelfValue || go.destroyed || go.asset) return;
+            go.activeMark = mark;
+            foreach (var c in t.children) MarkActive(c);
+        }
+        static readonly Dictionary<Type, bool> ticks = new Dictionary<Type, bool>();
+        /// <summary>Whether the frame loop has a message for this type (Start, FixedUpdate, Update or LateUpdate).</summary>
+        static bool Ticks(Type type)
+        {
+            if (!ticks.TryGetValue(type, out var t))
+                ticks[type] = t = new[] { "Start", "FixedUpdate", "Update", "LateUpdate" }.Any(m => Method(type, m, 0) != null);
+            return t;
+        }
+        static bool liveDirty = true;
+        static List<MonoBehaviour> ticking = new List<MonoBehaviour>();
+        /// <summary>The live behaviours that the frame loop sends messages to, kept until something changes.</summary>
+        static List<MonoBehaviour> Ticking()
+        {
+            if (liveDirty) { ticking = Live(false, true); liveDirty = false; }
+            return ticking;
+        }
+        static List<MonoBehaviour> Live(bool startedOnly, bool ticking = false)
+        {
+            mark++;
+            foreach (var o in objects) if (o.transform.parentValue == null) MarkActive(o.transform);
+            var live = new List<MonoBehaviour>();
+            foreach (var o in objects)
+                if (o.activeMark == mark)
+                    foreach (var c in o.components)
+                        if (c is MonoBehaviour m && !m.destroyed && m.enabledValue && m.awoken && (!startedOnly || m.started) && (!ticking || Ticks(m.GetType()))) live.Add(m);
+            return live;
         }
         static void Each(List<MonoBehaviour> live, string message)
         {
@@ -266,7 +303,7 @@ namespace UnityEngine.StandIn
             {
                 try { a(); } catch (Exception e) { Report(e); }
             }
-            var live = Live(false);
+            var live = Ticking();
             foreach (var mb in live)
                 if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
             Each(live, "FixedUpdate");
