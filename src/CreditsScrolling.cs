@@ -10,8 +10,16 @@ public class CreditsScrolling : MonoBehaviour
     [Range(10,50)]
     public float ScrollSpeed;
     public RectTransform RectTrfm;
+    Vector3 top;
+
+    void Awake()
+    {
+        top = RectTrfm.localPosition;
+    }
+
     void OnEnable()
     {
+        RectTrfm.localPosition = top;
         StartCoroutine(Scroll());    
     }
 

@@ -21,6 +21,8 @@ public class MusicAndSFXVolumeMenu : MonoBehaviour
     private void Awake()
     {
         MusicAndSFXVolumeMenuScript = this;
+        MusicBus = FMODUnity.RuntimeManager.GetBus("bus:/Music");
+        SFXBus = FMODUnity.RuntimeManager.GetBus("bus:/SFX");
         ChangedMusic = false;
         ChangedSFX = false;
         // Keys not saved yet read as 0, so a first launch starts with both sliders at zero.

@@ -18,7 +18,7 @@ public class OfflineNotification : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("NotificationsID"))
         {
-            // Loads the ids saved in PlayerPrefs; this list is never written back to storage here.
+            // Loads the ids that PushNotification saved in PlayerPrefs.
             NotificationsID = DataAccessManager.Deserialize<List<int>>("NotificationsID");
 
             for (int i = 0; i < NotificationsID.Count; i++)
@@ -35,5 +35,6 @@ public class OfflineNotification : MonoBehaviour
         // fractional seconds are dropped by the cast.
         LocalNotification.SendNotification(NotificationsID.Count, (long)PushTimeInSeconde, "Live TV Tycoon", NotificationText, Color.white, true, true, true, "livetvtycoon", "livetvtycoon", LocalNotification.NotificationExecuteMode.Inexact);
         NotificationsID.Add(NotificationsID.Count);
+        DataAccessManager.Serialize("NotificationsID", NotificationsID);
     }
 }

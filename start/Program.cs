@@ -72,17 +72,24 @@ public static class Program
         return true;
     }
 
-    /// <summary>What a Button wired to that public handler does.</summary>
+    /// <summary>What a Button wired to that public handler does: Type.Method, or a method of a member's object
+    /// (e.g. CreditsScrolling.gameObject.SetActive on); a method of several parameters takes one word each.</summary>
     static void Click(string target, string arg)
     {
         int dot = target.LastIndexOf('.');
-        object instance = Instance(target.Substring(0, dot), out var type);
+        string owner = target.Substring(0, dot);
+        System.Type type;
+        object instance;
+        if (owner.Contains(".")) { instance = Resolve(owner); type = instance.GetType(); }
+        else instance = Instance(owner, out type);
+        string[] args = arg == null ? new string[0] : arg.Split(' ');
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-            .Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length <= 1)
+            .Where(m => m.Name == target.Substring(dot + 1) && (m.GetParameters().Length <= 1 || m.GetParameters().Length == args.Length))
             .OrderBy(m => arg == null ? m.GetParameters().Length : -m.GetParameters().Length).FirstOrDefault();
         if (method == null) throw new Exception("no public handler " + target);
         var ps = method.GetParameters();
-        object[] values = ps.Length == 0 ? null : new[] { arg == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : Default(ps[0].ParameterType)) : Convert(arg, ps[0].ParameterType) };
+        object[] values = ps.Length == 0 ? null : ps.Length > 1 ? ps.Select((p, i) => Convert(args[i], p.ParameterType)).ToArray()
+            : new[] { arg == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : Default(ps[0].ParameterType)) : Convert(arg, ps[0].ParameterType) };
         method.Invoke(method.IsStatic ? null : instance, values);
     }
 
@@ -115,6 +122,7 @@ public static class Program
         var go = o as GameObject ?? (o as Component)?.gameObject;
         if (o is Text t) { t.text = text; return; }
         if (o is InputField i) { i.text = text; return; }
+        if ((o as Slider ?? go?.GetComponents<Slider>().FirstOrDefault()) is Slider slider) { slider.value = float.Parse(text, CultureInfo.InvariantCulture); return; }
         if (go == null) throw new Exception(target + " is no text");
         var input = go.GetComponent<InputField>();
         var label = go.GetComponent<Text>();

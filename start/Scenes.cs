@@ -263,7 +263,7 @@ public static class Scenes
             if (f.GetValue(component) != null && !(f.GetValue(component) is ICollection c && c.Count == 0)) continue;
             int length = part.Lengths.TryGetValue(f.Name, out var n) ? n : 10;
             object value;
-            if (t == typeof(string)) value = "";
+            if (t == typeof(string)) value = f.IsDefined(typeof(FMODUnity.EventRefAttribute), false) ? "event:/" + label.Replace('.', '/') : "";
             else if (t.IsArray)
             {
                 var a = Array.CreateInstance(t.GetElementType(), length);
