@@ -265,6 +265,10 @@ public class DataHandler : MonoBehaviour
         AvailableHours_End = PlayerPrefs.GetInt("AvailableHoursEnd", AvailableHours_End);
         NumberOfWatchedAds = PlayerPrefs.GetInt("NumberOfWatchedAds", NumberOfWatchedAds);
         averageOfAverages = PlayerPrefs.GetFloat("AverageOfAverages", averageOfAverages);
+        LoadStats();
+        // A new player owns one studio.
+        if (!PlayerPrefs.HasKey("NumberOfStudios"))
+            PlayerPrefs.SetInt("NumberOfStudios", 1);
         if (PlayerPrefs.HasKey("TimeFromServer"))
             TimeFromServer = DataAccessManager.Deserialize<DateTime>("TimeFromServer");
         exitTime = PlayerPrefs.HasKey("exitTime") ? DataAccessManager.Deserialize<DateTime>("exitTime") : TimeFromServer;
@@ -310,6 +314,181 @@ public class DataHandler : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The statistics, under the names the cloud save gives them (CloudDataScript).
+    /// </summary>
+    static readonly string[] IntStatKeys = { "TotalBroadcastedTeles", "TotalMadeTeles", "TotalBroadcastedNEWS", "TotalBroadcastedCooking",
+        "TotalBroadcastedCartoon", "TotalBroadcastedSport", "TotalBroadcastedMusic", "TotalBroadcastedGameShow", "TotalBroadcastedCommercial",
+        "TotalNEWSMade", "TotalCookingMade", "TotalCartoonMade", "TotalSportMade", "TotalMusicMade", "TotalGameShowMade", "TotalCommercialTaken",
+        "TotalGainedCoins", "TotalGainedGems", "MaxTeleFans", "MaxTeleCoins", "TotalEarnedXP", "TotalEarnedFans", "MaxGainedViewNEWS",
+        "MaxGainedViewCooking", "MaxGainedViewCartoon", "MaxGainedViewSport", "MaxGainedViewMusic", "MaxGainedViewGameShow",
+        "MaxGainedViewCommercial", "TotalComments", "TotalDoneQuests", "TotalGainedLikes", "TotalGivenLikes", "MaxReachedRanked", "TotalAgencyBought" };
+
+    static int[] IntStats()
+    {
+        return new[] { TotalBroadcastedTeles, TotalMadeTeles, TotalBroadcastedNEWS, TotalBroadcastedCooking, TotalBroadcastedCartoon,
+            TotalBroadcastedSport, TotalBroadcastedMusic, TotalBroadcastedGameShow, TotalBroadcastedCommercial, TotalMadeNEWS, TotalMadeCooking,
+            TotalMadeCartoon, TotalMadeSport, TotalMadeMusic, TotalMadeGameShow, TotalTakenCommercial, TotalGainedCoins, TotalGainedGems,
+            MaxTeleFans, MaxTeleCoins, TotalEarnedXP, TotalEarnedFans, MaxGainedViewNEWS, MaxGainedViewCooking, MaxGainedViewCartoon,
+            MaxGainedViewSport, MaxGainedViewMusic, MaxGainedViewGameShow, MaxGainedViewCommercial, TotalComments, TotalDoneQuests,
+            TotalGainedLikes, TotalGivenLikes, MaxReachedRanked, TotalAgencyBought };
+    }
+
+    static void LoadStats()
+    {
+        int[] v = IntStats();
+        for (int i = 0; i < v.Length; i++)
+            v[i] = PlayerPrefs.GetInt(IntStatKeys[i], v[i]);
+        TotalBroadcastedTeles = v[0]; TotalMadeTeles = v[1]; TotalBroadcastedNEWS = v[2]; TotalBroadcastedCooking = v[3];
+        TotalBroadcastedCartoon = v[4]; TotalBroadcastedSport = v[5]; TotalBroadcastedMusic = v[6]; TotalBroadcastedGameShow = v[7];
+        TotalBroadcastedCommercial = v[8]; TotalMadeNEWS = v[9]; TotalMadeCooking = v[10]; TotalMadeCartoon = v[11]; TotalMadeSport = v[12];
+        TotalMadeMusic = v[13]; TotalMadeGameShow = v[14]; TotalTakenCommercial = v[15]; TotalGainedCoins = v[16]; TotalGainedGems = v[17];
+        MaxTeleFans = v[18]; MaxTeleCoins = v[19]; TotalEarnedXP = v[20]; TotalEarnedFans = v[21]; MaxGainedViewNEWS = v[22];
+        MaxGainedViewCooking = v[23]; MaxGainedViewCartoon = v[24]; MaxGainedViewSport = v[25]; MaxGainedViewMusic = v[26];
+        MaxGainedViewGameShow = v[27]; MaxGainedViewCommercial = v[28]; TotalComments = v[29]; TotalDoneQuests = v[30];
+        TotalGainedLikes = v[31]; TotalGivenLikes = v[32]; MaxReachedRanked = v[33]; TotalAgencyBought = v[34];
+        AverageTeleStar = PlayerPrefs.GetFloat("AverageTeleStar", AverageTeleStar);
+        TotalTeleStars = PlayerPrefs.GetFloat("TotalTeleStars", TotalTeleStars);
+    }
+    #endregion
+
+    #region Save
+    /// <summary>
+    /// Leaving the app (pause) saves the game; coming back lets PlayTelecast catch up on the time
+    /// away, through GameIsPaused.
+    /// </summary>
+    void OnApplicationPause(bool pause)
+    {
+        GameIsPaused = pause;
+        if (pause)
+            SaveData();
+    }
+
+    void OnApplicationQuit()
+    {
+        SaveData();
+    }
+
+    /// <summary>
+    /// Writes the game's state back, each value under the key and in the form its reader uses.
+    /// The time of leaving is kept both as the server time (exitTime) and as the in-game clock, so
+    /// the next start can catch up on the time away.
+    /// </summary>
+    public static void SaveData()
+    {
+        PlayerPrefs.SetInt("Coins", Coins);
+        PlayerPrefs.SetInt("Gems", Gems);
+        PlayerPrefs.SetInt("Level", Level);
+        PlayerPrefs.SetInt("Xp", XP);
+        PlayerPrefs.SetInt("Fans", Fans);
+        PlayerPrefs.SetInt("FanLevel", FanLevel);
+        PlayerPrefs.SetInt("FamePoint", FamePoint);
+        PlayerPrefs.SetString("ChannelName", ChannelName);
+        PlayerPrefs.SetInt("time_day", time_day);
+        PlayerPrefs.SetInt("time_mounth", time_mounth);
+        PlayerPrefs.SetInt("time_year", time_year);
+        PlayerPrefs.SetInt("TotalInGamePassedDays", TotalInGamePassedDays);
+        PlayerPrefs.SetInt("DailyIncomeInvestment", DailyIncomeInvestment);
+        PlayerPrefs.SetInt("ArchieveCap", archieveCap);
+        PlayerPrefs.SetInt("AvailableHoursStart", AvailableHours_Start);
+        PlayerPrefs.SetInt("AvailableHoursEnd", AvailableHours_End);
+        PlayerPrefs.SetInt("NumberOfWatchedAds", NumberOfWatchedAds);
+        PlayerPrefs.SetFloat("AverageOfAverages", averageOfAverages);
+        int[] stats = IntStats();
+        for (int i = 0; i < stats.Length; i++)
+            PlayerPrefs.SetInt(IntStatKeys[i], stats[i]);
+        PlayerPrefs.SetFloat("AverageTeleStar", AverageTeleStar);
+        PlayerPrefs.SetFloat("TotalTeleStars", TotalTeleStars);
+        foreach (CategorySheetData row in DataHandlerScript.CategoryExcel.dataArray)
+            DataAccessManager.Serialize(row.Catagories, Categories[ElementCategory(row.Catagories)]);
+        for (int i = 0; i < AnimationElements_Action.Length; i++)
+            DataAccessManager.Serialize("IsBought_Actions" + i, AnimationElements_Action[i].IsBought);
+        for (int i = 0; i < AnimationElement_BackG.Length; i++)
+            DataAccessManager.Serialize("IsBought_BGs" + i, AnimationElement_BackG[i].IsBought);
+        for (int i = 0; i < AnimationElements_Star.Length; i++)
+            DataAccessManager.Serialize("IsBought_Stars" + i, AnimationElements_Star[i].IsBought);
+        for (int i = 0; i < AnimationElements_Tool.Length; i++)
+            DataAccessManager.Serialize("IsBought_Tools" + i, AnimationElements_Tool[i].IsBought);
+        for (int i = 0; i < BoosterItems.Length; i++)
+            DataAccessManager.Serialize("BoosterItems" + i, BoosterItems[i].IsActive);
+        for (int i = 0; i < InvestmentItems.Length; i++)
+            DataAccessManager.Serialize("InvestmentItems" + i, InvestmentItems[i].IsBought);
+        for (int i = 0; i < EquipmentItems.Length; i++)
+        {
+            DataAccessManager.Serialize("EquipmentItemsIsBought" + i, EquipmentItems[i].IsBought);
+            PlayerPrefs.SetInt("EquipmentItemsLevel" + i, EquipmentItems[i].Level);
+        }
+
+        // The lists: archive, schedules, studios and the free telecast ids.
+        SaveList.Save("ArchiveUniqueIndexes");
+        SaveList.Save("StudioList");
+        SaveList.Save("ArchiveList");
+        SaveList.Save("TodayScheduleList");
+        SaveList.Save("YesterdayScheduleList");
+        SaveList.Save("TomorrowScheduleList");
+
+        // The time of leaving, and the live state that PlayTelecast resumes from.
+        exitTime = TimeFromServer;
+        DataAccessManager.Serialize("exitTime", exitTime);
+        DataAccessManager.Serialize("InGameExitHour", (float)time_hour);
+        DataAccessManager.Serialize("InGameExitMinute", time_min);
+        DataAccessManager.Serialize("TracerLastPosition", TimeManager.TimeManagerScript.timeTracer_RectTransform.anchoredPosition);
+        PlayerPrefs.SetInt("TelecastWasPlaying", PlayTelecast.telecastCounter - 1);
+        DataAccessManager.Serialize("RandomNumberForPureFanList", PlayTelecast.RandomNumberForPureFanList);
+        PlayerPrefs.SetFloat("GraphtParam", graph.GraphScript.GraphtParam);
+
+        // What the other parts of the game read back at start.
+        PlayerPrefs.SetFloat("GainCoinTimer", BoostersHandler.GainCoinTimer);
+        PlayerPrefs.SetFloat("GainFanTimer", BoostersHandler.GainFanTimer);
+        PlayerPrefs.SetFloat("StudioProductionTimer", BoostersHandler.StudioProductionTimer);
+        PlayerPrefs.SetInt("GainCoinPercentage", PlayTelecast.GainCoinPercentage);
+        PlayerPrefs.SetInt("GainFanPercentage", PlayTelecast.GainFanPercentage);
+        PlayerPrefs.SetInt("StudioEventTimePercent", Studio.EventTimePercent);
+        PlayerPrefs.SetInt("FastForwardSpeedUpdateNo", BuyFastForwardEquip.SpeedUpdateNo);
+        Save("PayToFinishStudios", Studio.PayToFinishStudios);
+        Save("NotificationsID", OfflineNotification.NotificationsID);
+        PlayerPrefs.SetInt("TutorialState", Tutorial.TutorialState);
+        Save("TutorialQuestIsDones", Tutorial.TutorialQuestIsDones);
+        DataAccessManager.Serialize("IsTutorialCompleted", Tutorial.IsTutorialCompleted);
+        Save("ActiveQuests", QuestsController.ActiveQuests);
+        Save("QuestsIsDone", QuestsController.IsDone);
+        Save("QuestsIsClaimed", QuestsController.IsClaimed);
+        DataAccessManager.Serialize("HasSpecialQuest", QuestsController.HasSpecialQuest);
+        PlayerPrefs.SetInt("SpecialQuestIndex", QuestsController.SpecialQuestIndex);
+        DataAccessManager.Serialize("QuestsTimerDate", TimeFromServer);
+        Save("MyQuests", DailyQuest.MyQuests);
+        Save("UsedQuests", DailyQuest.UsedQuests);
+        Save("UnusedQuests", DailyQuest.UnusedQuests);
+        DataAccessManager.Serialize("ResetTime", DailyQuest.ResetTime);
+        PlayerPrefs.SetInt("DailyRewardBonusCounter", DailyReward.BonusCounter);
+        DataAccessManager.Serialize("DailyRewardLastRewardTime", DailyReward.LastRewardTime);
+        DataAccessManager.Serialize("DailyRewardClaimedLastDailyReward", DailyReward.ClaimedLastDailyReward);
+        PlayerPrefs.SetInt("CommentsNo", Comments.CommentsNo);
+        PlayerPrefs.SetInt("YesterdayCommentsNo", Comments.YesterdayCommentsNo);
+        Save("AgencyItemsTeles", AgencyPage.ItemsTeles);
+        Save("AgencyIsRefilled", AgencyPage.IsRefilled);
+        Save("AgencyIsEmpty", AgencyPage.IsEmpty);
+        PlayerPrefs.SetFloat("AgencyTimer", AgencyPage.AgencyTimer);
+        DataAccessManager.Serialize("StartTimeForCommercialSugestion", CommercialSugestion.StartTimeForSugestion);
+        PlayerPrefs.SetFloat("SharedAnime_Timer", ShareVoteAnimation.SharedAnime_Timer);
+        PlayerPrefs.SetInt("Rank", Ranking.RankingScript.Rank);
+        PlayerPrefs.SetInt("ChannelLogoIndex", SetChannelLogoAndName.ChannelLogoIndex);
+        Save("BoughtIconsList", SetChannelLogoAndName.SetChannelLogoAndNameScript.UnlockedLogosList);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// A list or array that was never made this run (its part of the game did not start) keeps
+    /// its saved value.
+    /// </summary>
+    static void Save(string key, object value)
+    {
+        if (value != null)
+            DataAccessManager.Serialize(key, value);
+    }
+    #endregion
+
+    #region Load helpers
     /// <summary>
     /// An element's saved ownership; before anything is saved, the free ones are owned.
     /// </summary>

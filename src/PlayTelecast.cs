@@ -71,11 +71,11 @@ public class PlayTelecast : MonoBehaviour
             BoostTelecastByWatchingAdAmount = DataAccessManager.Deserialize<float[]>("BoostTelecastByWatchingAdAmount");
         }
         if (PlayerPrefs.HasKey("GainFanPercentage"))
-            GainFanPercentage = DataAccessManager.Deserialize<int>("GainFanPercentage");
+            GainFanPercentage = PlayerPrefs.GetInt("GainFanPercentage");
         else
             GainFanPercentage = 0;
         if (PlayerPrefs.HasKey("GainCoinPercentage"))
-            GainCoinPercentage = DataAccessManager.Deserialize<int>("GainCoinPercentage");
+            GainCoinPercentage = PlayerPrefs.GetInt("GainCoinPercentage");
         else
             GainCoinPercentage = 0;
         ViewPercentage = 0;

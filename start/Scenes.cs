@@ -108,7 +108,7 @@ public static class Scenes
             new Part(typeof(BuyCoinAndGem)),
             new Part(typeof(BuyEquipmentBtn)) { Active = false },
             new Part(typeof(BuyFastForwardEquip)) { Active = false },
-            new Part(typeof(BuyStudio)) { Active = false },
+            new Part(typeof(BuyStudio)),
             new Part(typeof(CategorizedColoredSlots)),
             new Part(typeof(ChancyPack)),
             new Part(typeof(ChangeAnimationFrame)),
@@ -131,7 +131,11 @@ public static class Scenes
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
-                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5 },
+                Values =
+                {
+                    ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5,
+                    ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)),
+                },
             },
             new Part(typeof(DialoguePopupAd)),
             new Part(typeof(FastForward)),
@@ -157,12 +161,13 @@ public static class Scenes
             new Part(typeof(OnlineDataManagmentScript)),
             new Part(typeof(OpenCloseArchive)),
             new Part(typeof(PlayAnimation)),
-            new Part(typeof(PlayAnimationInfo)),
+            new Part(typeof(PlayAnimationInfo)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(PlayFriendSharedAnimation)),
             new Part(typeof(PlayGifAnimation)),
             new Part(typeof(PlaySharedAnimation)),
             new Part(typeof(PlayTelecast))
             {
+                Inactive = new[] { "GainedPopUp" },
                 Lengths = { ["YesterdaySlots"] = 24, ["TodaySlots"] = 24, ["TomorrowSlots"] = 24 },
                 Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile },
             },
@@ -189,7 +194,7 @@ public static class Scenes
             new Part(typeof(ShareVoteAnimation)),
             new Part(typeof(ShopAnimationManager)),
             new Part(typeof(ShopDeactivationController)),
-            new Part(typeof(StatisticsScript)),
+            new Part(typeof(StatisticsScript)) { Inactive = new[] { "NoInternetAccess" } },
             new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
