@@ -83,7 +83,7 @@ namespace UnityEngine.StandIn
             return go;
         }
         public static bool IsPlaceholder(GameObject go) { return go.placeholder; }
-        public static void MakeAsset(GameObject go) { go.asset = true; }
+        public static void MakeAsset(GameObject go) { go.asset = true; Changed(); }
         internal static Component CreateOnDemand(GameObject go, Type type)
         {
             Suspend();
