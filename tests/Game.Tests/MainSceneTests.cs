@@ -51,7 +51,7 @@ public class MainSceneTests
         Assert.Contains("scene loaded: Main Scene", output);
         Assert.Contains("DataHandler.today_schedule.Count: 6", output);
         Assert.Contains("DataHandler.archives.Count: 4", output);
-        Assert.Contains("DataHandler.yesterday_schedule[0].TelecastName: \"Kitchen Stars\"", output);
+        Assert.Contains("DataHandler.yesterday_schedule[0].TelecastName: \"Kitchen Cooking\"", output);
         Assert.Contains("DataHandler.Coins: 1000", output);
         Assert.Contains("TimeManager.clock_txt: \"08:", output);
         NoExceptionIn(output);
