@@ -305,6 +305,9 @@ public class DataHandler : MonoBehaviour
             AnimationElements_Star[i] = new StarElement(i, row.Elementname, row.Requiredlevel, ElementCategory(row.Category), row.Price, row.Pricecurrency,
                 AnimationStars_spt[i], IsBought("IsBought_Stars" + i, row.Price), AnimationElement.FindRarityType(row.Rarity));
         }
+        for (int i = 0; i < ControlsNewIcons.Length; i++)
+            if (PlayerPrefs.HasKey("ControlsNewIcon" + i))
+                ControlsNewIcons[i].SetActive(PlayerPrefs.GetInt("ControlsNewIcon" + i) == 1);
         AnimationElements_Tool = new ToolElement[AnimationToolsExcel.dataArray.Length];
         for (int i = 0; i < AnimationElements_Tool.Length; i++)
         {
@@ -332,6 +335,14 @@ public class DataHandler : MonoBehaviour
             MaxTeleFans, MaxTeleCoins, TotalEarnedXP, TotalEarnedFans, MaxGainedViewNEWS, MaxGainedViewCooking, MaxGainedViewCartoon,
             MaxGainedViewSport, MaxGainedViewMusic, MaxGainedViewGameShow, MaxGainedViewCommercial, TotalComments, TotalDoneQuests,
             TotalGainedLikes, TotalGivenLikes, MaxReachedRanked, TotalAgencyBought };
+    }
+
+    /// <summary>
+    /// The Controls page's "new" badges; once dismissed they stay hidden.
+    /// </summary>
+    GameObject[] ControlsNewIcons
+    {
+        get { return new[] { NewIcon_Controls, NewIcon_Investments, NewIcon_Boosters, NewIcon_Equipments, NewIcon_FFControls }; }
     }
 
     static void LoadStats()
@@ -474,6 +485,9 @@ public class DataHandler : MonoBehaviour
         PlayerPrefs.SetInt("Rank", Ranking.RankingScript.Rank);
         PlayerPrefs.SetInt("ChannelLogoIndex", SetChannelLogoAndName.ChannelLogoIndex);
         Save("BoughtIconsList", SetChannelLogoAndName.SetChannelLogoAndNameScript.UnlockedLogosList);
+        GameObject[] badges = DataHandlerScript.ControlsNewIcons;
+        for (int i = 0; i < badges.Length; i++)
+            PlayerPrefs.SetInt("ControlsNewIcon" + i, badges[i].activeSelf ? 1 : 0);
         PlayerPrefs.Save();
     }
 

@@ -158,6 +158,8 @@ public static class Program
             var t = current?.GetType() ?? type;
             var f = t.GetField(name, Members);
             var pr = f == null ? t.GetProperty(name, Members) : null;
+            var tr = (current as GameObject)?.transform ?? current as Transform;
+            if (f == null && pr == null && tr != null) { current = int.TryParse(name, out int child) ? tr.GetChild(child) : tr.Find(name); continue; }
             if (f == null && pr == null) throw new Exception("no member " + name + " on " + t.Name);
             current = f != null ? f.GetValue(current) : pr.GetValue(current, null);
             if (index >= 0) current = ((IList)current)[index];
@@ -206,6 +208,7 @@ public static class Program
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
         if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
+        if (typeof(UnityEngine.Object).IsAssignableFrom(t)) return Resolve(s);
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 }

@@ -24,6 +24,8 @@ public static class Scenes
         public Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>False for a page or popup that the scene keeps hidden until the player opens it.</summary>
         public bool Active = true;
+        /// <summary>True for a part that sits under a parent of its own, beside a hidden sibling (an item's button beside its drop-down).</summary>
+        public bool Nested;
         public Part(Type type) { Type = type; }
     }
 
@@ -122,13 +124,14 @@ public static class Scenes
                 Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
             new Part(typeof(CommercialSugestion)) { Values = { ["CommercialGameObject"] = ArchiveCard } },
-            new Part(typeof(ControlsLevelManager)),
+            new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
-            new Part(typeof(CreditsScrolling)) { Active = false },
+            new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
             new Part(typeof(DailyQuest)),
             new Part(typeof(DailyReward)),
             new Part(typeof(DarkRoomSwitch)),
             new Part(typeof(DeactiveNewIcon)),
+            new Part(typeof(OpenCloseExtrabtn)) { Nested = true, Lengths = { ["Buttons"] = 3 } },
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
@@ -200,10 +203,10 @@ public static class Scenes
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
             new Part(typeof(TimeManager)) { Values = { ["timeConvertor"] = 1f } },
-            new Part(typeof(ToggleColor)),
-            new Part(typeof(ToggleOptions)),
-            new Part(typeof(TogglePages)),
-            new Part(typeof(ToggleSprites)),
+            new Part(typeof(ToggleColor)) { Values = { ["selectedColor"] = Color.white, ["deselectedColor"] = Color.grey }, Lengths = { ["options"] = 3 } },
+            new Part(typeof(ToggleOptions)) { Lengths = { ["optionsGameImage"] = 3 } },
+            new Part(typeof(TogglePages)) { Lengths = { ["enabledSprites"] = 3, ["disabledSprites"] = 3, ["optionsGameObjects"] = 3 } },
+            new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
             new Part(typeof(Tutorial)),
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
@@ -212,7 +215,7 @@ public static class Scenes
                 // One sprite per pair of view bands, named "from-to" as the graph looks them up.
                 Values = { ["GSprites"] = (Func<object>)(() => (from a in Enumerable.Range(1, 5) from b in Enumerable.Range(1, 5) select new Sprite { name = a + "-" + b }).ToList()) },
             },
-            new Part(typeof(toggleCupsDescription)),
+            new Part(typeof(toggleCupsDescription)) { Values = { ["CupsDescriptions"] = new[] { "Wooden cup: the first rank's reward", "Steam cup", "Magic cup", "Royal cup" } } },
         },
     };
 
@@ -239,8 +242,13 @@ public static class Scenes
             var go = new GameObject(part.Type.Name);
             Engine.SetPlaceholder(go, true);
             go.SetActive(part.Active);
+            if (part.Nested)
+            {
+                go.transform.SetParent(Engine.Placeholder(part.Type.Name + " (parent)", null).transform);
+                Engine.Placeholder("drop-down", go.transform.parent).SetActive(false);
+            }
             parts.Add(new KeyValuePair<Component, Part>(go.AddComponent(part.Type), part));
-            built.Add(go);
+            built.Add(go.transform.root.gameObject);
         }
         sceneComponents = parts.Select(x => x.Key).ToList();
         foreach (var p in parts) Wire(p.Key, p.Value, sceneComponents, content.transform);
