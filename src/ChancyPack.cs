@@ -518,6 +518,14 @@ public class ChancyPack : MonoBehaviour
             NumberOfLegendaryItems = 0;
 
             LastPackOpened = true;
+            // The stage-four quest: a box opened once stage four is over.
+            if (Tutorial.TutorialState == 5 && !Tutorial.TutorialQuestIsDones[4])
+            {
+                PlayerPrefs.SetInt("StageFourCoins", DataHandler.Coins);
+                PlayerPrefs.SetInt("StageFourGems", DataHandler.Gems);
+                Tutorial.TutorialQuestIsDones[4] = true;
+                Tutorial.TutorialScript.TutorialQuestDone_go.SetActive(true);
+            }
             ShopDeactivationController.Instance.EndPackOpenning();
             // After a ranking reward pack, the ranking-specific opening state is closed once and
             // the flag is set so this does not run again.

@@ -302,6 +302,8 @@ public class Tutorial : MonoBehaviour
         // its default 0 here, so case 0 of stage four runs.
         if (DataHandler.Level >= 3 && !TutorialQuestIsDones[3] && TutorialState == 4)
         {
+            PlayerPrefs.SetInt("StageThreeCoins", DataHandler.Coins);
+            PlayerPrefs.SetInt("StageThreeGems", DataHandler.Gems);
             TutorialQuestIsDones[3] = true;
             StateSwitch();
         }
@@ -2030,10 +2032,10 @@ public class Tutorial : MonoBehaviour
                         TutorialQuestIsDones[TutorialState] = false;
                         TutorialState++;
                         TutorialSubState = 0;
-                        // A player who is already at level 4 or above skips waiting. The recursive
+                        // A player who is already at level 3 or above skips waiting. The recursive
                         // call runs stage four's sub-state 0 at once, with the state already
                         // incremented and sub-state at 0.
-                        if (DataHandler.Level >= 4)
+                        if (DataHandler.Level >= 3)
                         {
                             levelThreeBeforeQuest = true;
                             StateSwitch();
@@ -2522,8 +2524,9 @@ public class Tutorial : MonoBehaviour
     {
         // Only valid once TutorialState is at least 1. At 0 the index is -1 and throws. Quest
         // index is always stage minus one, matching OnEnable. For example, at state 3 this reads
-        // flag 2 and reward 2.
-        if (TutorialQuestIsDones[TutorialState-1])
+        // flag 2 and reward 2. It pays once, while the walkthrough waits hidden for the claim;
+        // after the last stage there is nothing left to claim.
+        if (TutorialState <= MaxTutorialStates && TutorialQuestIsDones[TutorialState-1] && !gameObject.activeSelf)
         {
             JustClaimedTheReward = true;
             DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(false);
@@ -2549,6 +2552,13 @@ public class Tutorial : MonoBehaviour
             // StateSwitch and the next stage's sub-state 0 plays.
             gameObject.SetActive(true);
         }
+    }
+
+    void OnApplicationQuit()
+    {
+        PlayerPrefs.SetInt("TutorialState", TutorialState);
+        DataAccessManager.Serialize("TutorialQuestIsDones", TutorialQuestIsDones);
+        DataAccessManager.Serialize("IsTutorialCompleted", IsTutorialCompleted);
     }
 
     /// <summary>

@@ -24,6 +24,9 @@ public static class Scenes
         public Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>False for a page or popup that the scene keeps hidden until the player opens it.</summary>
         public bool Active = true;
+        /// <summary>Button and Toggle fields wired to scene handlers, "Type.Method [arg]", several split by ';' (a Toggle calls them when
+        /// turned on). A method the component lacks is its GameObject's (e.g. "Studio.SetActive true").</summary>
+        public Dictionary<string, string> Listeners = new Dictionary<string, string>();
         public Part(Type type) { Type = type; }
     }
 
@@ -199,7 +202,21 @@ public static class Scenes
             new Part(typeof(ToggleOptions)),
             new Part(typeof(TogglePages)),
             new Part(typeof(ToggleSprites)),
-            new Part(typeof(Tutorial)),
+            new Part(typeof(Tutorial))
+            {
+                Values = { ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 } },
+                Listeners =
+                {
+                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
+                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
+                    ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
+                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
+                    ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
+                    ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
+                    ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
+                    ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
+                },
+            },
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))
@@ -239,9 +256,35 @@ public static class Scenes
         }
         sceneComponents = parts.Select(x => x.Key).ToList();
         foreach (var p in parts) Wire(p.Key, p.Value, sceneComponents, content.transform);
+        foreach (var p in parts)
+            foreach (var l in p.Value.Listeners)
+            {
+                string handlers = l.Value;
+                object field = Engine.SerializedFields(p.Key.GetType()).First(f => f.Name == l.Key).GetValue(p.Key);
+                if (field is UnityEngine.UI.Toggle toggle) toggle.onValueChanged.AddListener(on => { if (on) Call(handlers); });
+                else ((UnityEngine.UI.Button)field).onClick.AddListener(() => Call(handlers));
+            }
         built.Add(content);
         built.AddRange(content.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         Engine.Resume(built.Distinct());
+    }
+
+    /// <summary>Runs the handlers a listener names, on the scene's first active component of each type (else the first).</summary>
+    static void Call(string handlers)
+    {
+        foreach (var handler in handlers.Split(';'))
+        {
+            string[] words = handler.Trim().Split(' ');
+            int dot = words[0].LastIndexOf('.');
+            var all = Resources.FindObjectsOfTypeAll<Component>().Where(c => c.GetType().Name == words[0].Substring(0, dot)).ToList();
+            object target = all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.First();
+            string name = words[0].Substring(dot + 1);
+            var method = target.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance);
+            if (method == null) { target = ((Component)target).gameObject; method = typeof(GameObject).GetMethod(name); }
+            var ps = method.GetParameters();
+            try { method.Invoke(target, ps.Length == 0 ? null : new[] { Convert.ChangeType(words[1], ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) }); }
+            catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
+        }
     }
 
     static bool IsGameComponent(Type t) { return typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Scenes).Assembly; }
