@@ -175,6 +175,8 @@ public static class Program
                 var input = go.GetComponents<InputField>().FirstOrDefault();
                 if (text != null) s += " text=\"" + text.text + "\"";
                 if (input != null) s += " input=\"" + input.text + "\"";
+                var image = go.GetComponents<Image>().FirstOrDefault();
+                if (image != null && !image.color.Equals(Color.white)) s += " color=" + image.color;
                 return s;
             case Text t: return "\"" + t.text + "\"" + (t.gameObject.activeInHierarchy ? "" : " (inactive)");
             case InputField i: return "\"" + i.text + "\"";

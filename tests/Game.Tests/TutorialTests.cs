@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>The tutorial (Tutorial's stages 0 to 5), the first-visit hints and the legacy tutorial, played from the start.</summary>
+public class TutorialTests
+{
+    /// <summary>A signed-in player (the loading scene signs in and opens the main scene); with no
+    /// tutorial state the loading scene wipes the rest and the game is new.</summary>
+    static string Player(string prefs = "")
+    {
+        string dir = Play.NewDataDir();
+        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"username\":{\"type\":\"string\",\"value\":\"\\\"alice.smith\\\"\"}" + prefs + "}");
+        return dir;
+    }
+
+    /// <summary>A player waiting at this tutorial state, with these quests done and these coins and gems
+    /// saved when the last quest was done (the stage's snapshot).</summary>
+    static string InTutorial(int state, string dones, string snapshot = null, int coins = 500, int gems = 40, string more = "")
+    {
+        string prefs = ",\"TutorialState\":{\"type\":\"int\",\"value\":" + state + "}" +
+            ",\"IsTutorialCompleted\":{\"type\":\"string\",\"value\":\"" + (state > 5 ? "true" : "false") + "\"}" +
+            ",\"TutorialQuestIsDones\":{\"type\":\"string\",\"value\":\"[" + dones + "]\"}";
+        if (snapshot != null)
+            prefs += ",\"" + snapshot + "Coins\":{\"type\":\"int\",\"value\":" + coins + "},\"" + snapshot + "Gems\":{\"type\":\"int\",\"value\":" + gems + "}";
+        return Player(prefs + more);
+    }
+
+    static JObject Prefs(string dir) { return JObject.Parse(File.ReadAllText(Path.Combine(dir, "playerprefs.json"))); }
+
+    static string Repeat(string command, int times) { return string.Concat(Enumerable.Repeat(command + "\n", times)); }
+
+    /// <summary>Stage 0: the walkthrough greets a new player, gives the stage's coins and buys the agency's show
+    /// through the item and Yes buttons it fires, then points at the archive to hold the show.</summary>
+    [Fact]
+    public void StageZeroLeadsANewPlayerToBuyFromTheAgency()
+    {
+        string output = Play.Run(Player(),
+            "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" + Repeat("click Tutorial.Next_Click", 12) +
+            "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow Tutorial.ClickHerebtn_trf.gameObject\n" +
+            "click Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" +
+            "click Tutorial.Next_Click\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\nclick Tutorial.ClickHere_Click\nshow Tutorial.HoldHerebtn_trf.gameObject\n");
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Hi there! Welcome to your very own TV channel!\"", output);
+        Assert.Contains("DataHandler.Coins: 1000\n", output);
+        Assert.Contains("DataHandler.archives.Count: 4\n", output);
+        // Sub-state 13 gives 2100 coins; the agency's show costs them.
+        Assert.Contains("DataHandler.Coins: 3100\n", output);
+        Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
+        Assert.Contains("BoughtATelecastFromFloor0", output);
+        Assert.Matches("DataHandler.Coins: 1000\n(.|\n)*DataHandler.archives.Count: 5\n", output);
+        Assert.Contains("Tutorial.HoldHerebtn_trf.gameObject: active", output);
+        Assert.DoesNotContain("Exception", output.Substring(output.IndexOf("> show Tutorial.SpeechBubble_txt")));
+    }
+
+    /// <summary>Claiming a done quest pays its reward (coins for stage 0's, gems after) and starts the next stage, once.</summary>
+    [Fact]
+    public void ClaimingADoneQuestPaysOnceAndStartsTheNextStage()
+    {
+        string dir = InTutorial(1, "true,false,false,false,false", "StageZero");
+        string output = Play.Run(dir,
+            "show DataHandler.Coins\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestDone_go\nclick Tutorial.ClaimTutorialReward\n" +
+            "show DataHandler.Coins\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Coins\n");
+        // The coins are those saved when the quest was done; the reward is QuestRewardsAmount[0].
+        Assert.Contains("DataHandler.Coins: 500\n", output);
+        Assert.Contains("Tutorial.gameObject: inactive", output);
+        Assert.Contains("Tutorial.TutorialQuestDone_go: active", output);
+        Assert.Equal(2, Regex.Matches(output, "DataHandler.Coins: 1500\n").Count);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Well done! You finished your first quest.\"", output);
+    }
+
+    /// <summary>Claiming before the quest is done does nothing; after the last stage there is nothing to claim.</summary>
+    [Fact]
+    public void AClaimBeforeTheQuestIsDoneOrAfterTheLastStageDoesNothing()
+    {
+        string early = Play.Run(InTutorial(2, "true,false,false,false,false", more: ",\"Gems\":{\"type\":\"int\",\"value\":40}"),
+            "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\nshow Tutorial.gameObject\n");
+        Assert.Equal(2, Regex.Matches(early, "DataHandler.Gems: 40\n").Count);
+        Assert.Contains("Tutorial.gameObject: inactive", early);
+
+        string late = Play.Run(InTutorial(6, "true,true,true,true,true", more: ",\"Gems\":{\"type\":\"int\",\"value\":70}"),
+            "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\n");
+        Assert.Equal(2, Regex.Matches(late, "DataHandler.Gems: 70\n").Count);
+        Assert.DoesNotContain("IndexOutOfRange", late);
+    }
+
+    /// <summary>Stage 3: an empty name does nothing; a name is set on the channel and the leaderboard, and
+    /// the greeting carries it; the stage then ends and waits for level 3.</summary>
+    [Fact]
+    public void StageThreeNamesTheChannel()
+    {
+        string dir = InTutorial(3, "true,true,true,false,false", "StageTwo");
+        string output = Play.Run(dir,
+            "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 5) + "show Tutorial.InputField_trf.gameObject\n" +
+            "click Tutorial.InputFieldNext_Click\nshow Tutorial.TutorialSubState\n" +
+            "type Tutorial.InputField_trf Alice TV\nclick Tutorial.InputFieldNext_Click\nwait 5\n" +
+            "show Tutorial.SpeechBubble_txt\nshow DataHandler.DataHandlerScript.ChannelName_txt\nshow Studio.StudioScript.ChannelNameInStudio\n" +
+            "click Tutorial.Next_Click\nshow Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestText\n");
+        Assert.Contains("Tutorial.InputField_trf.gameObject: active", output);
+        Assert.Contains("Tutorial.TutorialSubState: 5\n", output);
+        Assert.Contains("Display Name set with :Alice TV", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Welcome to Alice TV! Your viewers are waiting.\"", output);
+        Assert.Contains("ChannelName_txt: \"Alice TV\"", output);
+        Assert.Contains("ChannelNameInStudio: \"Alice TV\"", output);
+        Assert.Contains("Tutorial.TutorialState: 4\n", output);
+        Assert.Contains("Tutorial.gameObject: inactive", output);
+        Assert.Contains("Tutorial.TutorialQuestText: \"Reach level 3\"", output);
+        Assert.Contains("\"DisplayName\": \"Alice TV\"", File.ReadAllText(Path.Combine(dir, "playfab-server.json")));
+    }
+
+    /// <summary>A name the server refuses (another channel has it) turns the field red, and the step stays.</summary>
+    [Fact]
+    public void ANameTheServerRefusesMarksTheField()
+    {
+        string dir = InTutorial(3, "true,true,true,false,false", "StageTwo");
+        File.WriteAllText(Path.Combine(dir, "playfab-server.json"), "{\"Players\":[{\"PlayFabId\":\"OTHER\",\"DisplayName\":\"Alice TV\"}]}");
+        string output = Play.Run(dir,
+            "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 5) +
+            "type Tutorial.InputField_trf Alice TV\nclick Tutorial.InputFieldNext_Click\nwait 5\nshow Tutorial.InputField_trf.gameObject\nshow Tutorial.TutorialSubState\n");
+        Assert.Contains("Name not available", output);
+        Assert.Contains("Tutorial.InputField_trf.gameObject: active text=\"Alice TV\" input=\"Alice TV\" color=RGBA(1.000, 0.000, 0.000, 1.000)", output);
+        Assert.Contains("Tutorial.TutorialSubState: 5\n", output);
+    }
+
+    /// <summary>Stage 5: claiming the stage-four quest plays the farewell; Next ends the tutorial: the rate-us popup,
+    /// the special quests and the "buy new studio" button; the end is saved.</summary>
+    [Fact]
+    public void StageFiveEndsTheTutorial()
+    {
+        string dir = InTutorial(5, "true,true,true,true,true", "StageFour");
+        string output = Play.Run(dir,
+            "click Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\n" +
+            "show Tutorial.IsTutorialCompleted\nshow DialoguePopup.DiscriptionText_txt\nshow QuestsController.HasSpecialQuest\nshow Studio.BuyNewStudioGameObject\nquit\n");
+        Assert.Contains("DataHandler.Gems: 60\n", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"That's all! Your channel is in your hands now. Good luck!\"", output);
+        Assert.Contains("Tutorial.IsTutorialCompleted: true", output);
+        Assert.Contains("DialoguePopup.DiscriptionText_txt: \"Do you enjoy the game? Please rate us!\"", output);
+        Assert.Contains("QuestsController.HasSpecialQuest: true", output);
+        Assert.Contains("Studio.BuyNewStudioGameObject: active", output);
+        var prefs = Prefs(dir);
+        Assert.Equal(6, (int)prefs["TutorialState"]["value"]);
+        Assert.Equal("true", prefs["IsTutorialCompleted"]["value"].ToString());
+    }
+}
