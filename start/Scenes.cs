@@ -194,7 +194,7 @@ public static class Scenes
             new Part(typeof(ShopAnimationManager)),
             new Part(typeof(ShopDeactivationController)),
             new Part(typeof(StatisticsScript)),
-            new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
+            new Part(typeof(Studio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
             new Part(typeof(TimeManager)) { Values = { ["timeConvertor"] = 1f } },
@@ -204,7 +204,11 @@ public static class Scenes
             new Part(typeof(ToggleSprites)),
             new Part(typeof(Tutorial))
             {
-                Values = { ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 } },
+                Values =
+                {
+                    ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
+                    ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
+                },
                 Listeners =
                 {
                     ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",

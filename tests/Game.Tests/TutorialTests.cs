@@ -143,4 +143,30 @@ public class TutorialTests
         Assert.Equal(6, (int)prefs["TutorialState"]["value"]);
         Assert.Equal("true", prefs["IsTutorialCompleted"]["value"].ToString());
     }
+
+    /// <summary>Stage 1: the walkthrough opens the first studio and picks cooking, length and episodes through the
+    /// buttons it fires; the player makes the show; the gems to finish it are given and paid; it is archived.</summary>
+    [Fact]
+    public void StageOneMakesTheFirstShowAndArchivesIt()
+    {
+        string output = Play.Run(InTutorial(1, "true,false,false,false,false", "StageZero", 3000, 40),
+            "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 21) +
+            "show Studio.gameObject\nshow Studio.TelecastCatagory.CatName\nshow Studio.TelecastEpisodes\nshow Studio.TelecastEpisodeLenght\n" +
+            "click AnimationEditor.OnRandomAnimationClicked\nclick Studio.SaveAndCreatNewTelecast\nshow Studio.StudioTelecstsList.Count\nshow Tutorial.TutorialSubState\n" +
+            "click Tutorial.Next_Click\nshow DataHandler.Gems\nclick Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Gems\n" +
+            "show DataHandler.archives.Count\n" + Repeat("click Tutorial.Next_Click", 4) +
+            "show DataHandler.archives.Count\nshow Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestText\n");
+        Assert.Contains("Studio.gameObject: active", output);
+        Assert.Contains("Studio.TelecastCatagory.CatName: Cooking", output);
+        Assert.Contains("Studio.TelecastEpisodes: 3\n", output);
+        Assert.Contains("Studio.TelecastEpisodeLenght: 1\n", output);
+        Assert.Contains("Studio.StudioTelecstsList.Count: 1\n", output);
+        // The made show moves the walkthrough on by itself.
+        Assert.Contains("Tutorial.TutorialSubState: 22\n", output);
+        Assert.Matches("DataHandler.Gems: 42\n(.|\n)*Sink 2 Gem(.|\n)*DataHandler.Gems: 40\n", output);
+        Assert.Matches("archives.Count: 4\n(.|\n)*archives.Count: 5\n", output);
+        Assert.Contains("Tutorial.TutorialState: 2\n", output);
+        Assert.Contains("Tutorial.gameObject: inactive", output);
+        Assert.Contains("Tutorial.TutorialQuestText: \"Make a show in the studio and move it to the archive\"", output);
+    }
 }
