@@ -192,7 +192,7 @@ public static class Scenes
             new Part(typeof(ShareAnimationToServer)),
             new Part(typeof(ShareVoteAnimation)),
             new Part(typeof(ShopAnimationManager)),
-            new Part(typeof(ShopDeactivationController)),
+            new Part(typeof(ShopDeactivationController)) { Inactive = new[] { "ShopPage" } },
             new Part(typeof(StatisticsScript)),
             new Part(typeof(Studio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },

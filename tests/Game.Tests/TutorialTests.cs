@@ -169,4 +169,46 @@ public class TutorialTests
         Assert.Contains("Tutorial.gameObject: inactive", output);
         Assert.Contains("Tutorial.TutorialQuestText: \"Make a show in the studio and move it to the archive\"", output);
     }
+
+    /// <summary>Stage 2: on the Controls page the walkthrough opens the equipment screen, gives 3000 coins and buys
+    /// the next item through the buttons it fires.</summary>
+    [Fact]
+    public void StageTwoBuysAnEquipmentItem()
+    {
+        string output = Play.Run(InTutorial(2, "true,true,false,false,false", "StageOne"),
+            "click Tutorial.ClaimTutorialReward\nshow Tutorial.SpeechBubble_txt\n" + Repeat("click Tutorial.Next_Click", 4) +
+            "click Tutorial.ClickHere_Click\nshow BuyEquipmentBtn.gameObject\nclick Tutorial.ClickHere_Click\nclick Tutorial.Next_Click\nshow DataHandler.Coins\n" +
+            "click Tutorial.Next_Click\nclick Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Coins\nshow DataHandler.EquipmentItems[1].IsBought\n" +
+            "show BuyEquipmentBtn.gameObject\n" + Repeat("click Tutorial.Next_Click", 3) + "show Tutorial.TutorialState\nshow Tutorial.TutorialQuestText\n");
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Great job! Your first show of your own is done.\"", output);
+        Assert.Contains("BuyEquipmentBtn.gameObject: active", output);
+        Assert.Contains("DataHandler.Coins: 3500\n", output);
+        Assert.Contains("Sink 300 Coin (Equipment: BoughtStudio Lights)", output);
+        Assert.Contains("DataHandler.Coins: 3200\n", output);
+        Assert.Contains("DataHandler.EquipmentItems[1].IsBought: true", output);
+        Assert.Contains("BuyEquipmentBtn.gameObject: inactive", output);
+        Assert.Contains("Tutorial.TutorialState: 3\n", output);
+        Assert.Contains("Tutorial.TutorialQuestText: \"Buy a piece of equipment\"", output);
+    }
+
+    /// <summary>Stage 4: a player who reached level 3 has the stage-three quest done on starting again, keeping
+    /// the coins and gems he had; the claim starts the reputation page and shop tour, up to the free box.</summary>
+    [Fact]
+    public void StageFourToursTheReputationPageAndTheShop()
+    {
+        string dir = InTutorial(4, "true,true,true,false,false",
+            more: ",\"Level\":{\"type\":\"int\",\"value\":3},\"Coins\":{\"type\":\"int\",\"value\":800},\"Gems\":{\"type\":\"int\",\"value\":70}");
+        string output = Play.Run(dir,
+            "show DataHandler.Coins\nshow DataHandler.Gems\nshow Tutorial.TutorialQuestDone_go\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\n" +
+            "show Tutorial.SpeechBubble_txt\n" + Repeat("click Tutorial.Next_Click", 9) + "show ShopDeactivationController.LivePage\nclick Tutorial.ClickHere_Click\n" +
+            "show ShopDeactivationController.LivePage\n" + Repeat("click Tutorial.Next_Click", 4) + "show Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\nshow Tutorial.ClickHerebtn_trf.gameObject\n");
+        Assert.Contains("DataHandler.Coins: 800\n", output);
+        Assert.Contains("DataHandler.Gems: 70\n", output);
+        Assert.Contains("Tutorial.TutorialQuestDone_go: active", output);
+        Assert.Contains("DataHandler.Gems: 90\n", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Level 3! Your channel is growing fast.\"", output);
+        Assert.Matches("LivePage: active(.|\n)*LivePage: inactive", output);
+        Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
+        Assert.Equal(800, (int)Prefs(dir)["StageThreeCoins"]["value"]);
+    }
 }
