@@ -225,12 +225,11 @@ public class FirstTimeTutorialOtherPages : MonoBehaviour
                     PlayerPrefs.SetInt("FirstNewStudioCounter", 0);
                 }
                 PlayerPrefs.SetInt("FirstNewStudioCounter", PlayerPrefs.GetInt("FirstNewStudioCounter") + 1);
-                // Appears on the fifteenth visit; it uses the same text key as the commercial
-                // suggestion hint.
+                // Appears on the fifteenth visit.
                 if (PlayerPrefs.GetInt("FirstNewStudioCounter") == 15)
                 {
                     PlayerPrefs.SetInt("FirstNewStudio", 1);
-                    LocalizationManager.Instance.SetManualText(TutorialCharacterText, LocalizationManager.Instance.GetCodeText("Tutorials_FirstTime_CommercialSugestion"));
+                    LocalizationManager.Instance.SetManualText(TutorialCharacterText, LocalizationManager.Instance.GetCodeText("Tutorials_FirstTime_NewStudio"));
                     TutorialCharacter.SetActive(true);
                     NextClick.SetActive(false);
                     DontClick.SetActive(true);

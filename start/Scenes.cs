@@ -140,7 +140,7 @@ public static class Scenes
             new Part(typeof(DialoguePopupAd)),
             new Part(typeof(FastForward)),
             new Part(typeof(FirstInitial)),
-            new Part(typeof(FirstTimeTutorialOtherPages)),
+            new Part(typeof(FirstTimeTutorialOtherPages)) { Inactive = new[] { "TutorialCharacter", "DontClick" } },
             new Part(typeof(FriendListButtonsController)),
             new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
             new Part(typeof(GetPlayersIDList)),

@@ -211,4 +211,68 @@ public class TutorialTests
         Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
         Assert.Equal(800, (int)Prefs(dir)["StageThreeCoins"]["value"]);
     }
+
+    /// <summary>Quitting in the middle of a stage saves the stage and its quests; the next start is at that stage
+    /// again, with the coins and gems saved when its quest was done, and its claim replays the stage from its start.</summary>
+    [Fact]
+    public void QuittingMidStageResumesThatStage()
+    {
+        string dir = InTutorial(2, "true,true,false,false,false", "StageOne");
+        string first = Play.Run(dir, "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 7) + "show DataHandler.Coins\nshow DataHandler.Gems\nquit\n");
+        Assert.Contains("DataHandler.Coins: 3500\n", first);
+        Assert.Contains("DataHandler.Gems: 60\n", first);
+        var prefs = Prefs(dir);
+        Assert.Equal(2, (int)prefs["TutorialState"]["value"]);
+        Assert.Equal("[true,true,false,false,false]", prefs["TutorialQuestIsDones"]["value"].ToString());
+        Assert.Equal("false", prefs["IsTutorialCompleted"]["value"].ToString());
+
+        string second = Play.Run(dir,
+            "show Tutorial.TutorialState\nshow DataHandler.Coins\nshow DataHandler.Gems\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestDone_go\n" +
+            "click Tutorial.ClaimTutorialReward\nshow Tutorial.TutorialSubState\nshow Tutorial.SpeechBubble_txt\nshow DataHandler.Gems\n");
+        Assert.Contains("Tutorial.TutorialState: 2\n", second);
+        Assert.Contains("DataHandler.Coins: 500\n", second);
+        Assert.Contains("DataHandler.Gems: 40\n", second);
+        Assert.Contains("Tutorial.gameObject: inactive", second);
+        Assert.Contains("Tutorial.TutorialQuestDone_go: active", second);
+        Assert.Contains("Tutorial.TutorialSubState: 0\n", second);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Great job! Your first show of your own is done.\"", second);
+        Assert.Contains("DataHandler.Gems: 60\n", second);
+    }
+
+    /// <summary>After the tutorial, the first visit of a page shows its hint once, never again, also after a restart;
+    /// the new-studio hint comes on the fifteenth visit of the studio page, with its own text.</summary>
+    [Fact]
+    public void AfterTheTutorialEachPageShowsItsHintOnce()
+    {
+        string dir = InTutorial(6, "true,true,true,true,true", more: ",\"FirstNewStudioCounter\":{\"type\":\"int\",\"value\":14}");
+        string first = Play.Run(dir,
+            "show FirstTimeTutorialOtherPages.TutorialCharacter\nclick FirstTimeTutorialOtherPages.FirstInvestment\nshow FirstTimeTutorialOtherPages.TutorialCharacterText\n" +
+            "show FirstTimeTutorialOtherPages.TutorialCharacter\nshow FirstTimeTutorialOtherPages.NextClick\nclick FirstTimeTutorialOtherPages.DisableCharacter\n" +
+            "click FirstTimeTutorialOtherPages.FirstInvestment\nshow FirstTimeTutorialOtherPages.TutorialCharacter\n" +
+            "click FirstTimeTutorialOtherPages.FirstNewStudio\nshow FirstTimeTutorialOtherPages.TutorialCharacterText\nquit\n");
+        Assert.Contains("FirstTimeTutorialOtherPages.TutorialCharacter: inactive", first);
+        Assert.Contains("TutorialCharacterText: \"Investments pay you coins every day. Sign one when you can afford it.\"", first);
+        Assert.Matches("TutorialCharacter: active\n(.|\n)*NextClick: active(.|\n)*TutorialCharacter: inactive", first);
+        Assert.Contains("TutorialCharacterText: \"More studios make more shows at once. Buy a new studio when you can afford it.\"", first);
+
+        string second = Play.Run(dir, "click FirstTimeTutorialOtherPages.FirstInvestment\nshow FirstTimeTutorialOtherPages.TutorialCharacter\nshow FirstTimeTutorialOtherPages.TutorialCharacterText\n");
+        Assert.Contains("FirstTimeTutorialOtherPages.TutorialCharacter: inactive", second);
+        Assert.Contains("TutorialCharacterText: \"\"", second);
+        Assert.Equal(1, (int)Prefs(dir)["FirstInvestment"]["value"]);
+    }
+
+    /// <summary>During the tutorial a page's hint waits (nothing shown, nothing kept); the full-archive hint does not wait.</summary>
+    [Fact]
+    public void DuringTheTutorialOnlyTheFullArchiveHintShows()
+    {
+        string dir = InTutorial(2, "true,false,false,false,false");
+        string output = Play.Run(dir,
+            "click FirstTimeTutorialOtherPages.FirstRanking\nshow FirstTimeTutorialOtherPages.TutorialCharacter\n" +
+            "click FirstTimeTutorialOtherPages.FirstArchiveFull\nshow FirstTimeTutorialOtherPages.TutorialCharacter\nshow FirstTimeTutorialOtherPages.TutorialCharacterText\nquit\n");
+        Assert.Matches("TutorialCharacter: inactive\n(.|\n)*TutorialCharacter: active\n", output);
+        Assert.Contains("TutorialCharacterText: \"Your archive is full! Air some shows or buy a new archive slot.\"", output);
+        var prefs = Prefs(dir);
+        Assert.Null(prefs["FirstRanking"]);
+        Assert.Equal(1, (int)prefs["FirstArchiveFull"]["value"]);
+    }
 }
