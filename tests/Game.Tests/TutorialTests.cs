@@ -113,6 +113,19 @@ public class TutorialTests
         Assert.Contains("\"DisplayName\": \"Alice TV\"", File.ReadAllText(Path.Combine(dir, "playfab-server.json")));
     }
 
+    /// <summary>A player already at level 3 (the stage-three quest) goes on from naming the channel straight into stage 4.</summary>
+    [Fact]
+    public void AtLevelThreeNamingTheChannelGoesStraightOnToStageFour()
+    {
+        string output = Play.Run(InTutorial(3, "true,true,true,false,false", "StageTwo", more: ",\"Level\":{\"type\":\"int\",\"value\":3}"),
+            "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 5) +
+            "type Tutorial.InputField_trf Alice TV\nclick Tutorial.InputFieldNext_Click\nwait 5\nclick Tutorial.Next_Click\n" +
+            "show Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.SpeechBubble_txt\n");
+        Assert.Contains("Tutorial.TutorialState: 4\n", output);
+        Assert.Contains("Tutorial.gameObject: active", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Level 3! Your channel is growing fast.\"", output);
+    }
+
     /// <summary>A name the server refuses (another channel has it) turns the field red, and the step stays.</summary>
     [Fact]
     public void ANameTheServerRefusesMarksTheField()
