@@ -76,7 +76,11 @@ public static class Program
     static void Click(string target, string arg)
     {
         int dot = target.LastIndexOf('.');
-        object instance = Instance(target.Substring(0, dot), out var type);
+        string owner = target.Substring(0, dot);
+        System.Type type = null;
+        // Type.Method, or a path to the component: Type.field[i].Component.Method
+        object instance = owner.Contains(".") ? Resolve(owner) : Instance(owner, out type);
+        if (owner.Contains(".")) type = instance.GetType();
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
             .Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length <= 1)
             .OrderBy(m => arg == null ? m.GetParameters().Length : -m.GetParameters().Length).FirstOrDefault();
@@ -91,13 +95,14 @@ public static class Program
         return (o as GameObject ?? (o as Component)?.gameObject ?? throw new Exception("not an object")).transform.position;
     }
 
-    /// <summary>Presses the mouse at one point, moves it over 10 frames and releases it at another.</summary>
+    /// <summary>Presses the mouse at one point, holds it 0.6 s, moves it over 10 frames and releases it at another.</summary>
     static void Drag(Vector3 from, Vector3 to)
     {
         InputState.MousePosition = from;
         InputState.MouseDown = InputState.MouseHeld = true;
         Engine.Frame();
         InputState.MouseDown = false;
+        for (int i = 0; i < 30; i++) Engine.Frame(); // held 0.6 s: a drag starts after 0.5 s
         for (int i = 1; i <= 10; i++)
         {
             InputState.MousePosition = from + (to - from) * (i / 10f);
@@ -137,7 +142,7 @@ public static class Program
         return found;
     }
 
-    /// <summary>Type.member[.member][i]...: a component's (or a static) field or property.</summary>
+    /// <summary>Type.member[.member][i]...: a component's (or a static) field or property; after an object, a component type's name names its component.</summary>
     public static object Resolve(string path)
     {
         string[] parts = path.Split('.');
@@ -150,6 +155,8 @@ public static class Program
             var t = current?.GetType() ?? type;
             var f = t.GetField(name, Members);
             var pr = f == null ? t.GetProperty(name, Members) : null;
+            var part = f == null && pr == null && current is GameObject go ? go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == name) : null;
+            if (part != null) { current = part; continue; }
             if (f == null && pr == null) throw new Exception("no member " + name + " on " + t.Name);
             current = f != null ? f.GetValue(current) : pr.GetValue(current, null);
             if (index >= 0) current = ((IList)current)[index];

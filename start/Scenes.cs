@@ -27,9 +27,9 @@ public static class Scenes
         public Part(Type type) { Type = type; }
     }
 
-    /// <summary>The telecast tiles of the schedules, and the archive's cards, which can also be deleted.</summary>
-    static readonly Func<object> ScheduleTile = Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController));
-    static readonly Func<object> ArchiveCard = Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast));
+    /// <summary>The telecast tiles of the schedules (as high as their hours), and the archive's cards, which can also be deleted.</summary>
+    static Func<object> ScheduleTile(int hours) { return Tile(Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController)), hours); }
+    static readonly Func<object> ArchiveCard = Tile(Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast)), 1);
 
     /// <summary>Objects the scene holds several of (one per studio, pooled coins), each with its game component;
     /// a field names them with Group(name). Set gives object i its own values.</summary>
@@ -100,7 +100,7 @@ public static class Scenes
             new Part(typeof(AnimationEditor)),
             new Part(typeof(AnimationMuter)),
             new Part(typeof(AnimationSfxController)),
-            new Part(typeof(Archive)) { Values = { ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
+            new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
             new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
             new Part(typeof(BoostersControl)) { Active = false },
@@ -110,7 +110,7 @@ public static class Scenes
             new Part(typeof(BuyEquipmentBtn)) { Active = false },
             new Part(typeof(BuyFastForwardEquip)) { Active = false },
             new Part(typeof(BuyStudio)) { Active = false },
-            new Part(typeof(CategorizedColoredSlots)),
+            new Part(typeof(CategorizedColoredSlots)) { Values = { ["TodaySlots_img"] = Screen("TodayList"), ["TomorrowSlots_img"] = Screen("TomorrowList") } },
             new Part(typeof(ChancyPack)),
             new Part(typeof(ChangeAnimationFrame)),
             new Part(typeof(CheatCodes)),
@@ -150,8 +150,17 @@ public static class Scenes
             new Part(typeof(MakeupRoom)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            new Part(typeof(NewDragAndDrop)) { Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
-            new Part(typeof(NewShift)),
+            new Part(typeof(NewDragAndDrop))
+            {
+                Inactive = new[] { "UnDropableObject" },
+                Values =
+                {
+                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
+                    ["ArchiveMenu"] = Screen("ArchiveMenu"), ["ArchiveListCollider"] = Screen("ArchiveListCollider"), ["ScheduleListCollider"] = Screen("ScheduleListCollider"),
+                    ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
+                },
+            },
+            new Part(typeof(NewShift)) { Values = { ["yesterdayParent"] = Screen("Yesterday"), ["todayParent"] = Screen("Today"), ["tomorrowParent"] = Screen("Tomorrow") } },
             new Part(typeof(NewsPopup)),
             new Part(typeof(NumberOfStudiosController)) { Values = { ["AllStudios"] = Group("Studios"), ["NewStudioButton"] = ObjectOf(typeof(BuyStudio)) } },
             new Part(typeof(OfflineNotification)),
@@ -164,8 +173,12 @@ public static class Scenes
             new Part(typeof(PlaySharedAnimation)),
             new Part(typeof(PlayTelecast))
             {
-                Lengths = { ["YesterdaySlots"] = 24, ["TodaySlots"] = 24, ["TomorrowSlots"] = 24 },
-                Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile },
+                Values =
+                {
+                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
+                    ["YesterdayParent"] = Screen("YesterdayList"), ["TodayParent"] = Screen("TodayList"), ["TomorrowParent"] = Screen("TomorrowList"),
+                    ["YesterdaySlots"] = Screen("YesterdayList"), ["TodaySlots"] = Screen("TodayList"), ["TomorrowSlots"] = Screen("TomorrowList"),
+                },
             },
             new Part(typeof(QuestsController)) { Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)) } },
             new Part(typeof(Ranking)),
@@ -229,6 +242,7 @@ public static class Scenes
         Engine.SetPlaceholder(content, false);
         sceneContent = content.transform;
         groups = new Dictionary<string, List<GameObject>>();
+        screen = null;
         foreach (var part in Table[name])
         {
             var go = new GameObject(part.Type.Name);
@@ -376,6 +390,93 @@ public static class Scenes
             foreach (var x in items) list.Add(x);
             return list;
         };
+    }
+
+    /// <summary>The schedule screen's width of a column and height of an hour (a row).</summary>
+    public const float ColumnWidth = 300f, Row = 60f;
+    static Dictionary<string, GameObject> screen;
+
+    /// <summary>A tile the player drags: tagged "Dragable", with a collider as high as its hours.</summary>
+    static Func<object> Tile(Func<object> prefab, int hours)
+    {
+        return () =>
+        {
+            var go = (GameObject)prefab();
+            go.tag = "Dragable";
+            go.AddComponent<BoxCollider2D>().size = new Vector2(ColumnWidth, hours * Row);
+            return go;
+        };
+    }
+
+    /// <summary>An object of the schedule screen, made once a scene, as it lies on the 1080x1920 screen:
+    /// the pages Yesterday/Today/Tomorrow (only Today shown), each with its list (YesterdayList...) at
+    /// x 0 from y 1800 down, holding 24 hour slots (tagged "Slot", with Slot.Index, an Image and a
+    /// collider); the archive's cards (ArchiveMenu) at x 800; the two list colliders in front of them,
+    /// and the two lists' ScrollRects. A list field gets the list's slots.</summary>
+    static Func<Type, object> Screen(string name)
+    {
+        return t =>
+        {
+            if (screen == null)
+            {
+                screen = new Dictionary<string, GameObject>();
+                foreach (var day in new[] { "Yesterday", "Today", "Tomorrow" })
+                {
+                    var page = screen[day] = Engine.Placeholder(day, sceneContent);
+                    page.SetActive(day == "Today");
+                    var list = screen[day + "List"] = NewColumn(day + "List", page.transform, 0);
+                    for (int i = 0; i < 24; i++)
+                    {
+                        var slot = Engine.Placeholder("Slot" + i, list.transform);
+                        slot.tag = "Slot";
+                        slot.AddComponent<Slot>().Index = i;
+                        slot.AddComponent<UnityEngine.UI.Image>();
+                        slot.AddComponent<BoxCollider2D>().size = new Vector2(ColumnWidth, Row);
+                    }
+                }
+                screen["ArchiveMenu"] = NewColumn("ArchiveMenu", sceneContent, 800);
+                foreach (var list in new[] { "Schedule", "Archive" })
+                {
+                    var collider = screen[list + "ListCollider"] = Engine.Placeholder(list + "ListCollider", sceneContent);
+                    collider.transform.position = new Vector3(list == "Archive" ? 800 : 0, 1800 - 12 * Row, 0);
+                    collider.AddComponent<BoxCollider2D>().size = new Vector2(ColumnWidth, 24 * Row);
+                    var scroll = screen[list + "Scroll"] = Engine.Placeholder(list + "Scroll", sceneContent);
+                    scroll.AddComponent<UnityEngine.UI.ScrollRect>().content = (RectTransform)screen[list == "Archive" ? "ArchiveMenu" : "TodayList"].transform;
+                }
+            }
+            var go = screen[name];
+            if (!t.IsArray) return t == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(t) ? (object)go.transform : go.GetComponent(t);
+            var slots = Array.CreateInstance(t.GetElementType(), 24);
+            for (int i = 0; i < 24; i++)
+                slots.SetValue(t.GetElementType() == typeof(GameObject) ? (object)go.transform.GetChild(i).gameObject : go.transform.GetChild(i).GetComponent(t.GetElementType()), i);
+            return slots;
+        };
+    }
+
+    static GameObject NewColumn(string name, Transform parent, float x)
+    {
+        var go = Engine.Placeholder(name, parent);
+        go.transform.position = new Vector3(x, 1800, 0);
+        go.AddComponent<Column>();
+        return go;
+    }
+
+    /// <summary>Unity's vertical layout group, as the schedule's and the archive's lists use it: the
+    /// shown children stacked down from the list's position, each as high as its collider (else a row).</summary>
+    public class Column : MonoBehaviour
+    {
+        void LateUpdate()
+        {
+            float y = 0;
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeSelf) continue;
+                var box = child.GetComponents<BoxCollider2D>().FirstOrDefault();
+                float h = box != null ? box.size.y : Row;
+                child.localPosition = new Vector3(0, -y - h / 2, child.localPosition.z);
+                y += h;
+            }
+        }
     }
 
     static object Resolve(object given, Type t)
