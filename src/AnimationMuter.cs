@@ -24,7 +24,10 @@ public class AnimationMuter : MonoBehaviour {
             muteImage.SetActive(true);
             // Muting also cuts the action sound already playing at once; unmuting does not restart
             // it.
-            PlayAnimation.ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            if (PlayAnimation.ActionAudioEventInstance != null)
+            {
+                PlayAnimation.ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            }
         }
         else
         {

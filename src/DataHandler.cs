@@ -270,6 +270,9 @@ public class DataHandler : MonoBehaviour
         exitTime = PlayerPrefs.HasKey("exitTime") ? DataAccessManager.Deserialize<DateTime>("exitTime") : TimeFromServer;
         if (PlayerPrefs.HasKey("timeConvertor"))
             timeConvertor = DataAccessManager.Deserialize<float>("timeConvertor");
+        FastForward.MaxActiveLamps = PlayerPrefs.GetInt("maxActiveLamps", FastForward.MaxActiveLamps);
+        FastForward.FilledLampsNo = PlayerPrefs.GetInt("filledLampsNo", FastForward.FilledLampsNo);
+        FastForward.StopTime = PlayerPrefs.GetFloat("stopTimeFastForward", FastForward.StopTime);
 
         Categories = new Dictionary<Category.CategoryName, Category>();
         foreach (CategorySheetData row in CategoryExcel.dataArray)

@@ -1226,8 +1226,8 @@ public class DialoguePopup : MonoBehaviour
                                 DataAccessManager.Serialize("MaxAdTime", DataHandler.TimeFromServer);
                             }
                             DataHandler.NumberOfWatchedAds++;
-                            // Watching one ad fills one lamp; lamp 0 is the one told to SetFilled.
-                            FastForward.FastForwardLamps[0].SetFilled();
+                            // Watching one ad fills one lamp, the first empty one.
+                            FastForward.FastForwardLamps[FastForward.FilledLampsNo].SetFilled();
                             FastForward.FilledLampsNo++;
                             if (FastForward.FilledLampsNo == FastForward.MaxActiveLamps)
                             {

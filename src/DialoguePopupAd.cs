@@ -9,6 +9,8 @@ public class DialoguePopupAd : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("MaxAdTime"))
         {
+            // The window starts where the first ad's listener stored it.
+            DialoguePopupScript.MaxWatchAdStartTime = DataAccessManager.Deserialize<System.DateTime>("MaxAdTime");
             // TimeSpan.Hours is only the hours component (0 to 23), so a reset period of 24 hours
             // or more would never pass this check.
             if ((DataHandler.TimeFromServer - DialoguePopupScript.MaxWatchAdStartTime).Hours >= DialoguePopupScript.HoursToResetAds)

@@ -144,6 +144,7 @@ public class FastForward : MonoBehaviour
         {
             AllActiveLampsFilled = true;
         }
+        IsFastForwardActivated = true;
     }
 
     public void FastForwardClicked()

@@ -155,7 +155,7 @@ public static class Program
             var t = current?.GetType() ?? type;
             var f = t.GetField(name, Members);
             var pr = f == null ? t.GetProperty(name, Members) : null;
-            var part = f == null && pr == null && current is GameObject go ? go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == name) : null;
+            var part = f == null && pr == null && (current as GameObject ?? (current as Component)?.gameObject) is GameObject go ? go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == name) : null;
             if (part != null) { current = part; continue; }
             if (f == null && pr == null) throw new Exception("no member " + name + " on " + t.Name);
             current = f != null ? f.GetValue(current) : pr.GetValue(current, null);

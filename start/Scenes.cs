@@ -132,6 +132,7 @@ public static class Scenes
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
+                Inactive = new[] { "AdPopup", "noMoneyPopUp" },
                 Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5 },
             },
             new Part(typeof(DialoguePopupAd)),
@@ -166,8 +167,8 @@ public static class Scenes
             new Part(typeof(OfflineNotification)),
             new Part(typeof(OnlineDataManagmentScript)),
             new Part(typeof(OpenCloseArchive)),
-            new Part(typeof(PlayAnimation)),
-            new Part(typeof(PlayAnimationInfo)),
+            new Part(typeof(PlayAnimation)) { Values = { ["animator"] = Animation("Live TV animation") } },
+            new Part(typeof(PlayAnimationInfo)) { Values = { ["animator"] = Animation("Info animation") } },
             new Part(typeof(PlayFriendSharedAnimation)),
             new Part(typeof(PlayGifAnimation)),
             new Part(typeof(PlaySharedAnimation)),
@@ -476,6 +477,33 @@ public static class Scenes
                 child.localPosition = new Vector3(0, -y - h / 2, child.localPosition.z);
                 y += h;
             }
+        }
+    }
+
+    /// <summary>An animation object: its Animator, with ChangeAnimationFrame, whose AFrameEnded the clips' last
+    /// key calls (ClipEvents).</summary>
+    static Func<object> Animation(string name)
+    {
+        return () =>
+        {
+            var go = Engine.Placeholder(name, sceneContent);
+            go.AddComponent<ChangeAnimationFrame>();
+            go.AddComponent<ClipEvents>();
+            return go.AddComponent<Animator>();
+        };
+    }
+
+    /// <summary>The clips' animation event: while the Animator plays a state other than 0, each clip's
+    /// end (1 s at the Animator's speed) calls ChangeAnimationFrame.AFrameEnded.</summary>
+    public class ClipEvents : MonoBehaviour
+    {
+        float played;
+        void Update()
+        {
+            var animator = GetComponent<Animator>();
+            if (!animator.enabled || !animator.Integers.TryGetValue("Animation State", out int state) || state == 0) { played = 0; return; }
+            played += Time.deltaTime * animator.speed;
+            if (played >= 1f) { played = 0; GetComponent<ChangeAnimationFrame>().AFrameEnded(); }
         }
     }
 
