@@ -161,7 +161,14 @@ public static class Scenes
                     ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
-            new Part(typeof(NewShift)) { Values = { ["yesterdayParent"] = Screen("Yesterday"), ["todayParent"] = Screen("Today"), ["tomorrowParent"] = Screen("Tomorrow") } },
+            new Part(typeof(NewShift))
+            {
+                Values =
+                {
+                    ["yesterdayParent"] = Screen("Yesterday"), ["todayParent"] = Screen("Today"), ["tomorrowParent"] = Screen("Tomorrow"),
+                    ["emptyParentContainer"] = (Func<object>)(() => { var list = DayList("Schedule", null); Engine.MakeAsset(list); return list; }),
+                },
+            },
             new Part(typeof(NewsPopup)),
             new Part(typeof(NumberOfStudiosController)) { Values = { ["AllStudios"] = Group("Studios"), ["NewStudioButton"] = ObjectOf(typeof(BuyStudio)) } },
             new Part(typeof(OfflineNotification)),
@@ -174,6 +181,7 @@ public static class Scenes
             new Part(typeof(PlaySharedAnimation)),
             new Part(typeof(PlayTelecast))
             {
+                Inactive = new[] { "GainedPopUp" },
                 Values =
                 {
                     ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
@@ -425,15 +433,9 @@ public static class Scenes
                 {
                     var page = screen[day] = Engine.Placeholder(day, sceneContent);
                     page.SetActive(day == "Today");
-                    var list = screen[day + "List"] = NewColumn(day + "List", page.transform, 0);
-                    for (int i = 0; i < 24; i++)
-                    {
-                        var slot = Engine.Placeholder("Slot" + i, list.transform);
-                        slot.tag = "Slot";
-                        slot.AddComponent<Slot>().Index = i;
-                        slot.AddComponent<UnityEngine.UI.Image>();
-                        slot.AddComponent<BoxCollider2D>().size = new Vector2(ColumnWidth, Row);
-                    }
+                    // Where NewShift puts a new day's list (anchored at 261, -1139.5) is x 0, y 1800 too.
+                    page.transform.position = new Vector3(-261f, 1800f + 1139.5f, 0);
+                    screen[day + "List"] = DayList(day + "List", page.transform);
                 }
                 screen["ArchiveMenu"] = NewColumn("ArchiveMenu", sceneContent, 800);
                 foreach (var list in new[] { "Schedule", "Archive" })
@@ -452,6 +454,21 @@ public static class Scenes
                 slots.SetValue(t.GetElementType() == typeof(GameObject) ? (object)go.transform.GetChild(i).gameObject : go.transform.GetChild(i).GetComponent(t.GetElementType()), i);
             return slots;
         };
+    }
+
+    /// <summary>A day's list of 24 hour slots, tagged "Slot", with Slot.Index, an Image and a collider.</summary>
+    static GameObject DayList(string name, Transform parent)
+    {
+        var list = NewColumn(name, parent, 0);
+        for (int i = 0; i < 24; i++)
+        {
+            var slot = Engine.Placeholder("Slot" + i, list.transform);
+            slot.tag = "Slot";
+            slot.AddComponent<Slot>().Index = i;
+            slot.AddComponent<UnityEngine.UI.Image>();
+            slot.AddComponent<BoxCollider2D>().size = new Vector2(ColumnWidth, Row);
+        }
+        return list;
     }
 
     static GameObject NewColumn(string name, Transform parent, float x)
