@@ -98,13 +98,14 @@ public static class Program
         return (o as GameObject ?? (o as Component)?.gameObject ?? throw new Exception("not an object")).transform.position;
     }
 
-    /// <summary>Presses the mouse at one point, moves it over 10 frames and releases it at another.</summary>
+    /// <summary>Presses the mouse at one point, holds it 0.6 s, moves it over 10 frames and releases it at another.</summary>
     static void Drag(Vector3 from, Vector3 to)
     {
         InputState.MousePosition = from;
         InputState.MouseDown = InputState.MouseHeld = true;
         Engine.Frame();
         InputState.MouseDown = false;
+        for (int i = 0; i < 30; i++) Engine.Frame(); // held 0.6 s: a drag starts after 0.5 s
         for (int i = 1; i <= 10; i++)
         {
             InputState.MousePosition = from + (to - from) * (i / 10f);
@@ -145,7 +146,7 @@ public static class Program
         return found;
     }
 
-    /// <summary>Type.member[.member][i]...: a component's (or a static) field or property.</summary>
+    /// <summary>Type.member[.member][i]...: a component's (or a static) field or property; after an object, a component type's name names its component.</summary>
     public static object Resolve(string path)
     {
         string[] parts = path.Split('.');
@@ -158,6 +159,9 @@ public static class Program
             var t = current?.GetType() ?? type;
             var f = t.GetField(name, Members);
             var pr = f == null ? t.GetProperty(name, Members) : null;
+            var holder = f == null && pr == null ? current as GameObject ?? (current as Component)?.gameObject : null;
+            var part = holder?.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == name);
+            if (part != null) { current = part; continue; }
             var tr = (current as GameObject)?.transform ?? current as Transform;
             if (f == null && pr == null && tr != null) { current = int.TryParse(name, out int child) ? tr.GetChild(child) : tr.Find(name); continue; }
             if (f == null && pr == null) throw new Exception("no member " + name + " on " + t.Name);
