@@ -119,7 +119,7 @@ public class BuyCoinAndGem : MonoBehaviour
 		else  ItemsHaveDiscount = new bool[12];
 		
 		int[] ItemsDiscountedPrice;
-		if (PlayerPrefs.HasKey(""))
+		if (PlayerPrefs.HasKey("ShopItemDiscountPrice"))
 			ItemsDiscountedPrice = DataAccessManager.Deserialize<int[]>("ShopItemDiscountPrice");
 		else ItemsDiscountedPrice = new int[]  { 7000, 10000, 400, 600, 20, 50, 300,
 			550, 4000, 10000, 20000, 30000 };

@@ -24,6 +24,8 @@ public static class Scenes
         public Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>False for a page or popup that the scene keeps hidden until the player opens it.</summary>
         public bool Active = true;
+        /// <summary>Button listeners the scene adds: the field holding the button, and what a press does.</summary>
+        public Dictionary<string, Action<Component>> Pressed = new Dictionary<string, Action<Component>>();
         public Part(Type type) { Type = type; }
     }
 
@@ -62,6 +64,58 @@ public static class Scenes
         ["Coins"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false }, Set = (c, i) => ((CoinBehaviour)c).IsCoin = true },
         ["Gems"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false }, Set = (c, i) => ((CoinBehaviour)c).IsGem = true },
         ["Fans"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false } },
+    };
+
+    /// <summary>The shop's bag animation (an Animator on ShopAnimationManager's object); see Animations.</summary>
+    static readonly Func<object> ShopAnimator = () => ((GameObject)ObjectOf(typeof(ShopAnimationManager))()).GetComponent<Animator>();
+
+    /// <summary>The bags the shop sells (the amounts and prices come from "ShopParameters" or the built-in defaults).</summary>
+    static readonly Func<object> ShopItems = () => Enumerable.Range(0, 8).Select(i => new BuyCoinAndGem.ShopBagItem { Name = (i < 4 ? "CoinPack" : "GemPack") + (i % 4 + 1), IsCoin = i < 4 }).ToArray();
+
+    /// <summary>The chests: Packs[0] wooden, [1] magic, [2] royal, [3] steam (prices from "ShopParameters"); each gives
+    /// its certain rewards and draws the rest of Min..Max rewards from the possible ones.</summary>
+    static readonly Func<object> Packs = () =>
+    {
+        Func<ChancyPack.RewardsType, ChancyPack.RarityTypes, int, int, int, ChancyPack.Reward> R = (type, rarity, chance, min, max) =>
+            new ChancyPack.Reward { RewardType = type, Rarity = rarity, Chance = chance, DuplicateChance = 20, MinAmount = min, MaxAmount = max };
+        Func<string, ChancyPack.PackTypes, ChancyPack.ValueTypes, int, int, ChancyPack.Reward[], ChancyPack.EachPackInfo> P = (name, type, currency, min, max, certain) =>
+            new ChancyPack.EachPackInfo
+            {
+                Name = name, PackType = type, PriceCurrency = currency, MinNumberOfRewards = min, MaxNumberOfRewards = max, CertainRewards = certain,
+                PossibleRewards = new[]
+                {
+                    R(ChancyPack.RewardsType.Animation, ChancyPack.RarityTypes.Common, 30, 0, 0), R(ChancyPack.RewardsType.BackGround, ChancyPack.RarityTypes.Common, 30, 0, 0),
+                    R(ChancyPack.RewardsType.Prop, ChancyPack.RarityTypes.Common, 20, 0, 0), R(ChancyPack.RewardsType.Gem, ChancyPack.RarityTypes.Rare, 20, 5, 20),
+                },
+            };
+        return new[]
+        {
+            P("Wooden", ChancyPack.PackTypes.Wooden, ChancyPack.ValueTypes.Coin, 2, 3, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Common, 0, 500, 1000) }),
+            P("Magic", ChancyPack.PackTypes.Magic, ChancyPack.ValueTypes.Gem, 3, 4, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Rare, 0, 1000, 3000) }),
+            P("Royal", ChancyPack.PackTypes.Royal, ChancyPack.ValueTypes.Coin, 3, 4, new[] { R(ChancyPack.RewardsType.Character, ChancyPack.RarityTypes.Common, 0, 0, 0) }),
+            P("SuperSteam", ChancyPack.PackTypes.SuperSteam, ChancyPack.ValueTypes.Gem, 4, 5, new[] { R(ChancyPack.RewardsType.Gem, ChancyPack.RarityTypes.Rare, 0, 10, 30) }),
+        };
+    };
+
+    /// <summary>A chest of the pack-opening screen; the four share a parent, hidden until a pack opens.</summary>
+    static Func<object> Chest(string name)
+    {
+        return () =>
+        {
+            if (chests == null) { chests = Engine.Placeholder("Chests", sceneContent); chests.SetActive(false); }
+            return Engine.Placeholder(name + "Chest", chests.transform);
+        };
+    }
+    static GameObject chests;
+
+    /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
+    /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
+    /// animation, played when it closes, ends after a second.</summary>
+    static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
+    {
+        ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
+        ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
     };
 
     public static readonly Dictionary<string, Part[]> Table = new Dictionary<string, Part[]>
@@ -106,12 +160,16 @@ public static class Scenes
             new Part(typeof(BoostersControl)) { Active = false },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
-            new Part(typeof(BuyCoinAndGem)),
+            new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
             new Part(typeof(BuyEquipmentBtn)) { Active = false },
             new Part(typeof(BuyFastForwardEquip)) { Active = false },
             new Part(typeof(BuyStudio)) { Active = false },
             new Part(typeof(CategorizedColoredSlots)),
-            new Part(typeof(ChancyPack)),
+            new Part(typeof(ChancyPack))
+            {
+                Inactive = new[] { "OpenPackPage", "ShowRewardGameObject", "DuplicateRewardGameObject", "WhatWasInside" },
+                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam") },
+            },
             new Part(typeof(ChangeAnimationFrame)),
             new Part(typeof(CheatCodes)),
             new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
@@ -132,9 +190,15 @@ public static class Scenes
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
-                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5 },
+                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5, ["AdPopup"] = ObjectOf(typeof(DialoguePopupAd)) },
+                // Yes and No answer the dialog and close it (and the ad popup).
+                Pressed =
+                {
+                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnYes(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["NO_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnNo(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                },
             },
-            new Part(typeof(DialoguePopupAd)),
+            new Part(typeof(DialoguePopupAd)) { Active = false },
             new Part(typeof(FastForward)),
             new Part(typeof(FirstInitial)),
             new Part(typeof(FirstTimeTutorialOtherPages)),
@@ -188,8 +252,8 @@ public static class Scenes
             new Part(typeof(SettingsButtons)),
             new Part(typeof(ShareAnimationToServer)),
             new Part(typeof(ShareVoteAnimation)),
-            new Part(typeof(ShopAnimationManager)),
-            new Part(typeof(ShopDeactivationController)),
+            new Part(typeof(ShopAnimationManager)) { Values = { ["ShopAnimator"] = ShopAnimator } },
+            new Part(typeof(ShopDeactivationController)) { Inactive = new[] { "ShopPage" } },
             new Part(typeof(StatisticsScript)),
             new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
@@ -221,6 +285,7 @@ public static class Scenes
     public static void Load(string name)
     {
         Engine.SceneName = name;
+        Animator.Clips = Animations;
         Engine.Wiring = c => Wire(c, new Part(c.GetType()), sceneComponents, c.transform);
         var built = new List<GameObject>();
         var parts = new List<KeyValuePair<Component, Part>>();
@@ -278,6 +343,12 @@ public static class Scenes
             }
             else value = Blank(t, label, scene, content, part);
             if (value != null) f.SetValue(component, value);
+        }
+        foreach (var p in part.Pressed)
+        {
+            var o = component.GetType().GetField(p.Key).GetValue(component);
+            var press = p.Value;
+            ((o as GameObject)?.GetComponent<UnityEngine.UI.Button>() ?? ((Component)o).GetComponent<UnityEngine.UI.Button>()).onClick.AddListener(() => press(component));
         }
     }
 

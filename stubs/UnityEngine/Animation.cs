@@ -15,15 +15,37 @@ namespace UnityEngine
         // Name of the state last asked for by Play ("" until then).
         public string CurrentState { get; private set; } = "";
 
+        /// <summary>An animation of the scene's controllers: it runs Length seconds, then the animator goes back to
+        /// its default state "" and the animation event Event (if any) is sent to the behaviours on its object.</summary>
+        public class Clip { public float Length = 1f; public string Event; }
+        /// <summary>Set by the start: the animations that a trigger, a bool set to true or a state played by name runs.</summary>
+        public static Dictionary<string, Clip> Clips = new Dictionary<string, Clip>();
+
         public void SetInteger(string name, int value) => Integers[name] = value;
-        public void SetBool(string name, bool value) => Bools[name] = value;
-        public void SetTrigger(string name) => Triggers.Add(name);
+        public void SetBool(string name, bool value) { Bools[name] = value; if (value) Run(name); }
+        public void SetTrigger(string name) { Triggers.Add(name); Run(name); }
 
         // No state is known by hash: hash 0 (the only one used) names the state "".
         public void Play(int stateNameHash) => CurrentState = stateNameHash == 0 ? "" : stateNameHash.ToString();
-        public void Play(string stateName) => CurrentState = stateName;
-        public void Play(string stateName, int layer) => CurrentState = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => CurrentState = stateName;
+        public void Play(string stateName) { CurrentState = stateName; Run(stateName); }
+        public void Play(string stateName, int layer) => Play(stateName);
+        public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
+
+        void Run(string name)
+        {
+            if (!Clips.TryGetValue(name, out var clip)) return;
+            string state = CurrentState;
+            float end = StandIn.Engine.Now + clip.Length;
+            System.Action check = null;
+            check = () =>
+            {
+                if (StandIn.Engine.Now + 1e-4f < end) { StandIn.Engine.Post(check); return; }
+                if (CurrentState == state) CurrentState = "";
+                if (clip.Event != null)
+                    foreach (var mb in gameObject.GetComponents<MonoBehaviour>()) StandIn.Engine.Send(mb, clip.Event);
+            };
+            StandIn.Engine.Post(check);
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(CurrentState);
     }
