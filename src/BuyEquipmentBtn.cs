@@ -100,7 +100,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[0].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[0].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[0].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[0].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[0].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level2.dataArray[0].Effectamount.ToString()),
 				EquipmentsExcel_Level2.dataArray[0].Secondlvlcost.ToString(), //Price
 				LocalizationManager.Instance.GetExcelText("Level") +1, //Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -112,7 +112,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[0].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[0].Effectamount.ToString()),
 				EquipmentsExcel_Level3.dataArray[0].Thirdlvlcost.ToString(),//Price
 				LocalizationManager.Instance.GetExcelText("Level") +2,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -124,7 +124,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[0].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[0].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[0].Effectamount.ToString()),
 				string.Empty,//Price
 				LocalizationManager.Instance.GetExcelText("Level") +3,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Full Upgraded"),
@@ -235,8 +235,8 @@ public class BuyEquipmentBtn : MonoBehaviour
                 Buy_btn.interactable = false;
                 PriceCurrency_img.gameObject.SetActive(false);
                 ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Name),
-                " ",
                 LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thematicdescription),
+                LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[EquipmentIndex].Effectamount.ToString()),
                 string.Empty,
                 LocalizationManager.Instance.GetExcelText("Level") +3,//Level and upgrade:
                 LocalizationManager.Instance.GetExcelText("Full Upgraded"),
@@ -392,7 +392,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level2.dataArray[EquipmentIndex].Effectamount.ToString()),
 				EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvlcost.ToString(), //Price
 				LocalizationManager.Instance.GetExcelText("Level") +1, //Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -404,7 +404,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[EquipmentIndex].Effectamount.ToString()),
 				EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvlcost.ToString(),//Price
 				LocalizationManager.Instance.GetExcelText("Level") +2,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -416,7 +416,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[EquipmentIndex].Effectamount.ToString()),
 				string.Empty,//Price
 				LocalizationManager.Instance.GetExcelText("Level") +3,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Full Upgraded"),
@@ -489,7 +489,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvleffectdescription).Replace("$", EquipmentsExcel_Level2.dataArray[EquipmentIndex].Effectamount.ToString()),
 				EquipmentsExcel_Level2.dataArray[EquipmentIndex].Secondlvlcost.ToString(), //Price
 				LocalizationManager.Instance.GetExcelText("Level") +1,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -501,7 +501,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[EquipmentIndex].Effectamount.ToString()),
 				EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvlcost.ToString(),//Price
 				LocalizationManager.Instance.GetExcelText("Level") +2,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Buy Upgrade"),
@@ -513,7 +513,7 @@ public class BuyEquipmentBtn : MonoBehaviour
 			{
 				ChangeEquipmentsPopupUI(LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Name),
 				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thematicdescription),
-				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level1.dataArray[EquipmentIndex].Effectamount.ToString()),
+				LocalizationManager.Instance.GetExcelText(EquipmentsExcel_Level3.dataArray[EquipmentIndex].Thirdlvleffectdescription).Replace("$", EquipmentsExcel_Level3.dataArray[EquipmentIndex].Effectamount.ToString()),
 				string.Empty,//Price
 				LocalizationManager.Instance.GetExcelText("Level") +3,//Level and upgrade:
 				LocalizationManager.Instance.GetExcelText("Full Upgraded"),
