@@ -452,8 +452,8 @@ public class BoostersControl : MonoBehaviour {
             ChangePopupUI (
                 LocalizationManager.Instance.GetExcelText (BoosterExcel.dataArray[BoosterIndexer].Name),
                 LocalizationManager.Instance.GetExcelText (BoosterExcel.dataArray[BoosterIndexer].Thematicdescription),
-                LocalizationManager.Instance.GetExcelText (BoosterExcel.dataArray[BoosterIndexer].Effecttext) + " " +
-                BoosterExcel.dataArray[BoosterIndexer].Percents + "%",
+                LocalizationManager.Instance.GetExcelText (BoosterExcel.dataArray[BoosterIndexer].Effecttext)
+                .Replace ("$", BoosterExcel.dataArray[BoosterIndexer].Percents + "%"),
                 string.Empty,
                 string.Empty,
                 string.Empty,
@@ -462,10 +462,9 @@ public class BoostersControl : MonoBehaviour {
                 BoughtBtnSpriteClicked,
                 ScreenSpritesColored[BoosterIndexer]
             );
-        }
 
-        // The quest counter is bumped on every confirmation, including when payment failed.
-        QuestsController.Add_ActivateBooster();
+            QuestsController.Add_ActivateBooster();
+        }
     }
 
     private void DeActiveAnimation () {
