@@ -441,9 +441,7 @@ public class AgencyPage : MonoBehaviour {
         if (!IsRefilled[ShelfNo_static]) {
             IsRefilled[ShelfNo_static] = true;
         }
-        // IsEmpty stays true even though the item is visible again. With IsRefilled set, reloading
-        // hides both the item and the refill slot.
-        IsEmpty[ShelfNo_static] = true;
+        IsEmpty[ShelfNo_static] = false;
         AgencyPageScript.AgencyItemsGO[ShelfNo_static].SetActive(true);
         AgencyPageScript.EmptyItems[ShelfNo_static].SetActive(false);
 

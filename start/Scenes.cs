@@ -136,6 +136,7 @@ public static class Scenes
         {
             new Part(typeof(DataHandler))
             {
+                Inactive = new[] { "NoMoneyPopup" },
                 Lengths = { ["AnimationAction_clips"] = 8, ["AnimationAction_audios"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
             },
             new Part(typeof(LocalizationManager))
@@ -149,7 +150,8 @@ public static class Scenes
             new Part(typeof(AgencyPage))
             {
                 Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
-                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard },
+                Inactive = new[] { "ArchiveIsFullPopup" },
+                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
             new Part(typeof(AnimationEditor)),
             new Part(typeof(AnimationMuter)),
@@ -214,7 +216,7 @@ public static class Scenes
             new Part(typeof(MakeupRoom)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            new Part(typeof(NewDragAndDrop)) { Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
+            new Part(typeof(NewDragAndDrop)) { Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
             new Part(typeof(NewShift)),
             new Part(typeof(NewsPopup)),
             new Part(typeof(NumberOfStudiosController)) { Values = { ["AllStudios"] = Group("Studios"), ["NewStudioButton"] = ObjectOf(typeof(BuyStudio)) } },
