@@ -345,6 +345,7 @@ public class CommercialSugestion : MonoBehaviour
         StartTimeForSugestion = DataHandler.TimeFromServer;
 
         CommercialIsReady = false;
+        CommercialWasReady = false;
     }
 
     public void GetCommercialReady()

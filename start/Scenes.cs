@@ -181,7 +181,7 @@ public static class Scenes
             {
                 Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
-            new Part(typeof(CommercialSugestion)) { Values = { ["CommercialGameObject"] = ArchiveCard } },
+            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false },
