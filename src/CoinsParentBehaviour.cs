@@ -52,9 +52,9 @@ public class CoinsParentBehaviour : MonoBehaviour
     public void StartCoinsAndFanBehaviour(bool DontShowFan,int Fans, int Coins, int MaxFan, int MaxCoin)
     {
 
-        // When MaxCoin is 0 the bound becomes infinite or NaN: with Coins > 0 the loop never ends,
-        // and with Coins = 0 it never runs.
-        for (int i = 0; i < Mathf.Ceil((float)(Coins*10) / (float)MaxCoin); i++)
+        // When MaxCoin is 0 the bound becomes infinite or NaN: with Coins > 0 the whole pool is
+        // spawned, and with Coins = 0 nothing is.
+        for (int i = 0; i < Mathf.Ceil((float)(Coins*10) / (float)MaxCoin) && AvailableCoins.Count > 0; i++)
         {
             if (AvailableCoins.Count > 0)
             {
@@ -66,7 +66,7 @@ public class CoinsParentBehaviour : MonoBehaviour
         }
         if (!DontShowFan)
         {
-            for (int i = 0; i < Mathf.Ceil((float) (Fans*10) / (float) MaxFan); i++)
+            for (int i = 0; i < Mathf.Ceil((float) (Fans*10) / (float) MaxFan) && AvailableFans.Count > 0; i++)
             {
                 if (AvailableFans.Count > 0)
                 {
@@ -86,7 +86,7 @@ public class CoinsParentBehaviour : MonoBehaviour
     public void StartGemBehavior(int Gem, int MaxGem)
     {
 
-         for(int i = 0; i < Mathf.Ceil((float) (Gem * 10) / (float) MaxGem); i++)
+         for(int i = 0; i < Mathf.Ceil((float) (Gem * 10) / (float) MaxGem) && AvailableGems.Count > 0; i++)
          {
             if(AvailableGems.Count > 0)
             {

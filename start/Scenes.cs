@@ -97,6 +97,17 @@ public static class Scenes
         };
     };
 
+    /// <summary>A counter in the header at the top of the screen, where rewards fly to.</summary>
+    static Func<object> Header(string name)
+    {
+        return () =>
+        {
+            var t = Engine.Placeholder(name + "Counter", sceneContent).transform;
+            t.position = new Vector3(0, 20, 0);
+            return t;
+        };
+    }
+
     /// <summary>A chest of the pack-opening screen; the four share a parent, hidden until a pack opens.</summary>
     static Func<object> Chest(string name)
     {
@@ -174,7 +185,11 @@ public static class Scenes
             },
             new Part(typeof(ChangeAnimationFrame)),
             new Part(typeof(CheatCodes)),
-            new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
+            new Part(typeof(CoinsParentBehaviour))
+            {
+                // The coins and gems fly up to the header, the fans to the fan counter.
+                Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems"), ["CoinFinalDestination"] = Header("Coins"), ["FanFinalDestination"] = Header("Fans") },
+            },
             new Part(typeof(CommentBTN)),
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
