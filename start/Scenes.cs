@@ -90,7 +90,7 @@ public static class Scenes
             };
         return new[]
         {
-            P("Wooden", ChancyPack.PackTypes.Wooden, ChancyPack.ValueTypes.Coin, 2, 3, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Common, 0, 500, 1000) }),
+            P("Wooden", ChancyPack.PackTypes.Wooden, ChancyPack.ValueTypes.Coin, 2, 2, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Common, 0, 500, 1000) }),
             P("Magic", ChancyPack.PackTypes.Magic, ChancyPack.ValueTypes.Gem, 3, 4, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Rare, 0, 1000, 3000) }),
             P("Royal", ChancyPack.PackTypes.Royal, ChancyPack.ValueTypes.Coin, 3, 4, new[] { R(ChancyPack.RewardsType.Character, ChancyPack.RarityTypes.Common, 0, 0, 0) }),
             P("SuperSteam", ChancyPack.PackTypes.SuperSteam, ChancyPack.ValueTypes.Gem, 4, 5, new[] { R(ChancyPack.RewardsType.Gem, ChancyPack.RarityTypes.Rare, 0, 10, 30) }),
