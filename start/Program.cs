@@ -58,7 +58,7 @@ public static class Program
                 case "click": Click(words[1], rest); break;
                 case "type": Type(words[1], rest ?? ""); break;
                 case "toggle": Target<Toggle>(Resolve(words[1])).isOn = rest == "on"; break;
-                case "press": Target<Button>(Resolve(words[1])).onClick.Invoke(); break;
+                case "press": if (Target<Button>(Resolve(words[1])).interactable) Target<Button>(Resolve(words[1])).onClick.Invoke(); else Console.WriteLine(words[1] + " is not interactable"); break;
                 case "drag": Drag(Position(Resolve(words[1])), rest == "bottom" ? new Vector3(540, 100, 0) : Position(Resolve(rest))); break;
                 case "show": Console.WriteLine(words[1] + ": " + Describe(Resolve(words[1]))); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
