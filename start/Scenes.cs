@@ -29,6 +29,8 @@ public static class Scenes
         /// <summary>Button and Toggle fields wired to scene handlers, "Type.Method [arg]", several split by ';' (a Toggle calls them when
         /// turned on). A method the component lacks is its GameObject's (e.g. "Studio.SetActive true").</summary>
         public Dictionary<string, string> Listeners = new Dictionary<string, string>();
+        /// <summary>Button listeners the scene adds: the field holding the button, and what a press does.</summary>
+        public Dictionary<string, Action<Component>> Pressed = new Dictionary<string, Action<Component>>();
         public Part(Type type) { Type = type; }
     }
 
@@ -69,6 +71,70 @@ public static class Scenes
         ["Fans"] = new Many { Count = 10, Part = new Part(typeof(CoinBehaviour)) { Active = false } },
     };
 
+    /// <summary>The shop's bag animation (an Animator on ShopAnimationManager's object); see Animations.</summary>
+    static readonly Func<object> ShopAnimator = () => ((GameObject)ObjectOf(typeof(ShopAnimationManager))()).GetComponent<Animator>();
+
+    /// <summary>The bags the shop sells (the amounts and prices come from "ShopParameters" or the built-in defaults).</summary>
+    static readonly Func<object> ShopItems = () => Enumerable.Range(0, 8).Select(i => new BuyCoinAndGem.ShopBagItem { Name = (i < 4 ? "CoinPack" : "GemPack") + (i % 4 + 1), IsCoin = i < 4 }).ToArray();
+
+    /// <summary>The chests: Packs[0] wooden, [1] magic, [2] royal, [3] steam (prices from "ShopParameters"), [4] the tutorial's free one; each gives
+    /// its certain rewards and draws the rest of Min..Max rewards from the possible ones.</summary>
+    static readonly Func<object> Packs = () =>
+    {
+        Func<ChancyPack.RewardsType, ChancyPack.RarityTypes, int, int, int, ChancyPack.Reward> R = (type, rarity, chance, min, max) =>
+            new ChancyPack.Reward { RewardType = type, Rarity = rarity, Chance = chance, DuplicateChance = 20, MinAmount = min, MaxAmount = max };
+        Func<string, ChancyPack.PackTypes, ChancyPack.ValueTypes, int, int, ChancyPack.Reward[], ChancyPack.EachPackInfo> P = (name, type, currency, min, max, certain) =>
+            new ChancyPack.EachPackInfo
+            {
+                Name = name, PackType = type, PriceCurrency = currency, MinNumberOfRewards = min, MaxNumberOfRewards = max, CertainRewards = certain,
+                PossibleRewards = new[]
+                {
+                    R(ChancyPack.RewardsType.Animation, ChancyPack.RarityTypes.Common, 30, 0, 0), R(ChancyPack.RewardsType.BackGround, ChancyPack.RarityTypes.Common, 30, 0, 0),
+                    R(ChancyPack.RewardsType.Prop, ChancyPack.RarityTypes.Common, 20, 0, 0), R(ChancyPack.RewardsType.Gem, ChancyPack.RarityTypes.Rare, 20, 5, 20),
+                },
+            };
+        return new[]
+        {
+            P("Wooden", ChancyPack.PackTypes.Wooden, ChancyPack.ValueTypes.Coin, 2, 2, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Common, 0, 500, 1000) }),
+            P("Magic", ChancyPack.PackTypes.Magic, ChancyPack.ValueTypes.Gem, 3, 4, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Rare, 0, 1000, 3000) }),
+            P("Royal", ChancyPack.PackTypes.Royal, ChancyPack.ValueTypes.Coin, 3, 4, new[] { R(ChancyPack.RewardsType.Character, ChancyPack.RarityTypes.Common, 0, 0, 0) }),
+            P("SuperSteam", ChancyPack.PackTypes.SuperSteam, ChancyPack.ValueTypes.Gem, 4, 5, new[] { R(ChancyPack.RewardsType.Gem, ChancyPack.RarityTypes.Rare, 0, 10, 30) }),
+            P("Tutorial", ChancyPack.PackTypes.Wooden, ChancyPack.ValueTypes.Coin, 2, 2, new[] { R(ChancyPack.RewardsType.Coin, ChancyPack.RarityTypes.Common, 0, 500, 1000) }),
+        };
+    };
+
+    /// <summary>A counter in the header at the top of the screen, where rewards fly to.</summary>
+    static Func<object> Header(string name)
+    {
+        return () =>
+        {
+            var t = Engine.Placeholder(name + "Counter", sceneContent).transform;
+            t.position = new Vector3(0, 20, 0);
+            return t;
+        };
+    }
+
+    /// <summary>A chest of the pack-opening screen; the four share a parent, hidden until a pack opens.</summary>
+    static Func<object> Chest(string name)
+    {
+        return () =>
+        {
+            if (chests == null) { chests = Engine.Placeholder("Chests", sceneContent); chests.SetActive(false); }
+            return Engine.Placeholder(name + "Chest", chests.transform);
+        };
+    }
+    static GameObject chests;
+
+    /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
+    /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
+    /// animation, played when it closes, ends after a second.</summary>
+    static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
+    {
+        ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
+        ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
+    };
+
     public static readonly Dictionary<string, Part[]> Table = new Dictionary<string, Part[]>
     {
         ["Login Scene"] = new[]
@@ -87,6 +153,7 @@ public static class Scenes
         {
             new Part(typeof(DataHandler))
             {
+                Inactive = new[] { "NoMoneyPopup" },
                 Lengths = { ["AnimationAction_clips"] = 8, ["AnimationAction_audios"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
             },
             new Part(typeof(LocalizationManager))
@@ -100,7 +167,8 @@ public static class Scenes
             new Part(typeof(AgencyPage))
             {
                 Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
-                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard },
+                Inactive = new[] { "ArchiveIsFullPopup" },
+                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
             new Part(typeof(AnimationEditor)),
             new Part(typeof(AnimationMuter)),
@@ -111,22 +179,30 @@ public static class Scenes
             new Part(typeof(BoostersControl)) { Active = false },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
-            new Part(typeof(BuyCoinAndGem)),
-            new Part(typeof(BuyEquipmentBtn)) { Active = false },
-            new Part(typeof(BuyFastForwardEquip)) { Active = false },
+            new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
+            new Part(typeof(BuyEquipmentBtn)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(BuyFastForwardEquip)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyStudio)),
             new Part(typeof(CategorizedColoredSlots)) { Values = { ["TodaySlots_img"] = Screen("TodayList"), ["TomorrowSlots_img"] = Screen("TomorrowList") } },
-            new Part(typeof(ChancyPack)),
+            new Part(typeof(ChancyPack))
+            {
+                Inactive = new[] { "OpenPackPage", "ShowRewardGameObject", "DuplicateRewardGameObject", "WhatWasInside" },
+                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam") },
+            },
             new Part(typeof(ChangeAnimationFrame)),
             new Part(typeof(CheatCodes)),
-            new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
+            new Part(typeof(CoinsParentBehaviour))
+            {
+                // The coins and gems fly up to the header, the fans to the fan counter.
+                Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems"), ["CoinFinalDestination"] = Header("Coins"), ["FanFinalDestination"] = Header("Fans") },
+            },
             new Part(typeof(CommentBTN)),
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
             {
                 Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
-            new Part(typeof(CommercialSugestion)) { Values = { ["CommercialGameObject"] = ArchiveCard } },
+            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
@@ -138,14 +214,20 @@ public static class Scenes
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
-                Inactive = new[] { "AdPopup", "noMoneyPopUp" },
+                Inactive = new[] { "noMoneyPopUp" },
                 Values =
                 {
                     ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5,
-                    ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)),
+                    ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["AdPopup"] = ObjectOf(typeof(DialoguePopupAd)),
+                },
+                // Yes and No answer the dialog and close it (and the ad popup).
+                Pressed =
+                {
+                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnYes(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["NO_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnNo(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
                 },
             },
-            new Part(typeof(DialoguePopupAd)),
+            new Part(typeof(DialoguePopupAd)) { Active = false },
             new Part(typeof(FastForward)),
             new Part(typeof(FirstInitial)),
             new Part(typeof(FirstTimeTutorialOtherPages)) { Inactive = new[] { "TutorialCharacter", "DontClick" } },
@@ -155,7 +237,7 @@ public static class Scenes
             new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
             new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
-            new Part(typeof(InvestmentsControl)) { Active = false },
+            new Part(typeof(InvestmentsControl)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(InviteFriendManager)),
             new Part(typeof(LivePageInitializer)),
             new Part(typeof(MakeupRoom)),
@@ -221,10 +303,14 @@ public static class Scenes
             new Part(typeof(SettingsButtons)),
             new Part(typeof(ShareAnimationToServer)),
             new Part(typeof(ShareVoteAnimation)),
-            new Part(typeof(ShopAnimationManager)),
+            new Part(typeof(ShopAnimationManager)) { Values = { ["ShopAnimator"] = ShopAnimator } },
             new Part(typeof(ShopDeactivationController)) { Inactive = new[] { "ShopPage" } },
             new Part(typeof(StatisticsScript)) { Inactive = new[] { "NoInternetAccess" } },
-            new Part(typeof(Studio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
+            new Part(typeof(Studio))
+            {
+                Active = false, Inactive = new[] { "NoMoreUpgradesPopUp" }, Lengths = { ["PopUpEmptyStars"] = 5, ["PopUpStars"] = 5 },
+                Values = { ["BusyStudios"] = Group("BusyStudios"), ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["MaxNumberOfUpgrades"] = 2, ["SelectedUpgradesList"] = (Func<object>)(() => new List<int>()) },
+            },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
             new Part(typeof(TimeManager)) { Values = { ["timeConvertor"] = 1f } },
@@ -272,6 +358,7 @@ public static class Scenes
     public static void Load(string name)
     {
         Engine.SceneName = name;
+        Animator.Clips = Animations;
         Engine.Wiring = c => Wire(c, new Part(c.GetType()), sceneComponents, c.transform);
         var built = new List<GameObject>();
         var parts = new List<KeyValuePair<Component, Part>>();
@@ -361,6 +448,12 @@ public static class Scenes
             }
             else value = Blank(t, label, scene, content, part);
             if (value != null) f.SetValue(component, value);
+        }
+        foreach (var p in part.Pressed)
+        {
+            var o = component.GetType().GetField(p.Key).GetValue(component);
+            var press = p.Value;
+            ((o as GameObject)?.GetComponent<UnityEngine.UI.Button>() ?? ((Component)o).GetComponent<UnityEngine.UI.Button>()).onClick.AddListener(() => press(component));
         }
     }
 

@@ -217,14 +217,17 @@ public class TutorialTests
         string output = Play.Run(dir,
             "show DataHandler.Coins\nshow DataHandler.Gems\nshow Tutorial.TutorialQuestDone_go\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\n" +
             "show Tutorial.SpeechBubble_txt\n" + Repeat("click Tutorial.Next_Click", 9) + "show ShopDeactivationController.LivePage\nclick Tutorial.ClickHere_Click\n" +
-            "show ShopDeactivationController.LivePage\n" + Repeat("click Tutorial.Next_Click", 4) + "show Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\nshow Tutorial.ClickHerebtn_trf.gameObject\n");
+            "show ShopDeactivationController.LivePage\n" + Repeat("click Tutorial.Next_Click", 4) + "show Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\n" +
+            "show ChancyPack.OpenPackPage\n" + Repeat("click ChancyPack.GiveRewardsOneByOne", 4) + "show Tutorial.TutorialSubState\n");
         Assert.Contains("DataHandler.Coins: 800\n", output);
         Assert.Contains("DataHandler.Gems: 70\n", output);
         Assert.Contains("Tutorial.TutorialQuestDone_go: active", output);
         Assert.Contains("DataHandler.Gems: 90\n", output);
         Assert.Contains("Tutorial.SpeechBubble_txt: \"Level 3! Your channel is growing fast.\"", output);
         Assert.Matches("LivePage: active(.|\n)*LivePage: inactive", output);
-        Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
+        // The free box opens, and once it is emptied the tour goes on.
+        Assert.Contains("ChancyPack.OpenPackPage: active", output);
+        Assert.Contains("Tutorial.TutorialSubState: 16", output);
         Assert.Equal(800, (int)Prefs(dir)["StageThreeCoins"]["value"]);
     }
 
