@@ -11,6 +11,8 @@ public class UnderConstructionStudioController : MonoBehaviour
     public GameObject UnderConstructionStudios;
     private void Awake()
     {
+        // The panel stays hidden until a build starts, so its own Awake has not run yet.
+        UnderConstructionStudio.UnderConstructionStudioScript = UnderConstructionStudios.GetComponent<UnderConstructionStudio>();
         ControlUndeConstructionStudios();
     }
     private void OnEnable()

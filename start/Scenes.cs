@@ -42,7 +42,7 @@ public static class Scenes
 
     public static readonly Dictionary<string, Many> Groups = new Dictionary<string, Many>
     {
-        ["Studios"] = new Many { Count = 7, Part = new Part(typeof(EachStudioStat)) { Active = false }, Set = (c, i) => ((EachStudioStat)c).StudioNumber = i + 1 },
+        ["Studios"] = new Many { Count = 7, Part = new Part(typeof(EachStudioStat)) { Active = false, Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } }, Set = (c, i) => ((EachStudioStat)c).StudioNumber = i + 1 },
         ["BusyStudios"] = new Many
         {
             Count = 7,
@@ -109,7 +109,7 @@ public static class Scenes
             new Part(typeof(BuyCoinAndGem)),
             new Part(typeof(BuyEquipmentBtn)) { Active = false },
             new Part(typeof(BuyFastForwardEquip)) { Active = false },
-            new Part(typeof(BuyStudio)) { Active = false },
+            new Part(typeof(BuyStudio)) { Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(CategorizedColoredSlots)),
             new Part(typeof(ChancyPack)),
             new Part(typeof(ChangeAnimationFrame)),
@@ -191,7 +191,12 @@ public static class Scenes
             new Part(typeof(ShopAnimationManager)),
             new Part(typeof(ShopDeactivationController)),
             new Part(typeof(StatisticsScript)),
-            new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
+            new Part(typeof(Studio))
+            {
+                Inactive = new[] { "NoMoneyPopUp", "NoMoreUpgradesPopUp" },
+                Lengths = { ["PopUpEmptyStars"] = 5, ["PopUpStars"] = 5 },
+                Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") },
+            },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
             new Part(typeof(TimeManager)) { Values = { ["timeConvertor"] = 1f } },
