@@ -265,9 +265,6 @@ public class DataHandler : MonoBehaviour
         AvailableHours_End = PlayerPrefs.GetInt("AvailableHoursEnd", AvailableHours_End);
         NumberOfWatchedAds = PlayerPrefs.GetInt("NumberOfWatchedAds", NumberOfWatchedAds);
         averageOfAverages = PlayerPrefs.GetFloat("AverageOfAverages", averageOfAverages);
-        // A new player owns one studio.
-        if (!PlayerPrefs.HasKey("NumberOfStudios"))
-            PlayerPrefs.SetInt("NumberOfStudios", 1);
         if (PlayerPrefs.HasKey("TimeFromServer"))
             TimeFromServer = DataAccessManager.Deserialize<DateTime>("TimeFromServer");
         exitTime = PlayerPrefs.HasKey("exitTime") ? DataAccessManager.Deserialize<DateTime>("exitTime") : TimeFromServer;

@@ -20,10 +20,20 @@ public class EachStudioStat : MonoBehaviour
         // Assumes both star arrays hold at least five entries.
         for (int i = 0; i < 5; i++)
         {
-            Stars[i].SetActive(true);
             PopupStars[i].SetActive(true);
         }
         
+    }
+
+    /// <summary>
+    /// The studio shows one star per level; it is shown again when an upgrade finishes.
+    /// </summary>
+    private void OnEnable()
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            Stars[i].SetActive(i < PlayerPrefs.GetInt("Studio" + StudioNumber + "Level"));
+        }
     }
 
     public void ChoseStudio(int StudioNumber)

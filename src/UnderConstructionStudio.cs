@@ -86,6 +86,9 @@ public class UnderConstructionStudio : MonoBehaviour
             // dataArray[2].
             int NumberOfCurrentStudio = PlayerPrefs.GetInt("NumberOfStudios") + 1;
             EndOfConstruction = NewStudioCostExcel.dataArray[NumberOfCurrentStudio - 2].Time;
+            // An upgrade takes the time of the studio's current level instead.
+            if (DialoguePopup.ConstructionOfOldStudio)
+                EndOfConstruction = UpgradeStudioCostExcel.dataArray[PlayerPrefs.GetInt("Studio" + (PlayerPrefs.GetInt("UnderConstructionForUpgrade") + 1) + "Level") - 1].Requiredtime;
             // Building the seventh studio hides the new-studio button, so no further build can
             // start.
             if (NumberOfCurrentStudio == 7)
@@ -168,8 +171,13 @@ public class UnderConstructionStudio : MonoBehaviour
                 QuestsController.Add_SpecialQuest();
             }
             // The stored count before the increment is the zero-based index of the new studio.
-            Studios[PlayerPrefs.GetInt("NumberOfStudios")].SetActive(true);
-            PlayerPrefs.SetInt("NumberOfStudios", PlayerPrefs.GetInt("NumberOfStudios") + 1);
+            if (DialoguePopup.ConstructionOfOldStudio)
+                FinishUpgrade();
+            else
+            {
+                Studios[PlayerPrefs.GetInt("NumberOfStudios")].SetActive(true);
+                PlayerPrefs.SetInt("NumberOfStudios", PlayerPrefs.GetInt("NumberOfStudios") + 1);
+            }
             if (PlayerPrefs.GetInt("NumberOfStudios") == 5 && !PlayerPrefs.HasKey("Have5Studios"))
             {
                 PlayerPrefs.SetInt("Have5Studios", 1);
@@ -197,13 +205,12 @@ public class UnderConstructionStudio : MonoBehaviour
         RemainedTimeText.text += Mathf.Floor((int)(((EndOfConstruction - (float)TraveldTime.TotalSeconds) % 3600) % 60)).ToString();
         // Build progress from 0 to 1; it can go past 1 on the frame the build finishes.
         MySlider.value = (float)(TraveldTime.TotalSeconds / EndOfConstruction);
-        // Completion by time follows the same steps as paying, except no gems are spent and the
-        // five-studio flag is not set.
+        // Completion by time follows the same steps as paying, except no gems are spent.
         if (TraveldTime.TotalSeconds >= EndOfConstruction)
         {
             SetBeginnigOfConstruction = true;
             PlayerPrefs.DeleteKey("BeginnigOfConstruction");
-            if (PlayerPrefs.GetInt("NumberOfStudios") < 7)
+            if (PlayerPrefs.GetInt("NumberOfStudios") < 6)
             {
                 NumberOfStudiosController.NumberOfStudiosControllerScript.NewStudioButton.SetActive(true);
             }
@@ -211,13 +218,32 @@ public class UnderConstructionStudio : MonoBehaviour
             {
                 QuestsController.Add_SpecialQuest();
             }
-            Studios[PlayerPrefs.GetInt("NumberOfStudios")].SetActive(true);
-            PlayerPrefs.SetInt("NumberOfStudios", PlayerPrefs.GetInt("NumberOfStudios") + 1);
+            if (DialoguePopup.ConstructionOfOldStudio)
+                FinishUpgrade();
+            else
+            {
+                Studios[PlayerPrefs.GetInt("NumberOfStudios")].SetActive(true);
+                PlayerPrefs.SetInt("NumberOfStudios", PlayerPrefs.GetInt("NumberOfStudios") + 1);
+            }
+            if (PlayerPrefs.GetInt("NumberOfStudios") == 5 && !PlayerPrefs.HasKey("Have5Studios"))
+                PlayerPrefs.SetInt("Have5Studios", 1);
             BuyStudio.BoughtNewStudio = false;
             PlayerPrefs.SetString("BoughtNewStudio", "false");
             this.transform.SetSiblingIndex(FirstSibling);
             this.gameObject.SetActive(false);
             DialoguePopup.ConstructionOfNewStudio = false;
         }
+    }
+
+    /// <summary>
+    /// The upgraded studio is one level higher and shown again in its place.
+    /// </summary>
+    void FinishUpgrade()
+    {
+        int Upgraded = PlayerPrefs.GetInt("UnderConstructionForUpgrade") + 1;
+        PlayerPrefs.SetInt("Studio" + Upgraded + "Level", PlayerPrefs.GetInt("Studio" + Upgraded + "Level") + 1);
+        PlayerPrefs.DeleteKey("UnderConstructionForUpgrade");
+        DialoguePopup.StudioToUpgrade.SetActive(true);
+        DialoguePopup.ConstructionOfOldStudio = false;
     }
 }
