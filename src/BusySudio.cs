@@ -164,6 +164,8 @@ public class BusySudio : MonoBehaviour
     public void PayGem(int StudioToFinish)
     {
         DialoguePopup.action = DialoguePopup.Actions.PayGemToFinishStudioProduction;
+        // The dialog shows and checks the price of the studio clicked.
+        BusyStudioScript = this;
 
         // Uses TraveldTime from the last Update, so the price matches what the player was shown.
         RemainedTime = FinishTime - (float)TraveldTime.TotalSeconds;
@@ -226,9 +228,9 @@ public class BusySudio : MonoBehaviour
 
         GemCostText.text = FinishCost.ToString();
 
-        // The paying instance may be a different studio from this one, so the finished and busy
-        // arrays are indexed by PayToFinishStudioNumber, which is 1-based.
-        if (PayToFinish == true && DataHandler.Gems >= FinishCost)
+        // Only the studio paid for charges its own price; the finished and busy arrays are
+        // indexed by PayToFinishStudioNumber, which is 1-based.
+        if (PayToFinish == true && PayToFinishStudioNumber == StudioNumber && DataHandler.Gems >= FinishCost)
         {
             DataHandler.Gems -= FinishCost;
 

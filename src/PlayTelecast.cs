@@ -1553,7 +1553,7 @@ public class PlayTelecast : MonoBehaviour
         // gives a negative base. Example: view 600, average 400, MaxFan 100, MaxView 2000, factor
         // 1 gives 10 fans.
         float fans = (tele.FinalView - tele.category.AverageView) * tele.category.MaxFan / tele.category.MaxView * randomFactor;
-        fans += fans * (tele.FanEquipmentsPercentage / 100);
+        fans += fans * (tele.FanEquipmentsPercentage / 100f);
         // The reward adds to any FanReward already on the show rather than replacing it, so
         // calling this twice for one show accumulates.
         tele.FanReward += (int)(fans + fans * (GainFanPercentage / 100f));

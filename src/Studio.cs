@@ -216,13 +216,15 @@ public class Studio : MonoBehaviour
 
         NextButton.interactable = true;
 
-        // The upgrade list is cleared without reversing its effects; only EquipmentsFan and
-        // EquipmentsCost are zeroed below.
+        // The upgrade list is cleared and every equipment effect is zeroed below.
         SelectedUpgradesList.Clear();
 
         TelecastStars = 0.5f;
         EquipmentsFan = 0;
         EquipmentsCost = 0;
+        EquipmentsFanPercent = 0;
+        EquipmentType3Percents.Clear();
+        EquipmentsEpisodesEffect = 0;
 
         // Each of these three calls runs the entry and exit calculations, so the panel is fully
         // recomputed by the last one.

@@ -150,7 +150,14 @@ public static class Scenes
             new Part(typeof(MakeupRoom)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            new Part(typeof(NewDragAndDrop)) { Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
+            new Part(typeof(NewDragAndDrop))
+            {
+                Values =
+                {
+                    ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["ArchiveMenu"] = (Func<object>)(() => sceneComponents.OfType<Archive>().First().ArchiveParent.gameObject),
+                    ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile,
+                },
+            },
             new Part(typeof(NewShift)),
             new Part(typeof(NewsPopup)),
             new Part(typeof(NumberOfStudiosController)) { Values = { ["AllStudios"] = Group("Studios"), ["NewStudioButton"] = ObjectOf(typeof(BuyStudio)) } },
@@ -195,7 +202,7 @@ public static class Scenes
             {
                 Inactive = new[] { "NoMoneyPopUp", "NoMoreUpgradesPopUp" },
                 Lengths = { ["PopUpEmptyStars"] = 5, ["PopUpStars"] = 5 },
-                Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") },
+                Values = { ["MaxNumberOfUpgrades"] = 3, ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") },
             },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
