@@ -55,6 +55,7 @@ public static class Scenes
             Part = new Part(typeof(ReadyToArchiveStudio))
             {
                 Active = false,
+                Inactive = new[] { "ArchiveIsFullPopup" },
                 Values = { ["Studios"] = Group("Studios"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard },
             },
             Set = (c, i) => ((ReadyToArchiveStudio)c).StudioNumber = i + 1,

@@ -122,4 +122,180 @@ public class StudioTests
         Assert.Equal(2, (int)Pref(dir, "Studio1Level"));
         Assert.Equal(1, (int)Pref(dir, "NumberOfStudios"));
     }
+
+    static string Int(string key, int value) { return ",\"" + key + "\":{\"type\":\"int\",\"value\":" + value + "}"; }
+    static string Str(string key, string value) { return ",\"" + key + "\":{\"type\":\"string\",\"value\":\"" + value.Replace("\"", "\\\"") + "\"}"; }
+
+    [Fact]
+    public void BuyAnArchiveSlotRaisesTheCapacity()
+    {
+        string output = Play.Run(Player(), "click Archive.BuyNewSlotForArchive\nshow DialoguePopup.PriceText_text\nclick DialoguePopup.OnYes\n" +
+            "show DataHandler.Coins\nshow DataHandler.archieveCap\nshow OpenCloseArchive.CapacityText\n");
+        Assert.Contains("DialoguePopup.PriceText_text: \"200\"", output);
+        Assert.Contains("DataHandler.Coins: 800", output);
+        Assert.Contains("DataHandler.archieveCap: 7", output);
+        Assert.Contains("OpenCloseArchive.CapacityText: \"4/7\"", output);
+    }
+
+    [Fact]
+    public void DeleteAShowRemovesItsCardAndItsFutureTiles()
+    {
+        // Archive card 1 ("Family Recipes") has aired today and is on tomorrow's schedule once.
+        string output = Play.Run(Player(), "show DataHandler.archives[1].TelecastName\nclick DeleteTelecast[1].SelectThis\nshow DialoguePopup.gameObject\n" +
+            "click DialoguePopup.OnYes\nshow DataHandler.archives.Count\nshow DataHandler.tomorrow_schedule.Count\nshow DataHandler.today_schedule.Count\nshow OpenCloseArchive.CapacityText\n" +
+            "show DataHandler.archives[1].TelecastName\n");
+        Assert.Contains("DataHandler.archives[1].TelecastName: \"Family Recipes\"", output);
+        Assert.Contains("DialoguePopup.gameObject: active", output);
+        Assert.Contains("DataHandler.archives.Count: 3", output);
+        Assert.Contains("DataHandler.tomorrow_schedule.Count: 3", output);
+        Assert.Contains("DataHandler.today_schedule.Count: 6", output);
+        Assert.Contains("OpenCloseArchive.CapacityText: \"3/6\"", output);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "TelecastName: \"Family Recipes\""));
+    }
+
+    [Fact]
+    public void ReturnAScheduledEpisodeToTheArchiveButNotAnAiredOne()
+    {
+        // Today's tiles are TelecastInfoController[10..15]: the first four have aired, the last is at 11:00.
+        string output = Play.Run(Player(), "show DataHandler.archives[3].DroppedEpisodes\nclick TelecastInfoController[10].ArchiveThisTelecast\nshow DataHandler.today_schedule.Count\n" +
+            "click TelecastInfoController[15].ArchiveThisTelecast\nshow DataHandler.today_schedule.Count\nshow DataHandler.archives[3].DroppedEpisodes\nshow TelecastInfoController[3].tag\n");
+        Assert.Contains("DataHandler.archives[3].DroppedEpisodes: 3", output);
+        Assert.Contains("DataHandler.today_schedule.Count: 6", output);
+        Assert.Contains("DataHandler.today_schedule.Count: 5", output);
+        Assert.Contains("DataHandler.archives[3].DroppedEpisodes: 2", output);
+        Assert.Contains("TelecastInfoController[3].tag: \"Dragable\"", output);
+    }
+
+    [Fact]
+    public void ViewAShowsDetails()
+    {
+        string output = Play.Run(Player(), "click TelecastInfoController[1].ShowTelecastFullInfo\nshow NewDragAndDrop.TelecastFullInformationPopup\n" +
+            "show NewDragAndDrop.TelecastInfoNameText\nshow NewDragAndDrop.TelecastInfoRemaindEpisodesText\nshow NewDragAndDrop.TelecastInfoLengthText\n" +
+            "show NewDragAndDrop.TelecastInfoStars[1]\nshow NewDragAndDrop.TelecastInfoStars[2]\n");
+        Assert.Contains("NewDragAndDrop.TelecastFullInformationPopup: active", output);
+        Assert.Contains("NewDragAndDrop.TelecastInfoNameText: \"Family Recipes\"", output);
+        Assert.Contains("NewDragAndDrop.TelecastInfoRemaindEpisodesText: \"Episodes left: 0\"", output);
+        Assert.Matches("TelecastInfoLengthText: \"\\w+", output);
+        Assert.Contains("NewDragAndDrop.TelecastInfoStars[1]: image none fill=1", output);
+        Assert.Contains("NewDragAndDrop.TelecastInfoStars[2]: image none fill=0", output);
+    }
+
+    /// <summary>The first-day shows that have aired are already claimed: a claim adds nothing. A tile not aired opens its small info popup.</summary>
+    [Fact]
+    public void ClaimingAnAiredShowAgainAddsNothing()
+    {
+        string output = Play.Run(Player(), "show TelecastInfoController[10].tag\nclick TelecastInfoController[10].TelecastSelectController\n" +
+            "show DataHandler.Coins\nshow DataHandler.XP\nshow DataHandler.Fans\nclick TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n");
+        Assert.Contains("TelecastInfoController[10].tag: \"Broadcasted\"", output);
+        Assert.Contains("DataHandler.Coins: 1000", output);
+        Assert.Contains("DataHandler.XP: 0", output);
+        Assert.Contains("DataHandler.Fans: 0", output);
+        Assert.Contains("TelecastInfoController[15].MyInfoPopup: active", output);
+    }
+
+    [Fact]
+    public void OpenAndCloseTheArchiveDrawer()
+    {
+        string output = Play.Run(Player(), "show OpenCloseArchive.IsDown\nclick OpenCloseArchive.ArchiveHead\nshow OpenCloseArchive.IsDown\nshow OpenCloseArchive.ArchiveContentRect.gameObject\n" +
+            "click OpenCloseArchive.CloseArcive\nshow OpenCloseArchive.IsDown\nshow OpenCloseArchive.ArchiveContentRect.gameObject\n");
+        Assert.Contains("OpenCloseArchive.IsDown: true\n> click OpenCloseArchive.ArchiveHead", output.Replace("\r", ""));
+        Assert.Contains("OpenCloseArchive.IsDown: false", output);
+        Assert.Contains("OpenCloseArchive.ArchiveContentRect.gameObject: active", output);
+        Assert.Contains("OpenCloseArchive.ArchiveContentRect.gameObject: inactive", output);
+    }
+
+    [Fact]
+    public void TheStudioFloorComesBackAfterARestart()
+    {
+        string dir = Player();
+        Play.Run(dir, Produce + "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nquit\n");
+        string output = Play.Run(dir, "show Studio.Studios[0]\nshow BusySudio[0].gameObject\nshow UnderConstructionStudio.gameObject\nshow BuyStudio.gameObject\n" +
+            "show EachStudioStat[1].gameObject\nwait 90\nshow EachStudioStat[1].gameObject\n");
+        Assert.Contains("Studio.Studios[0]: inactive", output);
+        Assert.Contains("BusySudio[0].gameObject: active", output);
+        Assert.Contains("UnderConstructionStudio.gameObject: active", output);
+        Assert.Contains("BuyStudio.gameObject: inactive", output);
+        Assert.Contains("EachStudioStat[1].gameObject: inactive", output);
+        Assert.Contains("EachStudioStat[1].gameObject: active", output);
+    }
+
+    [Fact]
+    public void ShortOfMoneyTheNoMoneyPopupTellsTheShortfallAndNothingIsBought()
+    {
+        // 100 coins and no gems: a studio costs 500 coins, an archive slot 200 coins, finishing the production 4 gems.
+        string output = Play.Run(Player(Int("Coins", 300) + Int("Gems", 0)), Produce.Replace("show Studio.CostText\n", "") +
+            "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow BusySudio[0].gameObject\n" +
+            "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow UnderConstructionStudio.gameObject\n" +
+            "click Archive.BuyNewSlotForArchive\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.archieveCap\nshow DataHandler.Coins\n");
+        Assert.Contains("DataHandler.NoMoneyPrice_txt: \"4\"", output);
+        Assert.Contains("BusySudio[0].gameObject: active", output);
+        Assert.Contains("DataHandler.NoMoneyPrice_txt: \"462\"", output);
+        Assert.Contains("UnderConstructionStudio.gameObject: inactive", output);
+        Assert.Contains("DataHandler.NoMoneyPrice_txt: \"162\"", output);
+        Assert.Contains("DataHandler.archieveCap: 6", output);
+        Assert.Contains("DataHandler.Coins: 38", output);
+    }
+
+    [Fact]
+    public void AFullArchiveRefusesTheFinishedShow()
+    {
+        // Four starter shows fill an archive of four.
+        string output = Play.Run(Player(Int("ArchieveCap", 4)), Produce + "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\n" +
+            "click ReadyToArchiveStudio.SaveFinalTelecast\nshow ReadyToArchiveStudio[0].ArchiveIsFullPopup\nshow ReadyToArchiveStudio[0].ArchiveIsFullText\n" +
+            "show DataHandler.archives.Count\nshow DataHandler.XP\nwait 4\nshow ReadyToArchiveStudio[0].ArchiveIsFullPopup\n");
+        Assert.Contains("ArchiveIsFullPopup: active", output);
+        Assert.Contains("ArchiveIsFullText: \"Your archive is full. Make room or buy a new archive slot.\"", output);
+        Assert.Contains("DataHandler.archives.Count: 4", output);
+        Assert.Contains("DataHandler.XP: 0", output);
+        Assert.Contains("ArchiveIsFullPopup: inactive", output);
+    }
+
+    /// <summary>An equipment's effect (one more episode) is for the telecast it was chosen for only.</summary>
+    [Fact]
+    public void EquipmentEffectsAreNotCarriedIntoTheNextTelecast()
+    {
+        string owned = "";
+        for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
+        string output = Play.Run(Player(owned), Produce.Replace("click AnimationEditor", "click SelectEquipment[4].SelectThisEquipment\nclick AnimationEditor") +
+            "show Studio.StudioTelecstsList[0].NumberofEpisodes\nclick BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
+            Produce + "show Studio.StudioTelecstsList[0].NumberofEpisodes\nshow DataHandler.Coins\n");
+        Assert.Contains("Studio.CostText: \"312\"", output);
+        Assert.Contains("NumberofEpisodes: 6", output);
+        Assert.Contains("NumberofEpisodes: 5", output);
+        Assert.Contains("DataHandler.Coins: 426", output);
+    }
+
+    /// <summary>The seventh studio, built by time while the game was closed: the buy button stays hidden.</summary>
+    [Fact]
+    public void AfterTheSeventhStudioTheBuyButtonStaysHidden()
+    {
+        string dir = Player(Int("NumberOfStudios", 6) + Str("BoughtNewStudio", "true") + Str("BeginnigOfConstruction", "\"2020-01-01T00:00:00\""));
+        string output = Play.Run(dir, "show UnderConstructionStudio.gameObject\nshow EachStudioStat[6].gameObject\nshow BuyStudio.gameObject\n");
+        Assert.Contains("UnderConstructionStudio.gameObject: inactive", output);
+        Assert.Contains("EachStudioStat[6].gameObject: active", output);
+        Assert.Contains("BuyStudio.gameObject: inactive", output);
+        Assert.Equal(7, (int)Pref(dir, "NumberOfStudios"));
+
+        // The fifth studio built by time counts for the five-studios achievement.
+        dir = Player(Int("NumberOfStudios", 4) + Str("BoughtNewStudio", "true") + Str("BeginnigOfConstruction", "\"2020-01-01T00:00:00\""));
+        output = Play.Run(dir, "show BuyStudio.gameObject\n");
+        Assert.Contains("BuyStudio.gameObject: active", output);
+        Assert.Equal(1, (int)Pref(dir, "Have5Studios"));
+    }
+
+    /// <summary>With two productions running, finishing one with gems is priced at that one's price:
+    /// 3 gems do not finish the 4-gem production, though the other one costs 1.</summary>
+    [Fact]
+    public void FinishingOneOfTwoProductionsIsPricedAtItsOwnPrice()
+    {
+        string output = Play.Run(Player(Int("NumberOfStudios", 2) + Int("Gems", 3)), Produce + Produce.Replace("ChoseStudio 1", "ChoseStudio 2").Replace("Cooking", "NEWS")
+            .Replace("SetNumberOfEpisodes 5", "SetNumberOfEpisodes 3").Replace("SetLengthOfEachEpisodes 2", "SetLengthOfEachEpisodes 1") +
+            "show BusySudio[1].FinishCost\nclick BusySudio[0].PayGem 1\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
+            "show ReadyToArchiveStudio[0].gameObject\nshow BusySudio[0].gameObject\n");
+        Assert.Contains("BusySudio[1].FinishCost: 1", output);
+        Assert.Contains("DataHandler.NoMoneyPrice_txt: \"1\"", output);
+        Assert.Contains("DataHandler.Gems: 3", output);
+        Assert.Contains("ReadyToArchiveStudio[0].gameObject: inactive", output);
+        Assert.Contains("BusySudio[0].gameObject: active", output);
+    }
 }
