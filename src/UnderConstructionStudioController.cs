@@ -28,5 +28,14 @@ public class UnderConstructionStudioController : MonoBehaviour
             UnderConstructionStudios.SetActive(true);
             BuyStudio.BoughtNewStudio = true;
         }
+        // An upgrade saved before it finished hides its studio behind the construction panel again.
+        if (PlayerPrefs.HasKey("UnderConstructionForUpgrade"))
+        {
+            DialoguePopup.ConstructionOfOldStudio = true;
+            DialoguePopup.StudioToUpgrade = Studios[PlayerPrefs.GetInt("UnderConstructionForUpgrade")];
+            DialoguePopup.StudioToUpgrade.SetActive(false);
+            UnderConstructionStudios.SetActive(true);
+            NumberOfStudiosController.NumberOfStudiosControllerScript.NewStudioButton.SetActive(false);
+        }
     }
 }

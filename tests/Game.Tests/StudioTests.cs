@@ -220,6 +220,22 @@ public class StudioTests
     }
 
     [Fact]
+    public void AnUpgradeUnderConstructionComesBackAfterARestart()
+    {
+        string dir = Player();
+        Play.Run(dir, "click EachStudioStat.UpgradeStudio 1\nclick DialoguePopup.OnYes\nquit\n");
+        string output = Play.Run(dir, "show EachStudioStat[0].gameObject\nshow UnderConstructionStudio.gameObject\nshow BuyStudio.gameObject\nwait 70\n" +
+            "show EachStudioStat[0].gameObject\nshow EachStudioStat[0].Stars[1]\nshow EachStudioStat[1].gameObject\n");
+        Assert.Contains("EachStudioStat[0].gameObject: inactive", output);
+        Assert.Contains("UnderConstructionStudio.gameObject: active", output);
+        Assert.Contains("BuyStudio.gameObject: inactive", output);
+        Assert.Contains("EachStudioStat[0].gameObject: active", output);
+        Assert.Contains("EachStudioStat[0].Stars[1]: active", output);
+        Assert.Contains("EachStudioStat[1].gameObject: inactive", output);
+        Assert.Equal(2, (int)Pref(dir, "Studio1Level"));
+    }
+
+    [Fact]
     public void ShortOfMoneyTheNoMoneyPopupTellsTheShortfallAndNothingIsBought()
     {
         // 100 coins and no gems: a studio costs 500 coins, an archive slot 200 coins, finishing the production 4 gems.
