@@ -56,7 +56,11 @@ public static class Scenes
             {
                 Active = false,
                 Inactive = new[] { "ArchiveIsFullPopup" },
-                Values = { ["Studios"] = Group("Studios"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard },
+                Values =
+                {
+                    ["Studios"] = Group("Studios"), ["ArchiveParent"] = (Func<object>)(() => sceneComponents.OfType<Archive>().First().ArchiveParent),
+                    ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard,
+                },
             },
             Set = (c, i) => ((ReadyToArchiveStudio)c).StudioNumber = i + 1,
         },

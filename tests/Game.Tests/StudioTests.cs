@@ -77,9 +77,15 @@ public class StudioTests
     [Fact]
     public void SendAFinishedShowToTheArchive()
     {
-        string output = Play.Run(Player(), Produce + "wait 460\nshow ReadyToArchiveStudio[0].gameObject\nshow DataHandler.XP\n" +
-            "click ReadyToArchiveStudio.SaveFinalTelecast\nshow DataHandler.XP\nshow DataHandler.archives[0].VideoCategory.CatName\nshow DataHandler.archives[0].Episodes\n" +
-            "show ReadyToArchiveStudio[0].gameObject\nshow Studio.Studios[0]\n");
+        // The new card is the 21st tile made (after the 4 starter cards and the 16 schedule tiles).
+        string output = Play.Run(Player(), Produce + "show Studio.StudioTelecstsList[0].VideoName\nwait 460\nshow ReadyToArchiveStudio[0].gameObject\nshow DataHandler.XP\n" +
+            "click ReadyToArchiveStudio.SaveFinalTelecast\nshow DataHandler.XP\nshow DataHandler.archives[0].TelecastName\nshow TelecastBackAndColorSet[20].TelecastName\n" +
+            "show TelecastBackAndColorSet[20].transform.parent.name\nshow ReadyToArchiveStudio[0].gameObject\nshow Studio.Studios[0]\n");
+        string name = System.Text.RegularExpressions.Regex.Match(output, "VideoName: (\"[^\"]+\")").Groups[1].Value;
+        Assert.NotEmpty(name);
+        Assert.Contains("DataHandler.archives[0].TelecastName: " + name, output);
+        Assert.Contains("TelecastBackAndColorSet[20].TelecastName: " + name, output);
+        Assert.Contains("TelecastBackAndColorSet[20].transform.parent.name: \"Archive.ArchiveParent\"", output);
         Assert.Contains("ReadyToArchiveStudio[0].gameObject: active", output);
         Assert.Contains("DataHandler.XP: 0", output);
         Assert.Contains("DataHandler.XP: 35", output);
