@@ -100,6 +100,9 @@ public class Archive : MonoBehaviour {
         {
             EmptyArchiveSlotButton.SetActive(true);
         }
+        // Five slots bought in an earlier session leave the button disabled, as PutNewSlot does.
+        if (PlayerPrefs.GetInt("BoughtNewSlots") == 5)
+            EmptyArchiveSlotButton.GetComponent<Button>().interactable = false;
         // The guard stops a second call from building duplicate cards.
         if (!TelecastsCreated)
             CreateTelecasts();

@@ -112,6 +112,24 @@ public class StudioTests
     }
 
     [Fact]
+    public void FinishAStudiosConstructionWithGemsOrAnAd()
+    {
+        string dir = Player(Int("Coins", 5000));
+        string output = Play.Run(dir, "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nclick UnderConstructionStudio.PayGem\nshow UnderConstructionStudio.FinishCost\n" +
+            "click DialoguePopup.OnYes\nshow DataHandler.Gems\nshow EachStudioStat[1].gameObject\n" +
+            "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nshow DataHandler.Coins\nclick UnderConstructionStudio.PayGem\nclick DialoguePopup.OnAd\n" +
+            "show DataHandler.Gems\nshow EachStudioStat[2].gameObject\nshow UnderConstructionStudio.gameObject\n");
+        Assert.Contains("UnderConstructionStudio.FinishCost: 1", output);
+        Assert.Contains("DataHandler.Gems: 49", output);
+        Assert.Contains("EachStudioStat[1].gameObject: active", output);
+        Assert.Contains("DataHandler.Coins: 3000", output);
+        Assert.Contains("Tapsell: showing ad", output);
+        Assert.Contains("EachStudioStat[2].gameObject: active", output);
+        Assert.Contains("UnderConstructionStudio.gameObject: inactive", output);
+        Assert.Equal(3, (int)Pref(dir, "NumberOfStudios"));
+    }
+
+    [Fact]
     public void UpgradeAStudioItIsOneLevelHigherAfterItsConstruction()
     {
         string dir = Player();
