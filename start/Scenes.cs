@@ -49,7 +49,7 @@ public static class Scenes
 
     public static readonly Dictionary<string, Many> Groups = new Dictionary<string, Many>
     {
-        ["Studios"] = new Many { Count = 7, Part = new Part(typeof(EachStudioStat)) { Active = false }, Set = (c, i) => ((EachStudioStat)c).StudioNumber = i + 1 },
+        ["Studios"] = new Many { Count = 7, Part = new Part(typeof(EachStudioStat)) { Active = false, Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } }, Set = (c, i) => ((EachStudioStat)c).StudioNumber = i + 1 },
         ["BusyStudios"] = new Many
         {
             Count = 7,
@@ -62,7 +62,12 @@ public static class Scenes
             Part = new Part(typeof(ReadyToArchiveStudio))
             {
                 Active = false,
-                Values = { ["Studios"] = Group("Studios"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard },
+                Inactive = new[] { "ArchiveIsFullPopup" },
+                Values =
+                {
+                    ["Studios"] = Group("Studios"), ["ArchiveParent"] = (Func<object>)(() => sceneComponents.OfType<Archive>().First().ArchiveParent),
+                    ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard,
+                },
             },
             Set = (c, i) => ((ReadyToArchiveStudio)c).StudioNumber = i + 1,
         },
@@ -182,7 +187,7 @@ public static class Scenes
             new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
             new Part(typeof(BuyEquipmentBtn)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyFastForwardEquip)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
-            new Part(typeof(BuyStudio)),
+            new Part(typeof(BuyStudio)) { Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(CategorizedColoredSlots)) { Values = { ["TodaySlots_img"] = Screen("TodayList"), ["TomorrowSlots_img"] = Screen("TomorrowList") } },
             new Part(typeof(ChancyPack))
             {
@@ -308,8 +313,13 @@ public static class Scenes
             new Part(typeof(StatisticsScript)) { Inactive = new[] { "NoInternetAccess" } },
             new Part(typeof(Studio))
             {
-                Active = false, Inactive = new[] { "NoMoreUpgradesPopUp" }, Lengths = { ["PopUpEmptyStars"] = 5, ["PopUpStars"] = 5 },
-                Values = { ["BusyStudios"] = Group("BusyStudios"), ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["MaxNumberOfUpgrades"] = 2, ["SelectedUpgradesList"] = (Func<object>)(() => new List<int>()) },
+                Inactive = new[] { "NoMoneyPopUp", "NoMoreUpgradesPopUp" },
+                Lengths = { ["PopUpEmptyStars"] = 5, ["PopUpStars"] = 5 },
+                Values =
+                {
+                    ["MaxNumberOfUpgrades"] = 2, ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)), ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios"),
+                    ["SelectedUpgradesList"] = (Func<object>)(() => new List<int>()),
+                },
             },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),

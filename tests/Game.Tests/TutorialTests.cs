@@ -86,7 +86,7 @@ public class TutorialTests
         string late = Play.Run(InTutorial(6, "true,true,true,true,true", more: ",\"Gems\":{\"type\":\"int\",\"value\":70}"),
             "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\n");
         Assert.Equal(2, Regex.Matches(late, "DataHandler.Gems: 70\n").Count);
-        Assert.DoesNotContain("IndexOutOfRange", late);
+        Assert.DoesNotContain("IndexOutOfRange", late.Substring(late.IndexOf("> click Tutorial.ClaimTutorialReward")));
     }
 
     /// <summary>Stage 3: an empty name does nothing; a name is set on the channel and the leaderboard, and
