@@ -105,6 +105,15 @@ public class AchivementsInUI : MonoBehaviour {
 		if (Studio.StudioScript == null) {
 			Studio.StudioScript = StudioScript;
 		}
+		// The goals counted in the statistics become claimable (flag 1) once the screen finds them met.
+		MarkMet("Record100Videoes", DataHandler.TotalMadeTeles >= ExcelOfAchievements.dataArray[0].Amounts);
+		MarkMet("Gain1MFans", DataHandler.Fans >= ExcelOfAchievements.dataArray[2].Amounts);
+		MarkMet("Buy100FromAgancy", DataHandler.TotalAgencyBought >= ExcelOfAchievements.dataArray[4].Amounts);
+		MarkMet("ReachLevel50", DataHandler.Level >= ExcelOfAchievements.dataArray[5].Amounts);
+		MarkMet("ReachRank1", DataHandler.MaxReachedRanked == 1);
+		MarkMet("Fulfil100Contracts", DataHandler.TotalDoneQuests >= ExcelOfAchievements.dataArray[7].Amounts);
+		MarkMet("Click1000Comments", DataHandler.TotalComments >= ExcelOfAchievements.dataArray[8].Amounts);
+		MarkMet("Show100Commercial", DataHandler.TotalTakenCommercial >= ExcelOfAchievements.dataArray[10].Amounts);
 		//set progress
 		Record100Videoes.fillAmount = Mathf.Clamp((float)DataHandler.TotalMadeTeles / ExcelOfAchievements.dataArray[0].Amounts, 0, 1);
 
@@ -165,6 +174,11 @@ public class AchivementsInUI : MonoBehaviour {
 		Unlock50ChannelLogos.fillAmount = Mathf.Clamp((float)SetChannelLogoAndName.SetChannelLogoAndNameScript.UnlockedLogosList.Count/ ExcelOfAchievements.dataArray[14].Amounts, 0, 1);
 	}
 	
+	static void MarkMet(string key, bool met) {
+		if (met && !PlayerPrefs.HasKey(key))
+			PlayerPrefs.SetInt(key, 1);
+	}
+
 	/// <summary>
 	/// Fills and opens the popup for the named achievement. The name must match one of the case
 	/// labels exactly; any other name leaves the popup unchanged and keeps the previous claim

@@ -53,6 +53,8 @@ public class DailyQuest: MonoBehaviour {
     }
 
     void Start() {
+        // The day's quests: the saved ones, or four new ones at the first start.
+        QuestInitial();
         // The highest reward of each type is kept as the scale for the coin and gem animations.
         // Quests already claimed (IsActive false) show their done state.
         for (int i = 0; i < MyQuests.Count; i++)

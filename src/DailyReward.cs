@@ -80,8 +80,9 @@ public class DailyReward : MonoBehaviour
         }
         else
         {
-            // First launch: the clock starts now and the popup is shown right away.
-            LastRewardTime = DataHandler.TimeFromServer;
+            // First launch: the popup is shown right away, and the first unlock below moves the
+            // clock forward one day, to now.
+            LastRewardTime = DataHandler.TimeFromServer.AddDays(-1);
             DailyRewardIsReady = true;
         }
 

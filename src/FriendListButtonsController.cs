@@ -22,5 +22,6 @@ public class FriendListButtonsController : MonoBehaviour
     {
         TrendButton.position = new Vector3(0.9f, 2.7f, 90);
         FollowingButton.position = new Vector3(-0.6f, 2.4f, 90);
+        QuestsController.Add_WatchTrends();
     }
 }

@@ -565,6 +565,7 @@ public class QuestsController : MonoBehaviour {
                 // that has a working discard button.
                 if (SpecialQuestIndex == _specialQuests.Length)
                 {
+                    HasSpecialQuest = false;
                     // destroy UI and instantiate a normal quests UI
                     Destroy(QuestsParent_trf.GetChild(0).gameObject);
 
@@ -668,6 +669,7 @@ public class QuestsController : MonoBehaviour {
             }
            
             DataHandler.AddXP(ActiveQuests[questIndex].XPReward);
+            DataHandler.TotalDoneQuests++;
             // Clears the badges if this was the last finished, unclaimed quest. It runs before
             // SetUIForEmptyQuest, but it only reads the flags set above.
             CheckForNewIcons();
@@ -779,9 +781,9 @@ public class QuestsController : MonoBehaviour {
             randomQuestsCounter2++;
         }
 
-        // The slot receives a shared reference, not a copy. A quest object that has already been
-        // progressed, and later gets picked again, keeps its counters.
+        // The slot receives a shared reference, not a copy; a quest picked again starts from zero.
         ActiveQuests[questNO] = _availableQuestsList[randomQuestIndex];
+        ActiveQuests[questNO].ValueCounter1 = ActiveQuests[questNO].ValueCounter2 = 0;
     }
 
     // useb by ResetAQuest method
@@ -1024,9 +1026,7 @@ public class QuestsController : MonoBehaviour {
                 VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
-                // Completion uses ==, so a counter that starts at or above FinalValue1 never
-                // finishes the quest.
-                if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                 {
                     IsDone[i] = true;
                     DataHandler.DataHandlerScript.NewIcon_Quests.SetActive (true);
@@ -1051,7 +1051,7 @@ public class QuestsController : MonoBehaviour {
                 VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
-                if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                 {
                     IsDone[i] = true;
                     DataHandler.DataHandlerScript.NewIcon_Quests.SetActive (true);
@@ -1093,7 +1093,7 @@ public class QuestsController : MonoBehaviour {
                 VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
-                if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                 {
                     IsDone[i] = true;
                     DataHandler.DataHandlerScript.NewIcon_Quests.SetActive (true);
@@ -1117,7 +1117,7 @@ public class QuestsController : MonoBehaviour {
                 VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
-                if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                 {
                     IsDone[i] = true;
                     DataHandler.DataHandlerScript.NewIcon_Quests.SetActive (true);
@@ -1140,7 +1140,7 @@ public class QuestsController : MonoBehaviour {
                 VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
-                if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                 {
                     IsDone[i] = true;
                     DataHandler.DataHandlerScript.NewIcon_Quests.SetActive (true);
@@ -1168,7 +1168,7 @@ public class QuestsController : MonoBehaviour {
                     ActiveQuests[i].ValueCounter1++;
                     // Unlike the hooks above, the progress bar is only redrawn while the quest is
                     // still running. Reaching the goal switches straight to the claim UI.
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1198,7 +1198,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1229,7 +1229,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1260,7 +1260,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1291,7 +1291,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1322,7 +1322,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1353,7 +1353,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1383,7 +1383,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1413,7 +1413,7 @@ public class QuestsController : MonoBehaviour {
                 else
                 {
                     ActiveQuests[i].ValueCounter1++;
-                    if (ActiveQuests[i].ValueCounter1 == ActiveQuests[i].FinalValue1)
+                    if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
                     {
                         IsDone[i] = true;
                         DataHandler.DataHandlerScript.NewIcon_Quests.SetActive(true);
@@ -1445,7 +1445,7 @@ public class QuestsController : MonoBehaviour {
             VarHolders[0].ProgressImage_img.fillAmount = ActiveQuests[0].ValueCounter1 / (float)ActiveQuests[0].FinalValue1;
             VarHolders[0].ProgressText_txt.text = ActiveQuests[0].ValueCounter1 + " / " + ActiveQuests[0].FinalValue1;
 
-            if (ActiveQuests[0].ValueCounter1 == ActiveQuests[0].FinalValue1)
+            if (ActiveQuests[0].ValueCounter1 >= ActiveQuests[0].FinalValue1)
             {
                 IsDone[0] = true;
                 // Makes sure a freshly finished special quest can be claimed, whatever claim flag

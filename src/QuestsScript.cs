@@ -76,6 +76,11 @@ public class Quest
     public int ExcelIndex;
 
     /// <summary>
+    /// A saved quest is read back field by field, its currency included.
+    /// </summary>
+    public Quest() { }
+
+    /// <summary>
     /// The currency code is case-sensitive: only "c", "g" or "f" sets RewardCurrency; any other
     /// string leaves the default, Coin.
     /// </summary>

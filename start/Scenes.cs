@@ -126,7 +126,15 @@ public static class Scenes
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false },
             new Part(typeof(DailyQuest)),
-            new Part(typeof(DailyReward)),
+            new Part(typeof(DailyReward))
+            {
+                // Nine days of rewards (the flower shows on the ninth).
+                Values =
+                {
+                    ["Rewards"] = (Func<object>)(() => new[] { "coin 100", "coin 200", "gem 2", "coin 300", "coin 400", "gem 5", "coin 500", "coin 700", "gem 10" }
+                        .Select(r => new DailyReward.RewardsAndTypes { RewardType = r.Split(' ')[0], RewardAmount = int.Parse(r.Split(' ')[1]) }).ToArray()),
+                },
+            },
             new Part(typeof(DarkRoomSwitch)),
             new Part(typeof(DeactiveNewIcon)),
             new Part(typeof(DialoguePopup))
@@ -167,7 +175,10 @@ public static class Scenes
                 Lengths = { ["YesterdaySlots"] = 24, ["TodaySlots"] = 24, ["TomorrowSlots"] = 24 },
                 Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile },
             },
-            new Part(typeof(QuestsController)) { Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)) } },
+            new Part(typeof(QuestsController))
+            {
+                Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)), ["TotalQuests"] = 3, ["RefillGemAmount"] = 10, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
+            },
             new Part(typeof(Ranking)),
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
