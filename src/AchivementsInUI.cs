@@ -105,15 +105,6 @@ public class AchivementsInUI : MonoBehaviour {
 		if (Studio.StudioScript == null) {
 			Studio.StudioScript = StudioScript;
 		}
-		// The goals counted in the statistics become claimable (flag 1) once the screen finds them met.
-		MarkMet("Record100Videoes", DataHandler.TotalMadeTeles >= ExcelOfAchievements.dataArray[0].Amounts);
-		MarkMet("Gain1MFans", DataHandler.Fans >= ExcelOfAchievements.dataArray[2].Amounts);
-		MarkMet("Buy100FromAgancy", DataHandler.TotalAgencyBought >= ExcelOfAchievements.dataArray[4].Amounts);
-		MarkMet("ReachLevel50", DataHandler.Level >= ExcelOfAchievements.dataArray[5].Amounts);
-		MarkMet("ReachRank1", DataHandler.MaxReachedRanked == 1);
-		MarkMet("Fulfil100Contracts", DataHandler.TotalDoneQuests >= ExcelOfAchievements.dataArray[7].Amounts);
-		MarkMet("Click1000Comments", DataHandler.TotalComments >= ExcelOfAchievements.dataArray[8].Amounts);
-		MarkMet("Show100Commercial", DataHandler.TotalTakenCommercial >= ExcelOfAchievements.dataArray[10].Amounts);
 		//set progress
 		Record100Videoes.fillAmount = Mathf.Clamp((float)DataHandler.TotalMadeTeles / ExcelOfAchievements.dataArray[0].Amounts, 0, 1);
 
@@ -189,6 +180,15 @@ public class AchivementsInUI : MonoBehaviour {
 		// Clears the pending dialogue action so that a later dialogue confirm does not run an
 		// action left over from before.
 		DialoguePopup.action = DialoguePopup.Actions.nothing;
+		// The goals counted in the statistics become claimable (flag 1) once their popup finds them met.
+		MarkMet("Record100Videoes", DataHandler.TotalMadeTeles >= ExcelOfAchievements.dataArray[0].Amounts);
+		MarkMet("Gain1MFans", DataHandler.Fans >= ExcelOfAchievements.dataArray[2].Amounts);
+		MarkMet("Buy100FromAgancy", DataHandler.TotalAgencyBought >= ExcelOfAchievements.dataArray[4].Amounts);
+		MarkMet("ReachLevel50", DataHandler.Level >= ExcelOfAchievements.dataArray[5].Amounts);
+		MarkMet("ReachRank1", DataHandler.MaxReachedRanked == 1);
+		MarkMet("Fulfil100Contracts", DataHandler.TotalDoneQuests >= ExcelOfAchievements.dataArray[7].Amounts);
+		MarkMet("Click1000Comments", DataHandler.TotalComments >= ExcelOfAchievements.dataArray[8].Amounts);
+		MarkMet("Show100Commercial", DataHandler.TotalTakenCommercial >= ExcelOfAchievements.dataArray[10].Amounts);
 		ProgressSlider.gameObject.SetActive(true);
 		ClaimButton.SetActive(false);
 		switch (AchievmentName) {

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>Contracts, the special chain, daily quests, the daily reward, achievements and viewer
+/// comments, played from the start (a player past the tutorial, through the loading scene).</summary>
+public class QuestTests
+{
+    /// <summary>A data folder with a player past the tutorial and these saved PlayerPrefs, each in
+    /// its reader's form (ints as ints, the rest as the JSON DataAccessManager writes).</summary>
+    static string Player(params (string key, object value)[] saved)
+    {
+        string dir = Play.NewDataDir();
+        var prefs = new JObject
+        {
+            ["username"] = new JObject { ["type"] = "string", ["value"] = "\"alice\"" },
+            ["TutorialState"] = new JObject { ["type"] = "int", ["value"] = 5 },
+            ["IsTutorialCompleted"] = new JObject { ["type"] = "string", ["value"] = "true" },
+        };
+        foreach (var (key, value) in saved)
+            prefs[key] = value is int n ? new JObject { ["type"] = "int", ["value"] = n }
+                : new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(value) };
+        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), prefs.ToString());
+        return dir;
+    }
+
+    /// <summary>A contract as the game saves it (QuestType and RewardsCurrencies as numbers).</summary>
+    static object Contract(int type, float count, int reward, int currency, string text, bool special = false, float counted = 0)
+    {
+        return new { IsSpecialQuest = special, XPReward = 20, Reward_Amount = reward, RewardCurrency = currency, Discription = text,
+            ValueCounter1 = counted, FinalValue1 = count, ValueCounter2 = 0f, FinalValue2 = 0f, CType = type, CategoryType = 7, Chance = 100, ExcelIndex = 0 };
+    }
+
+    const int WatchTrends = 14, SpecialQuest = 15, AcceptCommercial = 8, Coin = 0, Gem = 1;
+    static readonly object AirACommercial = Contract(AcceptCommercial, 1, 200, Coin, "Air a commercial", special: true);
+    static readonly bool[] None = new bool[4];
+
+    /// <summary>A board with slot 1 holding this contract.</summary>
+    static string Board(object slot1, bool[] done = null, bool[] claimed = null)
+    {
+        return Player(("ActiveQuests", new[] { AirACommercial, slot1, Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency") }),
+            ("QuestsIsDone", done ?? None), ("QuestsIsClaimed", claimed ?? None), ("HasSpecialQuest", true), ("SpecialQuestIndex", 0),
+            ("QuestsTimerDate", DateTime.UtcNow));
+    }
+
+    static string Line(string output, string shown)
+    {
+        return output.Split('\n').Last(l => l.StartsWith(shown + ": ")).Substring(shown.Length + 2).Trim();
+    }
+
+    [Fact]
+    public void AContractIsDealtAdvancedByItsHookAndPaidInItsOwnCurrency()
+    {
+        string fresh = Play.Run(Player(), "show QuestsController.VarHolders[1].Description_txt\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
+        Assert.Matches("\"(Tap|Make|Win|Use|Buy|Air|Activate) .+\"", Line(fresh, "QuestsController.VarHolders[1].Description_txt"));
+        Assert.StartsWith("\"0 / ", Line(fresh, "QuestsController.VarHolders[1].ProgressText_txt"));
+
+        // A saved gem contract: claimed before it is done, nothing is paid.
+        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times")),
+            "show QuestsController.VarHolders[1].RewardCurrency_img\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\n" +
+            "click FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[1].ProgressText_txt\nclick FriendListButtonsController.SelectTrend\n" +
+            "show QuestsController.VarHolders[1].ClaimButton_go\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n" +
+            "show QuestsController.VarHolders[1].QuestDoneParent_go\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\n");
+        Assert.Contains("RewardCurrency_img: image QuestsController.Gem_spt", output);
+        Assert.Contains("DataHandler.Gems: 50\n> click FriendListButtonsController.SelectTrend", output);
+        Assert.Contains("ProgressText_txt: \"1 / 2\"", output);
+        Assert.Contains("ClaimButton_go: active", output);
+        Assert.Contains("DataHandler.Gems: 55\nDataHandler.Coins: 1000", output.Replace("\n> show DataHandler.Coins", ""));
+        Assert.Contains("QuestDoneParent_go: active", output);
+        Assert.Equal("55", Line(output, "DataHandler.Gems"));
+    }
+
+    [Fact]
+    public void DiscardingAContractAsksThenEmptiesItsSlotWithoutPay()
+    {
+        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times")),
+            "click QuestsController.OnDiscardBtnClicked 1\nshow DialoguePopup.DiscriptionText_txt\nshow QuestsController.VarHolders[1].QuestDoneParent_go\n" +
+            "click DialoguePopup.OnYes\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ActiveQuestPerent_go\n" +
+            "click QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n");
+        Assert.Contains("DiscriptionText_txt: \"Drop this quest?\"", output);
+        Assert.Contains("QuestDoneParent_go: inactive\n> click DialoguePopup.OnYes", output);
+        Assert.Contains("QuestDoneParent_go: active", output);
+        Assert.Contains("ActiveQuestPerent_go: inactive", output);
+        Assert.Contains("DataHandler.Gems: 50", output);
+        Assert.Contains("DataHandler.Coins: 1000", output);
+    }
+
+    [Fact]
+    public void AnEmptySlotIsRefilledForGemsOrTheNoMoneyPopupTellsTheShortfall()
+    {
+        var empty = new[] { false, true, false, false };
+        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty),
+            "show QuestsController.VarHolders[1].RefillGem_txt\nclick QuestsController.OnResetBtnClicked 1\nshow DialoguePopup.DiscriptionText_txt\n" +
+            "click DialoguePopup.OnYes\nshow DataHandler.Gems\nshow QuestsController.VarHolders[1].ActiveQuestPerent_go\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
+        Assert.Contains("RefillGem_txt: \"10\"", output);
+        Assert.Contains("DiscriptionText_txt: \"", output);
+        Assert.Contains("DataHandler.Gems: 40", output);
+        Assert.Contains("ActiveQuestPerent_go: active", output);
+        Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
+
+        string poor = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty).Also(d => AddPref(d, "Gems", 3)),
+            "click QuestsController.OnResetBtnClicked 1\nshow DataHandler.NoMoneyPopup\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
+            "show QuestsController.VarHolders[1].QuestDoneParent_go\n");
+        Assert.Contains("DataHandler.NoMoneyPopup: active", poor);
+        Assert.Contains("DataHandler.NoMoneyPrice_txt: \"7\"", poor);
+        Assert.Contains("DataHandler.Gems: 3", poor);
+        Assert.Contains("QuestDoneParent_go: active", poor);
+    }
+
+    static void AddPref(string dir, string key, int value)
+    {
+        string file = Path.Combine(dir, "playerprefs.json");
+        var prefs = JObject.Parse(File.ReadAllText(file));
+        prefs[key] = new JObject { ["type"] = "int", ["value"] = value };
+        File.WriteAllText(file, prefs.ToString());
+    }
+}
+
+static class Fluent
+{
+    public static string Also(this string s, Action<string> act) { act(s); return s; }
+}
