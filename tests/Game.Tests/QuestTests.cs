@@ -110,6 +110,64 @@ public class QuestTests
         Assert.Contains("QuestDoneParent_go: active", poor);
     }
 
+    /// <summary>A player whose tables the loading scene has stored, then offline (GoOffline) with the
+    /// saved server clock at 23:59 and these saved PlayerPrefs.</summary>
+    static string OneMinuteToMidnight(params (string key, object value)[] saved)
+    {
+        string dir = Player();
+        Play.Run(dir, "quit\n");
+        string file = Path.Combine(dir, "playerprefs.json");
+        var prefs = JObject.Parse(File.ReadAllText(file));
+        prefs.Remove("username");
+        prefs["TimeFromServer"] = new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(DateTime.UtcNow.Date.AddHours(23).AddMinutes(59)) };
+        foreach (var (key, value) in saved)
+            prefs[key] = value is int n ? new JObject { ["type"] = "int", ["value"] = n }
+                : new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(value) };
+        File.WriteAllText(file, prefs.ToString());
+        return dir;
+    }
+
+    [Fact]
+    public void AtTheServersMidnightEmptySlotsAreRefilledFree()
+    {
+        var empty = new[] { false, true, false, false };
+        string dir = OneMinuteToMidnight(("ActiveQuests", new[] { AirACommercial, Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"),
+            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency") }),
+            ("QuestsIsDone", empty), ("QuestsIsClaimed", empty), ("HasSpecialQuest", true), ("SpecialQuestIndex", 0), ("QuestsTimerDate", DateTime.UtcNow.Date));
+        string output = Play.Run(dir, "click ClientScript.GoOffline\nwait 40\nshow QuestsController.VarHolders[1].QuestDoneParent_go\n" +
+            "wait 30\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ProgressText_txt\nshow DataHandler.Gems\n" +
+            "show QuestsController.VarHolders[2].Description_txt\n");
+        Assert.Contains("QuestDoneParent_go: active\n> wait 30", output);
+        Assert.Contains("QuestDoneParent_go: inactive", output);
+        Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
+        Assert.Equal("50", Line(output, "DataHandler.Gems"));
+        Assert.Equal("\"Use fast forward 2 times\"", Line(output, "QuestsController.VarHolders[2].Description_txt"));
+    }
+
+    [Fact]
+    public void TheSpecialChainWalksOneMilestoneAtATimeAndStopsAfterTheLast()
+    {
+        string dir = Player(("ActiveQuests", new[] { Contract(SpecialQuest, 1, 1300, Coin, "Add a friend", special: true, counted: 1),
+            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency"), Contract(5, 2, 100, Coin, "Use fast forward 2 times") }),
+            ("QuestsIsDone", new[] { true, false, false, false }), ("QuestsIsClaimed", None), ("HasSpecialQuest", true), ("SpecialQuestIndex", 16),
+            ("QuestsTimerDate", DateTime.UtcNow));
+        string output = Play.Run(dir, "show QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nclick QuestsController.OnClaimBtnClicked 0\nshow DataHandler.Coins\n" +
+            "show QuestsController.VarHolders[0].Description_txt\nshow QuestsController.VarHolders[0].ProgressText_txt\n" +
+            "click FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[0].ClaimButton_go\nclick QuestsController.OnClaimBtnClicked 0\n" +
+            "show DataHandler.Gems\nshow QuestsController.HasSpecialQuest\nshow QuestsController.ActiveQuests[0].IsSpecialQuest\n" +
+            "show QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nshow QuestsController.VarHolders[0].ProgressText_txt\n");
+        Assert.Contains("DiscardQuest_btn.gameObject: inactive\n> click QuestsController.OnClaimBtnClicked 0", output);
+        Assert.Contains("DataHandler.Coins: 2300", output);
+        Assert.Contains("Description_txt: \"Watch the trends\"", output);
+        Assert.Contains("ProgressText_txt: \"0 / 1\"", output);
+        Assert.Contains("ClaimButton_go: active", output);
+        Assert.Contains("DataHandler.Gems: 80", output);
+        Assert.Contains("QuestsController.HasSpecialQuest: false", output);
+        Assert.Contains("ActiveQuests[0].IsSpecialQuest: false", output);
+        Assert.Equal("active", Line(output, "QuestsController.VarHolders[0].DiscardQuest_btn.gameObject"));
+        Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[0].ProgressText_txt"));
+    }
+
     static void AddPref(string dir, string key, int value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
