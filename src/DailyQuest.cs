@@ -50,11 +50,11 @@ public class DailyQuest: MonoBehaviour {
 
     void Awake() {
         DailyQuestScript = this;
+        // The day's quests: the saved ones, or four new ones at the first start.
+        QuestInitial();
     }
 
     void Start() {
-        // The day's quests: the saved ones, or four new ones at the first start.
-        QuestInitial();
         // The highest reward of each type is kept as the scale for the coin and gem animations.
         // Quests already claimed (IsActive false) show their done state.
         for (int i = 0; i < MyQuests.Count; i++)

@@ -168,6 +168,42 @@ public class QuestTests
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[0].ProgressText_txt"));
     }
 
+    static object Daily(int count, int produced, string type, int reward, int row, bool active = true)
+    {
+        return new { IsActive = active, IsDone = produced >= count, CategoryToProduce = 7, AmountOfTelecastsToProduce = count,
+            AmountOfTelecastsProduced = produced, TypeOfReward = type, AmountOfReward = reward, QuestType = row };
+    }
+
+    [Fact]
+    public void DailyQuestsAreDealtAtTheFirstStartPaidOnceAndDealtAgainAtMidnight()
+    {
+        string first = Play.Run(Player(), "show DailyQuest.Description[0]\nshow DailyQuest.TotalToProduceText[3]\nshow DailyQuest.Reward[2]\n" +
+            "show DailyQuest.MyQuests[0].IsActive\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\n");
+        Assert.Contains("DailyQuest.Description[0]: \"Make 1 show today\"", first);
+        Assert.Contains("DailyQuest.TotalToProduceText[3]: \"4\"", first);
+        Assert.Contains("DailyQuest.Reward[2]: \"5\"", first);
+        Assert.Contains("DailyQuest.MyQuests[0].IsActive: true", first);
+        Assert.Contains("DataHandler.Coins: 1000", first);
+
+        var today = new[] { Daily(1, 1, "c", 100, 0), Daily(2, 1, "c", 200, 1), Daily(3, 3, "g", 5, 2), Daily(4, 0, "c", 400, 3) };
+        string claims = Play.Run(Player(("MyQuests", today), ("ResetTime", DateTime.UtcNow.Date.AddDays(1))),
+            "show DailyQuest.TotalProducedText[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
+            "click DailyQuest.ClaimTheReward 0\nclick DailyQuest.ClaimTheReward 1\nshow DataHandler.Coins\nclick DailyQuest.ClaimTheReward 2\nshow DataHandler.Gems\n");
+        Assert.Contains("DailyQuest.TotalProducedText[1]: \"1\"", claims);
+        Assert.Contains("DataHandler.Coins: 1100\n> show DailyQuest.DoneQuest[0]", claims);
+        Assert.Contains("DailyQuest.DoneQuest[0]: active", claims);
+        Assert.Equal("1100", Line(claims, "DataHandler.Coins"));
+        Assert.Equal("55", Line(claims, "DataHandler.Gems"));
+
+        today[0] = Daily(1, 1, "c", 100, 0, active: false);
+        string midnight = Play.Run(OneMinuteToMidnight(("MyQuests", today)), "click ClientScript.GoOffline\nshow DailyQuest.DoneQuest[0]\nwait 70\n" +
+            "show DailyQuest.DoneQuest[0]\nshow DailyQuest.MyQuests[0].IsActive\nshow DailyQuest.TotalProducedText[2]\n");
+        Assert.Contains("DailyQuest.DoneQuest[0]: active\n> wait 70", midnight);
+        Assert.Contains("DailyQuest.DoneQuest[0]: inactive", midnight);
+        Assert.Contains("DailyQuest.MyQuests[0].IsActive: true", midnight);
+        Assert.Contains("DailyQuest.TotalProducedText[2]: \"0\"", midnight);
+    }
+
     static void AddPref(string dir, string key, int value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
