@@ -204,6 +204,49 @@ public class QuestTests
         Assert.Contains("DailyQuest.TotalProducedText[2]: \"0\"", midnight);
     }
 
+    static (string, object)[] Calendar(double hoursAgo, bool claimed, int days)
+    {
+        return new (string, object)[] { ("DailyRewardLastRewardTime", DateTime.UtcNow.AddHours(-hoursAgo)), ("DailyRewardClaimedLastDailyReward", claimed), ("DailyRewardBonusCounter", days) };
+    }
+
+    [Fact]
+    public void TheDailyRewardCalendarPaysTheReadyDayOnce()
+    {
+        string first = Play.Run(Player(), "show DailyReward.gameObject\nshow DailyReward.DailyRewardsText[0]\nclick DailyReward.CloseDailyRewardPopup\n" +
+            "show DailyReward.gameObject\nclick DailyReward.ClaimDailyReward\nshow DataHandler.Coins\nshow DailyReward.gameObject\n" +
+            "show DailyReward.ClaimDailyRewardButton.interactable\nshow DailyReward.LastRewardTime\n");
+        Assert.Contains("DailyReward.gameObject: active\n> show DailyReward.DailyRewardsText[0]", first);
+        Assert.Contains("DailyReward.DailyRewardsText[0]: \"100\"", first);
+        Assert.Contains("DailyReward.gameObject: active\n> click DailyReward.ClaimDailyReward", first);
+        Assert.Contains("DataHandler.Coins: 1100", first);
+        Assert.Equal("inactive", Line(first, "DailyReward.gameObject"));
+        Assert.Contains("ClaimDailyRewardButton.interactable: false", first);
+        // The first day starts now: the second unlocks a day later, not two.
+        Assert.StartsWith(DateTime.UtcNow.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), Line(first, "DailyReward.LastRewardTime"));
+
+        // Claimed today: the calendar stays hidden and its button off.
+        string again = Play.Run(Player(Calendar(1, true, 1)), "show DailyReward.gameObject\nshow DailyReward.ClaimDailyRewardButton.interactable\n");
+        Assert.Contains("DailyReward.gameObject: inactive", again);
+        Assert.Contains("ClaimDailyRewardButton.interactable: false", again);
+
+        string nextDay = Play.Run(Player(Calendar(25, true, 1)), "show DailyReward.gameObject\nshow DailyReward.DailyRewardsButton[1].gameObject\n" +
+            "click DailyReward.ClaimDailyReward\nshow DataHandler.Coins\n");
+        Assert.Contains("DailyReward.gameObject: active", nextDay);
+        Assert.Contains("DailyRewardsButton[1].gameObject: active", nextDay);
+        Assert.Contains("DataHandler.Coins: 1200", nextDay);
+    }
+
+    [Fact]
+    public void AMissedDayRestartsTheStreakAtDayOne()
+    {
+        string output = Play.Run(Player(Calendar(50, true, 3)), "show DailyReward.gameObject\nshow DailyReward.BonusCounter\n" +
+            "show DailyReward.DailyRewardsButton[2].gameObject\nclick DailyReward.ClaimDailyReward\nshow DataHandler.Coins\n");
+        Assert.Contains("DailyReward.gameObject: active", output);
+        Assert.Contains("DailyReward.BonusCounter: 1", output);
+        Assert.Contains("DailyRewardsButton[2].gameObject: inactive", output);
+        Assert.Contains("DataHandler.Coins: 1100", output);
+    }
+
     static void AddPref(string dir, string key, int value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
