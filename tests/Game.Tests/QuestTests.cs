@@ -247,6 +247,27 @@ public class QuestTests
         Assert.Contains("DataHandler.Coins: 1100", output);
     }
 
+    [Fact]
+    public void AnAchievementWhoseGoalIsMetIsPaidOnce()
+    {
+        string dir = Player(("Level", 50));
+        string output = Play.Run(dir, "click AchivementsInUI.SetPopup Record100Videoes\nshow AchivementsInUI.ProgressText\n" +
+            "show AchivementsInUI.ClaimButton\nclick AchivementsInUI.ClaimAchievment\nshow DataHandler.Coins\n" +
+            "click AchivementsInUI.SetPopup ReachLevel50\nshow AchivementsInUI.AchievmentText\nshow AchivementsInUI.ProgressText\nshow AchivementsInUI.AchievmentCoinRewardText\n" +
+            "show AchivementsInUI.ClaimButton\nclick AchivementsInUI.ClaimAchievment\nshow DataHandler.Coins\nshow DataHandler.Gems\nshow AchivementsInUI.ClaimButton\n" +
+            "click AchivementsInUI.ClaimAchievment\nclick AchivementsInUI.SetPopup ReachLevel50\nshow AchivementsInUI.ClaimButton\nshow DataHandler.Coins\n");
+        Assert.Contains("AchivementsInUI.ProgressText: \"0/100\"\n> show AchivementsInUI.ClaimButton\nAchivementsInUI.ClaimButton: inactive", output);
+        Assert.Contains("DataHandler.Coins: 1000\n> click AchivementsInUI.SetPopup ReachLevel50", output);
+        Assert.Contains("AchivementsInUI.AchievmentText: \"Reach level 50\"", output);
+        Assert.Contains("AchivementsInUI.ProgressText: \"50/50\"", output);
+        Assert.Contains("AchivementsInUI.AchievmentCoinRewardText: \"1000\"", output);
+        Assert.Contains("AchivementsInUI.ClaimButton: active\n> click AchivementsInUI.ClaimAchievment", output);
+        Assert.Contains("DataHandler.Coins: 2000\nDataHandler.Gems: 60", output.Replace("\n> show DataHandler.Gems", ""));
+        Assert.Equal("inactive", Line(output, "AchivementsInUI.ClaimButton"));
+        Assert.Equal("2000", Line(output, "DataHandler.Coins"));
+        Assert.Equal(2, (int)JObject.Parse(File.ReadAllText(Path.Combine(dir, "playerprefs.json")))["ReachLevel50"]["value"]);
+    }
+
     static void AddPref(string dir, string key, int value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
