@@ -28,7 +28,21 @@ public static class Scenes
     }
 
     /// <summary>The telecast tiles of the schedules, and the archive's cards, which can also be deleted.</summary>
-    static readonly Func<object> ScheduleTile = Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController));
+    static readonly Func<object> ScheduleTile = WithCommentBubble(Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController)));
+
+    /// <summary>A tile's seventh child is its viewer-comment bubble (a CommentBTN), hidden until a comment comes.</summary>
+    static Func<object> WithCommentBubble(Func<object> tile)
+    {
+        return () =>
+        {
+            var go = (GameObject)tile();
+            var bubble = Engine.Placeholder("Comment", go.transform);
+            bubble.transform.SetSiblingIndex(6);
+            bubble.AddComponent<CommentBTN>();
+            bubble.SetActive(false);
+            return go;
+        };
+    }
     static readonly Func<object> ArchiveCard = Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast));
 
     /// <summary>Objects the scene holds several of (one per studio, pooled coins), each with its game component;
@@ -115,7 +129,6 @@ public static class Scenes
             new Part(typeof(ChangeAnimationFrame)),
             new Part(typeof(CheatCodes)),
             new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
-            new Part(typeof(CommentBTN)),
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
             {

@@ -20,10 +20,9 @@ public class QuestTests
             ["TutorialState"] = new JObject { ["type"] = "int", ["value"] = 5 },
             ["IsTutorialCompleted"] = new JObject { ["type"] = "string", ["value"] = "true" },
         };
-        foreach (var (key, value) in saved)
-            prefs[key] = value is int n ? new JObject { ["type"] = "int", ["value"] = n }
-                : new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(value) };
         File.WriteAllText(Path.Combine(dir, "playerprefs.json"), prefs.ToString());
+        foreach (var (key, value) in saved)
+            AddPref(dir, key, value);
         return dir;
     }
 
@@ -101,7 +100,9 @@ public class QuestTests
         Assert.Contains("ActiveQuestPerent_go: active", output);
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
 
-        string poor = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty).Also(d => AddPref(d, "Gems", 3)),
+        string poorDir = Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty);
+        AddPref(poorDir, "Gems", 3);
+        string poor = Play.Run(poorDir,
             "click QuestsController.OnResetBtnClicked 1\nshow DataHandler.NoMoneyPopup\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
             "show QuestsController.VarHolders[1].QuestDoneParent_go\n");
         Assert.Contains("DataHandler.NoMoneyPopup: active", poor);
@@ -119,11 +120,10 @@ public class QuestTests
         string file = Path.Combine(dir, "playerprefs.json");
         var prefs = JObject.Parse(File.ReadAllText(file));
         prefs.Remove("username");
-        prefs["TimeFromServer"] = new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(DateTime.UtcNow.Date.AddHours(23).AddMinutes(59)) };
-        foreach (var (key, value) in saved)
-            prefs[key] = value is int n ? new JObject { ["type"] = "int", ["value"] = n }
-                : new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(value) };
         File.WriteAllText(file, prefs.ToString());
+        AddPref(dir, "TimeFromServer", DateTime.UtcNow.Date.AddHours(23).AddMinutes(59));
+        foreach (var (key, value) in saved)
+            AddPref(dir, key, value);
         return dir;
     }
 
@@ -268,16 +268,35 @@ public class QuestTests
         Assert.Equal(2, (int)JObject.Parse(File.ReadAllText(Path.Combine(dir, "playerprefs.json")))["ReachLevel50"]["value"]);
     }
 
-    static void AddPref(string dir, string key, int value)
+    /// <summary>Yesterday's schedule as saved: one cooking show aired at 10:00.</summary>
+    static readonly object AiredYesterday = new[] { new { TelecastName = "Morning Kitchen", TotalEpisodes = 3, BroadcastedEpisodes = 1, Stars = 3f,
+        category = new { CatName = 1, BaseView = 3500, MaxView = 25000, MaxIncome = 1100, MaxFan = 220, AverageView = 2200, BaseCost = 150,
+            MaxTeleViewStudio = 23625, UnlockLevel = 1, ViewSum = 2200, BroadcastedNo = 1 },
+        StudioView = 1000, Length = 1, Cost = 150, StartHour = 10, UniqueIndex = 1, Broadcasted = true } };
+
+    [Fact]
+    public void ViewerCommentsComeOnAiredShowsAndATapPaysCoins()
+    {
+        string dir = Board(Contract(0, 1, 100, Coin, "Tap 1 viewer comments"));
+        AddPref(dir, "YesterdayScheduleList", AiredYesterday);
+        string output = Play.Run(dir, "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\n" +
+            "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
+        Assert.Contains("Comments._comment_go: null", output);
+        Assert.Contains("Comments._comment_go: active", output);
+        Assert.Matches("Comments._text: \".+\"", output);
+        Assert.Contains("Comments.CommentsNo: 1", output);
+        int coins = int.Parse(Line(output, "DataHandler.Coins"));
+        Assert.InRange(coins, 1005, 1019);
+        Assert.Equal("inactive", Line(output, "Comments._comment_go"));
+        Assert.Equal("0", Line(output, "Comments.CommentsNo"));
+        Assert.Contains("ClaimButton_go: active", output);
+    }
+
+    static void AddPref(string dir, string key, object value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
         var prefs = JObject.Parse(File.ReadAllText(file));
-        prefs[key] = new JObject { ["type"] = "int", ["value"] = value };
+        prefs[key] = value is int n ? new JObject { ["type"] = "int", ["value"] = n } : new JObject { ["type"] = "string", ["value"] = JsonConvert.SerializeObject(value) };
         File.WriteAllText(file, prefs.ToString());
     }
-}
-
-static class Fluent
-{
-    public static string Also(this string s, Action<string> act) { act(s); return s; }
 }
