@@ -292,6 +292,23 @@ public class QuestTests
         Assert.Contains("ClaimButton_go: active", output);
     }
 
+    [Fact]
+    public void AContractPastItsCountFinishesAndAnEndedChainStaysEnded()
+    {
+        string past = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times", counted: 3)),
+            "show QuestsController.VarHolders[1].ClaimButton_go\nclick FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
+        Assert.Contains("ClaimButton_go: inactive\n> click FriendListButtonsController.SelectTrend", past);
+        Assert.Equal("active", Line(past, "QuestsController.VarHolders[1].ClaimButton_go"));
+
+        string ended = Play.Run(Player(("ActiveQuests", new[] { Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency"),
+            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times") }),
+            ("QuestsIsDone", None), ("QuestsIsClaimed", None), ("HasSpecialQuest", false), ("SpecialQuestIndex", 18), ("QuestsTimerDate", DateTime.UtcNow)),
+            "show QuestsController.VarHolders[0].Description_txt\nshow QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nshow QuestsController.VarHolders[3].RewardCurrency_img\n");
+        Assert.Contains("VarHolders[0].Description_txt: \"Use fast forward 2 times\"", ended);
+        Assert.Contains("DiscardQuest_btn.gameObject: active", ended);
+        Assert.Contains("VarHolders[3].RewardCurrency_img: image QuestsController.Gem_spt", ended);
+    }
+
     static void AddPref(string dir, string key, object value)
     {
         string file = Path.Combine(dir, "playerprefs.json");
