@@ -29,20 +29,6 @@ public static class Scenes
 
     /// <summary>The telecast tiles of the schedules, and the archive's cards, which can also be deleted.</summary>
     static readonly Func<object> ScheduleTile = WithCommentBubble(Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController)));
-
-    /// <summary>A tile's seventh child is its viewer-comment bubble (a CommentBTN), hidden until a comment comes.</summary>
-    static Func<object> WithCommentBubble(Func<object> tile)
-    {
-        return () =>
-        {
-            var go = (GameObject)tile();
-            var bubble = Engine.Placeholder("Comment", go.transform);
-            bubble.transform.SetSiblingIndex(6);
-            bubble.AddComponent<CommentBTN>();
-            bubble.SetActive(false);
-            return go;
-        };
-    }
     static readonly Func<object> ArchiveCard = Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast));
 
     /// <summary>Objects the scene holds several of (one per studio, pooled coins), each with its game component;
@@ -407,5 +393,19 @@ public static class Scenes
         if (given is Func<object> make) return make();
         if (given is Func<Type, object> makeFor) return makeFor(t);
         return given;
+    }
+
+    /// <summary>A tile's seventh child is its viewer-comment bubble (a CommentBTN), hidden until a comment comes.</summary>
+    static Func<object> WithCommentBubble(Func<object> tile)
+    {
+        return () =>
+        {
+            var go = (GameObject)tile();
+            var bubble = Engine.Placeholder("Comment", go.transform);
+            bubble.transform.SetSiblingIndex(6);
+            bubble.AddComponent<CommentBTN>();
+            bubble.SetActive(false);
+            return go;
+        };
     }
 }
