@@ -45,6 +45,12 @@ public class QuestTests
             ("QuestsTimerDate", DateTime.UtcNow));
     }
 
+    /// <summary>The values shown for this path, in order.</summary>
+    static string[] Shown(string output, string shown)
+    {
+        return output.Split('\n').Where(l => l.StartsWith(shown + ": ")).Select(l => l.Substring(shown.Length + 2).Trim()).ToArray();
+    }
+
     static string Line(string output, string shown)
     {
         return output.Split('\n').Last(l => l.StartsWith(shown + ": ")).Substring(shown.Length + 2).Trim();
@@ -64,12 +70,11 @@ public class QuestTests
             "show QuestsController.VarHolders[1].ClaimButton_go\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n" +
             "show QuestsController.VarHolders[1].QuestDoneParent_go\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\n");
         Assert.Contains("RewardCurrency_img: image QuestsController.Gem_spt", output);
-        Assert.Contains("DataHandler.Gems: 50\n> click FriendListButtonsController.SelectTrend", output);
+        Assert.Equal(new[] { "50", "55", "55" }, Shown(output, "DataHandler.Gems"));
+        Assert.Equal(new[] { "1000" }, Shown(output, "DataHandler.Coins"));
         Assert.Contains("ProgressText_txt: \"1 / 2\"", output);
         Assert.Contains("ClaimButton_go: active", output);
-        Assert.Contains("DataHandler.Gems: 55\nDataHandler.Coins: 1000", output.Replace("\n> show DataHandler.Coins", ""));
         Assert.Contains("QuestDoneParent_go: active", output);
-        Assert.Equal("55", Line(output, "DataHandler.Gems"));
     }
 
     [Fact]
@@ -80,8 +85,7 @@ public class QuestTests
             "click DialoguePopup.OnYes\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ActiveQuestPerent_go\n" +
             "click QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n");
         Assert.Contains("DiscriptionText_txt: \"Drop this quest?\"", output);
-        Assert.Contains("QuestDoneParent_go: inactive\n> click DialoguePopup.OnYes", output);
-        Assert.Contains("QuestDoneParent_go: active", output);
+        Assert.Equal(new[] { "inactive", "active" }, Shown(output, "QuestsController.VarHolders[1].QuestDoneParent_go"));
         Assert.Contains("ActiveQuestPerent_go: inactive", output);
         Assert.Contains("DataHandler.Gems: 50", output);
         Assert.Contains("DataHandler.Coins: 1000", output);
@@ -137,8 +141,7 @@ public class QuestTests
         string output = Play.Run(dir, "click ClientScript.GoOffline\nwait 40\nshow QuestsController.VarHolders[1].QuestDoneParent_go\n" +
             "wait 30\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ProgressText_txt\nshow DataHandler.Gems\n" +
             "show QuestsController.VarHolders[2].Description_txt\n");
-        Assert.Contains("QuestDoneParent_go: active\n> wait 30", output);
-        Assert.Contains("QuestDoneParent_go: inactive", output);
+        Assert.Equal(new[] { "active", "inactive" }, Shown(output, "QuestsController.VarHolders[1].QuestDoneParent_go"));
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
         Assert.Equal("50", Line(output, "DataHandler.Gems"));
         Assert.Equal("\"Use fast forward 2 times\"", Line(output, "QuestsController.VarHolders[2].Description_txt"));
@@ -156,7 +159,7 @@ public class QuestTests
             "click FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[0].ClaimButton_go\nclick QuestsController.OnClaimBtnClicked 0\n" +
             "show DataHandler.Gems\nshow QuestsController.HasSpecialQuest\nshow QuestsController.ActiveQuests[0].IsSpecialQuest\n" +
             "show QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nshow QuestsController.VarHolders[0].ProgressText_txt\n");
-        Assert.Contains("DiscardQuest_btn.gameObject: inactive\n> click QuestsController.OnClaimBtnClicked 0", output);
+        Assert.Equal(new[] { "inactive", "active" }, Shown(output, "QuestsController.VarHolders[0].DiscardQuest_btn.gameObject"));
         Assert.Contains("DataHandler.Coins: 2300", output);
         Assert.Contains("Description_txt: \"Watch the trends\"", output);
         Assert.Contains("ProgressText_txt: \"0 / 1\"", output);
@@ -164,7 +167,6 @@ public class QuestTests
         Assert.Contains("DataHandler.Gems: 80", output);
         Assert.Contains("QuestsController.HasSpecialQuest: false", output);
         Assert.Contains("ActiveQuests[0].IsSpecialQuest: false", output);
-        Assert.Equal("active", Line(output, "QuestsController.VarHolders[0].DiscardQuest_btn.gameObject"));
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[0].ProgressText_txt"));
     }
 
@@ -190,16 +192,14 @@ public class QuestTests
             "show DailyQuest.TotalProducedText[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
             "click DailyQuest.ClaimTheReward 0\nclick DailyQuest.ClaimTheReward 1\nshow DataHandler.Coins\nclick DailyQuest.ClaimTheReward 2\nshow DataHandler.Gems\n");
         Assert.Contains("DailyQuest.TotalProducedText[1]: \"1\"", claims);
-        Assert.Contains("DataHandler.Coins: 1100\n> show DailyQuest.DoneQuest[0]", claims);
+        Assert.Equal(new[] { "1100", "1100" }, Shown(claims, "DataHandler.Coins"));
         Assert.Contains("DailyQuest.DoneQuest[0]: active", claims);
-        Assert.Equal("1100", Line(claims, "DataHandler.Coins"));
         Assert.Equal("55", Line(claims, "DataHandler.Gems"));
 
         today[0] = Daily(1, 1, "c", 100, 0, active: false);
         string midnight = Play.Run(OneMinuteToMidnight(("MyQuests", today)), "click ClientScript.GoOffline\nshow DailyQuest.DoneQuest[0]\nwait 70\n" +
             "show DailyQuest.DoneQuest[0]\nshow DailyQuest.MyQuests[0].IsActive\nshow DailyQuest.TotalProducedText[2]\n");
-        Assert.Contains("DailyQuest.DoneQuest[0]: active\n> wait 70", midnight);
-        Assert.Contains("DailyQuest.DoneQuest[0]: inactive", midnight);
+        Assert.Equal(new[] { "active", "inactive" }, Shown(midnight, "DailyQuest.DoneQuest[0]"));
         Assert.Contains("DailyQuest.MyQuests[0].IsActive: true", midnight);
         Assert.Contains("DailyQuest.TotalProducedText[2]: \"0\"", midnight);
     }
@@ -215,11 +215,9 @@ public class QuestTests
         string first = Play.Run(Player(), "show DailyReward.gameObject\nshow DailyReward.DailyRewardsText[0]\nclick DailyReward.CloseDailyRewardPopup\n" +
             "show DailyReward.gameObject\nclick DailyReward.ClaimDailyReward\nshow DataHandler.Coins\nshow DailyReward.gameObject\n" +
             "show DailyReward.ClaimDailyRewardButton.interactable\nshow DailyReward.LastRewardTime\n");
-        Assert.Contains("DailyReward.gameObject: active\n> show DailyReward.DailyRewardsText[0]", first);
+        Assert.Equal(new[] { "active", "active", "inactive" }, Shown(first, "DailyReward.gameObject"));
         Assert.Contains("DailyReward.DailyRewardsText[0]: \"100\"", first);
-        Assert.Contains("DailyReward.gameObject: active\n> click DailyReward.ClaimDailyReward", first);
         Assert.Contains("DataHandler.Coins: 1100", first);
-        Assert.Equal("inactive", Line(first, "DailyReward.gameObject"));
         Assert.Contains("ClaimDailyRewardButton.interactable: false", first);
         // The first day starts now: the second unlocks a day later, not two.
         Assert.StartsWith(DateTime.UtcNow.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), Line(first, "DailyReward.LastRewardTime"));
@@ -256,15 +254,12 @@ public class QuestTests
             "click AchivementsInUI.SetPopup ReachLevel50\nshow AchivementsInUI.AchievmentText\nshow AchivementsInUI.ProgressText\nshow AchivementsInUI.AchievmentCoinRewardText\n" +
             "show AchivementsInUI.ClaimButton\nclick AchivementsInUI.ClaimAchievment\nshow DataHandler.Coins\nshow DataHandler.Gems\nshow AchivementsInUI.ClaimButton\n" +
             "click AchivementsInUI.ClaimAchievment\nclick AchivementsInUI.SetPopup ReachLevel50\nshow AchivementsInUI.ClaimButton\nshow DataHandler.Coins\n");
-        Assert.Contains("AchivementsInUI.ProgressText: \"0/100\"\n> show AchivementsInUI.ClaimButton\nAchivementsInUI.ClaimButton: inactive", output);
-        Assert.Contains("DataHandler.Coins: 1000\n> click AchivementsInUI.SetPopup ReachLevel50", output);
+        Assert.Equal(new[] { "\"0/100\"", "\"50/50\"" }, Shown(output, "AchivementsInUI.ProgressText"));
+        Assert.Equal(new[] { "inactive", "active", "inactive", "inactive" }, Shown(output, "AchivementsInUI.ClaimButton"));
+        Assert.Equal(new[] { "1000", "2000", "2000" }, Shown(output, "DataHandler.Coins"));
+        Assert.Equal(new[] { "60" }, Shown(output, "DataHandler.Gems"));
         Assert.Contains("AchivementsInUI.AchievmentText: \"Reach level 50\"", output);
-        Assert.Contains("AchivementsInUI.ProgressText: \"50/50\"", output);
         Assert.Contains("AchivementsInUI.AchievmentCoinRewardText: \"1000\"", output);
-        Assert.Contains("AchivementsInUI.ClaimButton: active\n> click AchivementsInUI.ClaimAchievment", output);
-        Assert.Contains("DataHandler.Coins: 2000\nDataHandler.Gems: 60", output.Replace("\n> show DataHandler.Gems", ""));
-        Assert.Equal("inactive", Line(output, "AchivementsInUI.ClaimButton"));
-        Assert.Equal("2000", Line(output, "DataHandler.Coins"));
         Assert.Equal(2, (int)JObject.Parse(File.ReadAllText(Path.Combine(dir, "playerprefs.json")))["ReachLevel50"]["value"]);
     }
 
@@ -297,8 +292,7 @@ public class QuestTests
     {
         string past = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times", counted: 3)),
             "show QuestsController.VarHolders[1].ClaimButton_go\nclick FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
-        Assert.Contains("ClaimButton_go: inactive\n> click FriendListButtonsController.SelectTrend", past);
-        Assert.Equal("active", Line(past, "QuestsController.VarHolders[1].ClaimButton_go"));
+        Assert.Equal(new[] { "inactive", "active" }, Shown(past, "QuestsController.VarHolders[1].ClaimButton_go"));
 
         string ended = Play.Run(Player(("ActiveQuests", new[] { Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency"),
             Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times") }),
