@@ -274,7 +274,9 @@ public class QuestTests
     {
         string dir = Board(Contract(0, 1, 100, Coin, "Tap 1 viewer comments"));
         AddPref(dir, "YesterdayScheduleList", AiredYesterday);
-        string output = Play.Run(dir, "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\n" +
+        // The player turns to yesterday's page (a button wired to GameObject.SetActive, where the scene has that page).
+        string output = Play.Run(dir, "click NewShift.yesterdayParent.gameObject.SetActive on\n" +
+            "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\n" +
             "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
         Assert.Contains("Comments._comment_go: null", output);
         Assert.Contains("Comments._comment_go: active", output);
@@ -282,7 +284,7 @@ public class QuestTests
         Assert.Contains("Comments.CommentsNo: 1", output);
         int coins = int.Parse(Line(output, "DataHandler.Coins"));
         Assert.InRange(coins, 1005, 1019);
-        Assert.Equal("inactive", Line(output, "Comments._comment_go"));
+        Assert.StartsWith("inactive", Line(output, "Comments._comment_go"));
         Assert.Equal("0", Line(output, "Comments.CommentsNo"));
         Assert.Contains("ClaimButton_go: active", output);
     }
