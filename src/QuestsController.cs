@@ -275,6 +275,7 @@ public class QuestsController : MonoBehaviour {
                         ResetAQuest(i);
                         IsClaimed[i] = false;
                         IsDone[i] = false;
+                        SetUIForActiveQuest(i);
                     }
                 }
             }

@@ -145,6 +145,15 @@ public class QuestTests
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
         Assert.Equal("50", Line(output, "DataHandler.Gems"));
         Assert.Equal("\"Use fast forward 2 times\"", Line(output, "QuestsController.VarHolders[2].Description_txt"));
+
+        // Back the next day: the slot left empty yesterday shows a new contract.
+        string yesterday = Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty);
+        AddPref(yesterday, "QuestsTimerDate", DateTime.UtcNow.AddDays(-1));
+        string nextDay = Play.Run(yesterday,
+            "show QuestsController.VarHolders[1].ActiveQuestPerent_go\nshow QuestsController.VarHolders[1].Description_txt\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
+        Assert.StartsWith("active", Line(nextDay, "QuestsController.VarHolders[1].ActiveQuestPerent_go"));
+        Assert.Matches("\".+\"", Line(nextDay, "QuestsController.VarHolders[1].Description_txt"));
+        Assert.StartsWith("\"0 / ", Line(nextDay, "QuestsController.VarHolders[1].ProgressText_txt"));
     }
 
     [Fact]
