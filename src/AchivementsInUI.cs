@@ -3,8 +3,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Screen that shows the player's statistics, fills one progress image per achievement, and opens a
 /// popup where a finished achievement can be claimed. Each achievement's claim state is a
-/// PlayerPrefs int: 1 means it can be claimed and 2 means it has been claimed. This class only
-/// reads value 1 and writes value 2.
+/// PlayerPrefs int: 1 means it can be claimed and 2 means it has been claimed. This class writes 1
+/// for the goals counted in the statistics, and 2 on a claim.
 /// </summary>
 public class AchivementsInUI : MonoBehaviour {
 
@@ -165,6 +165,9 @@ public class AchivementsInUI : MonoBehaviour {
 		Unlock50ChannelLogos.fillAmount = Mathf.Clamp((float)SetChannelLogoAndName.SetChannelLogoAndNameScript.UnlockedLogosList.Count/ ExcelOfAchievements.dataArray[14].Amounts, 0, 1);
 	}
 	
+	/// <summary>
+	/// An unset flag becomes 1 (claimable) once its goal is met.
+	/// </summary>
 	static void MarkMet(string key, bool met) {
 		if (met && !PlayerPrefs.HasKey(key))
 			PlayerPrefs.SetInt(key, 1);
