@@ -3,8 +3,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Screen that shows the player's statistics, fills one progress image per achievement, and opens a
 /// popup where a finished achievement can be claimed. Each achievement's claim state is a
-/// PlayerPrefs int: 1 means it can be claimed and 2 means it has been claimed. This class only
-/// reads value 1 and writes value 2.
+/// PlayerPrefs int: 1 means it can be claimed and 2 means it has been claimed. This class writes 1
+/// for the goals counted in the statistics, and 2 on a claim.
 /// </summary>
 public class AchivementsInUI : MonoBehaviour {
 
@@ -166,6 +166,14 @@ public class AchivementsInUI : MonoBehaviour {
 	}
 	
 	/// <summary>
+	/// An unset flag becomes 1 (claimable) once its goal is met.
+	/// </summary>
+	static void MarkMet(string key, bool met) {
+		if (met && !PlayerPrefs.HasKey(key))
+			PlayerPrefs.SetInt(key, 1);
+	}
+
+	/// <summary>
 	/// Fills and opens the popup for the named achievement. The name must match one of the case
 	/// labels exactly; any other name leaves the popup unchanged and keeps the previous claim
 	/// target. The slider is shown and the claim button hidden first, so no state carries over from
@@ -175,6 +183,15 @@ public class AchivementsInUI : MonoBehaviour {
 		// Clears the pending dialogue action so that a later dialogue confirm does not run an
 		// action left over from before.
 		DialoguePopup.action = DialoguePopup.Actions.nothing;
+		// The goals counted in the statistics become claimable (flag 1) once their popup finds them met.
+		MarkMet("Record100Videoes", DataHandler.TotalMadeTeles >= ExcelOfAchievements.dataArray[0].Amounts);
+		MarkMet("Gain1MFans", DataHandler.Fans >= ExcelOfAchievements.dataArray[2].Amounts);
+		MarkMet("Buy100FromAgancy", DataHandler.TotalAgencyBought >= ExcelOfAchievements.dataArray[4].Amounts);
+		MarkMet("ReachLevel50", DataHandler.Level >= ExcelOfAchievements.dataArray[5].Amounts);
+		MarkMet("ReachRank1", DataHandler.MaxReachedRanked == 1);
+		MarkMet("Fulfil100Contracts", DataHandler.TotalDoneQuests >= ExcelOfAchievements.dataArray[7].Amounts);
+		MarkMet("Click1000Comments", DataHandler.TotalComments >= ExcelOfAchievements.dataArray[8].Amounts);
+		MarkMet("Show100Commercial", DataHandler.TotalTakenCommercial >= ExcelOfAchievements.dataArray[10].Amounts);
 		ProgressSlider.gameObject.SetActive(true);
 		ClaimButton.SetActive(false);
 		switch (AchievmentName) {

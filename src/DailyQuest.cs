@@ -50,6 +50,8 @@ public class DailyQuest: MonoBehaviour {
 
     void Awake() {
         DailyQuestScript = this;
+        // The day's quests: the saved ones, or four new ones at the first start.
+        QuestInitial();
     }
 
     void Start() {

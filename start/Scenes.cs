@@ -34,8 +34,8 @@ public static class Scenes
         public Part(Type type) { Type = type; }
     }
 
-    /// <summary>The telecast tiles of the schedules (as high as their hours), and the archive's cards, which can also be deleted.</summary>
-    static Func<object> ScheduleTile(int hours) { return Tile(Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController)), hours); }
+    /// <summary>The telecast tiles of the schedules (as high as their hours, with a hidden comment bubble), and the archive's cards, which can also be deleted.</summary>
+    static Func<object> ScheduleTile(int hours) { return Tile(WithCommentBubble(Prefab("Telecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController))), hours); }
     static readonly Func<object> ArchiveCard = Tile(Prefab("ArchiveTelecast", typeof(TelecastBackAndColorSet), typeof(TelecastInfoController), typeof(DeleteTelecast)), 1);
 
     /// <summary>Objects the scene holds several of (one per studio, pooled coins), each with its game component;
@@ -201,7 +201,6 @@ public static class Scenes
                 // The coins and gems fly up to the header, the fans to the fan counter.
                 Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems"), ["CoinFinalDestination"] = Header("Coins"), ["FanFinalDestination"] = Header("Fans") },
             },
-            new Part(typeof(CommentBTN)),
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
             {
@@ -212,7 +211,15 @@ public static class Scenes
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
             new Part(typeof(DailyQuest)),
-            new Part(typeof(DailyReward)),
+            new Part(typeof(DailyReward))
+            {
+                // Nine days of rewards (the flower shows on the ninth).
+                Values =
+                {
+                    ["Rewards"] = (Func<object>)(() => new[] { "coin 100", "coin 200", "gem 2", "coin 300", "coin 400", "gem 5", "coin 500", "coin 700", "gem 10" }
+                        .Select(r => new DailyReward.RewardsAndTypes { RewardType = r.Split(' ')[0], RewardAmount = int.Parse(r.Split(' ')[1]) }).ToArray()),
+                },
+            },
             new Part(typeof(DarkRoomSwitch)),
             new Part(typeof(DeactiveNewIcon)),
             new Part(typeof(OpenCloseExtrabtn)) { Nested = true, Lengths = { ["Buttons"] = 3 } },
@@ -287,7 +294,10 @@ public static class Scenes
                     ["YesterdaySlots"] = Screen("YesterdayList"), ["TodaySlots"] = Screen("TodayList"), ["TomorrowSlots"] = Screen("TomorrowList"),
                 },
             },
-            new Part(typeof(QuestsController)) { Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)) } },
+            new Part(typeof(QuestsController))
+            {
+                Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)), ["TotalQuests"] = 3, ["RefillGemAmount"] = 10, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
+            },
             new Part(typeof(Ranking)),
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
@@ -692,5 +702,19 @@ public static class Scenes
         if (given is Func<object> make) return make();
         if (given is Func<Type, object> makeFor) return makeFor(t);
         return given;
+    }
+
+    /// <summary>A tile's seventh child is its viewer-comment bubble (a CommentBTN), hidden until a comment comes.</summary>
+    static Func<object> WithCommentBubble(Func<object> tile)
+    {
+        return () =>
+        {
+            var go = (GameObject)tile();
+            var bubble = Engine.Placeholder("Comment", go.transform);
+            bubble.transform.SetSiblingIndex(6);
+            bubble.AddComponent<CommentBTN>();
+            bubble.SetActive(false);
+            return go;
+        };
     }
 }
