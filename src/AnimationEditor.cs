@@ -399,11 +399,11 @@ public class AnimationEditor : MonoBehaviour
 
             _actionAudioEventInstance = RuntimeManager.CreateInstance(act.ActionAudio.MainAudioClip_EventRef);
 
-            _actionAudioEventInstance.getParameter("VocalOn_1", out _vocal1_param);
+            _actionAudioEventInstance.getParameter("VocalOn_1", out _vocal3_param);
             _actionAudioEventInstance.getParameter("VocalOn_2", out _vocal2_param);
-            _actionAudioEventInstance.getParameter("VocalOn_3", out _vocal3_param);
+            _actionAudioEventInstance.getParameter("VocalOn_3", out _vocal1_param);
             // Each vocal parameter is 1 when its slot has an active star, so the sound matches the
-            // performers shown.
+            // performers shown. Star 0 drives "VocalOn_3" and star 2 "VocalOn_1", as in the players.
             if(CurrentAnimationAE.frameAEs[FrameNo].ActionAE.StarAEs[0].StarActivation)
             {
                 _vocal1_param.setValue(1);
@@ -441,11 +441,11 @@ public class AnimationEditor : MonoBehaviour
         {
             ChangeSelectedBtnSprite(ref SelectedBtn_Stars_img[StarNo], elementButton_img);
             // When a star is placed in an empty slot, that slot's tool was off. The tool highlight
-            // is therefore reset to the given button and the tool data is cleared, so no stale
-            // tool index survives.
+            // is therefore reset to the slot's "none" tool button and the tool data is cleared, so
+            // no stale tool index survives.
             if (CurrentAnimationAE.frameAEs[FrameNo].ActionAE.StarAEs[StarNo].StarActivation == false)
             {
-                ChangeSelectedBtnSprite(ref SelectedBtn_Tools_img[StarNo], elementButton_img);
+                ChangeSelectedBtnSprite(ref SelectedBtn_Tools_img[StarNo], ToolsParent_trf[StarNo].GetChild(0).GetChild(0).GetComponent<Image>());
                 CurrentAnimationAE.frameAEs[FrameNo].ActionAE.StarAEs[StarNo].ToolActivation = false;
                 CurrentAnimationAE.frameAEs[FrameNo].ActionAE.StarAEs[StarNo].ToolIndex = -1;
                 Tools_img[StarNo].gameObject.SetActive(false);
@@ -517,6 +517,7 @@ public class AnimationEditor : MonoBehaviour
     public AnimationAE GenerateRandomAnimation(int effectIndex)
     {
         AnimationAE newAnimationAE = new AnimationAE(Random.Range(3, 7));
+        newAnimationAE.effectIndex = effectIndex;
 
         TitleBackgroundColorIndex = Random.Range(0, DataHandler.DataHandlerScript.AnimationBGTitle_clr.Length);
 
@@ -562,6 +563,7 @@ public class AnimationEditor : MonoBehaviour
         // editor allows.
         AnimationAE newAnimationAE = new AnimationAE(2);
         newAnimationAE.AnimationAENameIndex = Studio.TelecastNameIndex;
+        newAnimationAE.effectIndex = effectIndex;
 
         TitleBackgroundColorIndex = Random.Range(0, DataHandler.DataHandlerScript.AnimationBGTitle_clr.Length);
 
@@ -712,9 +714,9 @@ public class AnimationEditor : MonoBehaviour
                     }
 
                     _actionAudioEventInstance = RuntimeManager.CreateInstance(DataHandler.AnimationElements_Action[CurrentAnimationAE.frameAEs[frameNo].ActionAE.ActionIndex].ActionAudio.MainAudioClip_EventRef);
-                    _actionAudioEventInstance.getParameter("VocalOn_1", out _vocal1_param);
+                    _actionAudioEventInstance.getParameter("VocalOn_1", out _vocal3_param);
                     _actionAudioEventInstance.getParameter("VocalOn_2", out _vocal2_param);
-                    _actionAudioEventInstance.getParameter("VocalOn_3", out _vocal3_param);
+                    _actionAudioEventInstance.getParameter("VocalOn_3", out _vocal1_param);
                     if (CurrentAnimationAE.frameAEs[frameNo].ActionAE.StarAEs[0].StarActivation)
                     {
                         _vocal1_param.setValue(1);
@@ -951,9 +953,9 @@ public class AnimationEditor : MonoBehaviour
 
     public void OnShareSocialClicked()
     {
-        // This passes the live clip, not a copy, so the name and credit frame added here also
-        // change CurrentAnimationAE. The credit frame reuses the title's colour from frame 0.
-        DialoguePopup.SharingGifAnimation = CurrentAnimationAE;
+        // The GIF gets a deep copy, so the name and credit frame added here leave the edited clip
+        // as it was. The credit frame reuses the title's colour from frame 0.
+        DialoguePopup.SharingGifAnimation = AnimationAE.DeepClone(CurrentAnimationAE);
         DialoguePopup.SharingGifAnimation.AnimationAENameIndex = Studio.TelecastNameIndex;
         DialoguePopup.SharingGifAnimation.frameAEs.Add(AnimationEditorScript.GenerateCreditFrame(DialoguePopup.SharingGifAnimation.frameAEs[0].BackgroundColorIndex));
         DialoguePopup.IsGifInStudio = true;

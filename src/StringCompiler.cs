@@ -17,7 +17,7 @@ public class StringCompiler : MonoBehaviour
     private static readonly Regex _regFindEffectID = new Regex(@"\!.+?\!");
     private static readonly Regex _regFindFrameBlock = new Regex(@"\+.+?\+");
 
-    private static readonly Regex _regFindStarActive = new Regex(@"\_.+?\_");
+    private static readonly Regex _regFindStarActive = new Regex(@"_.+?_");
     private static readonly Regex _regFindBackGroundName = new Regex(@"\^.+?\^");
 
     private static readonly Regex _regFindActionBlock = new Regex(@"\#.+?\#");

@@ -24,6 +24,8 @@ public static class Scenes
         public Dictionary<string, object> Values = new Dictionary<string, object>();
         /// <summary>False for a page or popup that the scene keeps hidden until the player opens it.</summary>
         public bool Active = true;
+        /// <summary>Animation events: a method the object's clips call as each clip ends, with the clip's length in seconds.</summary>
+        public Dictionary<string, float> Events = new Dictionary<string, float>();
         public Part(Type type) { Type = type; }
     }
 
@@ -97,7 +99,7 @@ public static class Scenes
                 Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
                 Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard },
             },
-            new Part(typeof(AnimationEditor)),
+            new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
             new Part(typeof(AnimationSfxController)),
             new Part(typeof(Archive)) { Values = { ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
@@ -112,7 +114,7 @@ public static class Scenes
             new Part(typeof(BuyStudio)) { Active = false },
             new Part(typeof(CategorizedColoredSlots)),
             new Part(typeof(ChancyPack)),
-            new Part(typeof(ChangeAnimationFrame)),
+            new Part(typeof(ChangeAnimationFrame)) { Events = { ["AFrameEnded"] = 1f } },
             new Part(typeof(CheatCodes)),
             new Part(typeof(CoinsParentBehaviour)) { Values = { ["AllCoins"] = Group("Coins"), ["AllFans"] = Group("Fans"), ["AllGems"] = Group("Gems") } },
             new Part(typeof(CommentBTN)),
@@ -132,7 +134,8 @@ public static class Scenes
             new Part(typeof(DialoguePopup))
             {
                 Active = false,
-                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5 },
+                Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5,
+                    ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)), ["RecordingLoading_go"] = FieldOf(typeof(AnimationEditor), "RecordingLoading_go") },
             },
             new Part(typeof(DialoguePopupAd)),
             new Part(typeof(FastForward)),
@@ -147,7 +150,8 @@ public static class Scenes
             new Part(typeof(InvestmentsControl)) { Active = false },
             new Part(typeof(InviteFriendManager)),
             new Part(typeof(LivePageInitializer)),
-            new Part(typeof(MakeupRoom)),
+            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
             new Part(typeof(NewDragAndDrop)) { Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile } },
@@ -158,7 +162,7 @@ public static class Scenes
             new Part(typeof(OnlineDataManagmentScript)),
             new Part(typeof(OpenCloseArchive)),
             new Part(typeof(PlayAnimation)),
-            new Part(typeof(PlayAnimationInfo)),
+            new Part(typeof(PlayAnimationInfo)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(PlayFriendSharedAnimation)),
             new Part(typeof(PlayGifAnimation)),
             new Part(typeof(PlaySharedAnimation)),
@@ -172,6 +176,7 @@ public static class Scenes
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
             new Part(typeof(SaveControls)),
+            new Part(typeof(SaveAnimation)),
             new Part(typeof(SaveList)),
             new Part(typeof(ScrollbarReset)),
             new Part(typeof(SendAnalytics)),
@@ -242,6 +247,7 @@ public static class Scenes
         built.Add(content);
         built.AddRange(content.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         Engine.Resume(built.Distinct());
+        foreach (var p in parts) foreach (var e in p.Value.Events) ((MonoBehaviour)p.Key).InvokeRepeating(e.Key, e.Value, e.Value);
     }
 
     static bool IsGameComponent(Type t) { return typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Scenes).Assembly; }
@@ -339,6 +345,12 @@ public static class Scenes
     public static Func<object> ObjectOf(Type t)
     {
         return () => sceneComponents.First(t.IsInstanceOfType).gameObject;
+    }
+
+    /// <summary>The object another scene component's field refers to, for two components that share one object.</summary>
+    public static Func<object> FieldOf(Type t, string field)
+    {
+        return () => t.GetField(field).GetValue(sceneComponents.First(t.IsInstanceOfType));
     }
 
     /// <summary>The objects of the named group (see Groups), made once a scene, for a GameObject or component array or list.</summary>
