@@ -56,9 +56,9 @@ public static class Program
                     foreach (var go in Engine.Roots()) Console.WriteLine("  " + go.name + (go.activeSelf ? "" : " (inactive)"));
                     break;
                 case "click": Click(words[1], rest); break;
-                case "press": Target<Button>(Resolve(words[1])).onClick.Invoke(); break;
                 case "type": Type(words[1], rest ?? ""); break;
                 case "toggle": Target<Toggle>(Resolve(words[1])).isOn = rest == "on"; break;
+                case "press": Target<Button>(Resolve(words[1])).onClick.Invoke(); break;
                 case "drag": Drag(Position(Resolve(words[1])), rest == "bottom" ? new Vector3(540, 100, 0) : Position(Resolve(rest))); break;
                 case "show": Console.WriteLine(words[1] + ": " + Describe(Resolve(words[1]))); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -151,8 +151,6 @@ public static class Program
             var t = current?.GetType() ?? type;
             var f = t.GetField(name, Members);
             var pr = f == null ? t.GetProperty(name, Members) : null;
-            var tr = (current as GameObject)?.transform ?? current as Transform;
-            if (f == null && pr == null && tr != null) { current = int.TryParse(name, out int child) ? tr.GetChild(child) : tr.Find(name); continue; }
             if (f == null && pr == null) throw new Exception("no member " + name + " on " + t.Name);
             current = f != null ? f.GetValue(current) : pr.GetValue(current, null);
             if (index >= 0) current = ((IList)current)[index];

@@ -143,7 +143,7 @@ public static class Scenes
             new Part(typeof(FirstTimeTutorialOtherPages)),
             new Part(typeof(FriendListButtonsController)),
             new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
-            new Part(typeof(GetPlayersIDList)),
+            new Part(typeof(GetPlayersIDList)) { Lengths = { ["PlayerProfilesList"] = 0 } },
             new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
             new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
