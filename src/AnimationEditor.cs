@@ -991,7 +991,7 @@ public class AnimationEditor : MonoBehaviour
         }
         else
         {
-            PlayGifAnimation.PlayGifAnimationScript.gameObject.SetActive(true);
+            PlayAnimationInfo.PlayAnimationInfoScript.animator.gameObject.SetActive(true);
             ChangeAnimationFrame.CurrentAnimationScreen = ChangeAnimationFrame.AnimationScreen.AnimationInfo;
         }
     }

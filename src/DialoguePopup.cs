@@ -1129,7 +1129,7 @@ public class DialoguePopup : MonoBehaviour
                 }
                 else
                 {
-                    PlayGifAnimation.PlayGifAnimationScript.gameObject.SetActive(false);
+                    PlayAnimationInfo.PlayAnimationInfoScript.animator.gameObject.SetActive(false);
                 }
                 // Both recorders get the same length, so the GIF covers the whole animation.
                 Moments.Recorder.RecorderScript.SetTimeForRecorder(RecordTime);

@@ -216,17 +216,21 @@ public class AnimationTests
         Assert.Contains("FMOD:  parameter VocalOn_3 = 0\nFMOD:  parameter VocalOn_2 = 1\nFMOD:  parameter VocalOn_1 = 1", voices);
     }
 
-    /// <summary>The other entry: a telecast's info preview shares its clip as a GIF and in-game.</summary>
+    /// <summary>The other entry: a telecast's info preview shares its clip as a GIF (the GIF player
+    /// shows in the preview's place while it records) and in-game.</summary>
     [Fact]
     public void TheInfoPreviewSharesItsTelecastsClipAsAGifAndInGame()
     {
         string dir = Player();
         string output = Play.Run(dir,
-            "click TelecastInfoController.ShowTelecastFullInfo\nshow PlayAnimationInfo.Title_txt\nclick PlayAnimationInfo.OnShareSocialClicked\nclick DialoguePopup.OnYes\nwait 10\n" +
-            "show DialoguePopup.RecordingLoading_go\nclick PlayAnimationInfo.OnShareInGameBtnClicked\nclick DialoguePopup.OnYes\n");
+            "click TelecastInfoController.ShowTelecastFullInfo\nshow PlayAnimationInfo.Title_txt\nclick PlayAnimationInfo.OnShareSocialClicked\nclick DialoguePopup.OnYes\n" +
+            "show PlayGifAnimation.gameObject\nshow PlayAnimationInfo.animator.gameObject\nwait 10\n" +
+            "show DialoguePopup.RecordingLoading_go\nshow PlayGifAnimation.gameObject\nshow PlayAnimationInfo.animator.gameObject\nclick PlayAnimationInfo.OnShareInGameBtnClicked\nclick DialoguePopup.OnYes\n");
         Assert.Contains("PlayAnimationInfo.Title_txt: \"Kitchen Cooking\"", output);
         Assert.Contains("NativeShare: share text \"Look What I Made In #LiveTVTycoon\n@SampleStudioGame\", file " + Path.Combine(dir, "Test.gif"), output);
         Assert.Contains("DialoguePopup.RecordingLoading_go: inactive", output);
+        Assert.Equal(new[] { "active", "inactive" }, Shown(output, "PlayGifAnimation.gameObject"));
+        Assert.Equal(new[] { "inactive", "active" }, Shown(output, "PlayAnimationInfo.animator.gameObject"));
         var clip = JObject.Parse((string)Server(dir)["Players"][0]["Data"]["SharedAnimation"]["Value"]);
         Assert.Equal(1, (int)clip["effectIndex"]);
         Assert.Equal(1, (int)clip["AnimationAENameIndex"]);
