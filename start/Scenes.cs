@@ -31,6 +31,8 @@ public static class Scenes
         public Dictionary<string, string> Listeners = new Dictionary<string, string>();
         /// <summary>Button listeners the scene adds: the field holding the button, and what a press does.</summary>
         public Dictionary<string, Action<Component>> Pressed = new Dictionary<string, Action<Component>>();
+        /// <summary>Animation events: a method the object's clips call as each clip ends, with the clip's length in seconds.</summary>
+        public Dictionary<string, float> Events = new Dictionary<string, float>();
         public Part(Type type) { Type = type; }
     }
 
@@ -175,7 +177,7 @@ public static class Scenes
                 Inactive = new[] { "ArchiveIsFullPopup" },
                 Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
-            new Part(typeof(AnimationEditor)),
+            new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
             new Part(typeof(AnimationSfxController)),
             new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
@@ -194,7 +196,7 @@ public static class Scenes
                 Inactive = new[] { "OpenPackPage", "ShowRewardGameObject", "DuplicateRewardGameObject", "WhatWasInside" },
                 Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam") },
             },
-            new Part(typeof(ChangeAnimationFrame)),
+            new Part(typeof(ChangeAnimationFrame)) { Events = { ["AFrameEnded"] = 1f } },
             new Part(typeof(CheatCodes)),
             new Part(typeof(CoinsParentBehaviour))
             {
@@ -231,6 +233,7 @@ public static class Scenes
                 {
                     ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)), ["MaxAdNumber"] = 5,
                     ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["AdPopup"] = ObjectOf(typeof(DialoguePopupAd)),
+                    ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)), ["RecordingLoading_go"] = FieldOf(typeof(AnimationEditor), "RecordingLoading_go"),
                 },
                 // Yes and No answer the dialog and close it (and the ad popup).
                 Pressed =
@@ -245,14 +248,15 @@ public static class Scenes
             new Part(typeof(FirstTimeTutorialOtherPages)) { Inactive = new[] { "TutorialCharacter", "DontClick" } },
             new Part(typeof(FriendListButtonsController)),
             new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
-            new Part(typeof(GetPlayersIDList)),
+            new Part(typeof(GetPlayersIDList)) { Lengths = { ["PlayerProfilesList"] = 0 } },
             new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
             new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
             new Part(typeof(InvestmentsControl)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(InviteFriendManager)),
             new Part(typeof(LivePageInitializer)),
-            new Part(typeof(MakeupRoom)),
+            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
             new Part(typeof(NewDragAndDrop))
@@ -279,8 +283,8 @@ public static class Scenes
             new Part(typeof(OfflineNotification)),
             new Part(typeof(OnlineDataManagmentScript)),
             new Part(typeof(OpenCloseArchive)),
-            new Part(typeof(PlayAnimation)) { Values = { ["animator"] = Animation("Live TV animation") } },
-            new Part(typeof(PlayAnimationInfo)) { Values = { ["animator"] = Animation("Info animation"), ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(PlayAnimation)),
+            new Part(typeof(PlayAnimationInfo)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(PlayFriendSharedAnimation)),
             new Part(typeof(PlayGifAnimation)),
             new Part(typeof(PlaySharedAnimation)),
@@ -302,6 +306,7 @@ public static class Scenes
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
             new Part(typeof(SaveControls)),
+            new Part(typeof(SaveAnimation)),
             new Part(typeof(SaveList)),
             new Part(typeof(ScrollbarReset)),
             new Part(typeof(SendAnalytics)),
@@ -414,6 +419,7 @@ public static class Scenes
         built.Add(content);
         built.AddRange(content.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         Engine.Resume(built.Distinct());
+        foreach (var p in parts) foreach (var e in p.Value.Events) ((MonoBehaviour)p.Key).InvokeRepeating(e.Key, e.Value, e.Value);
     }
 
     /// <summary>Runs the handlers a listener names, on the scene's first active component of each type (else the first).</summary>
@@ -535,6 +541,12 @@ public static class Scenes
     public static Func<object> ObjectOf(Type t)
     {
         return () => sceneComponents.First(t.IsInstanceOfType).gameObject;
+    }
+
+    /// <summary>The object another scene component's field refers to, for two components that share one object.</summary>
+    public static Func<object> FieldOf(Type t, string field)
+    {
+        return () => t.GetField(field).GetValue(sceneComponents.First(t.IsInstanceOfType));
     }
 
     /// <summary>The objects of the named group (see Groups), made once a scene, for a GameObject or component array or list.</summary>
@@ -667,33 +679,6 @@ public static class Scenes
                 child.localPosition = new Vector3(0, -y - h / 2, child.localPosition.z);
                 y += h;
             }
-        }
-    }
-
-    /// <summary>An animation object: its Animator, with ChangeAnimationFrame, whose AFrameEnded the clips' last
-    /// key calls (ClipEvents).</summary>
-    static Func<object> Animation(string name)
-    {
-        return () =>
-        {
-            var go = Engine.Placeholder(name, sceneContent);
-            go.AddComponent<ChangeAnimationFrame>();
-            go.AddComponent<ClipEvents>();
-            return go.AddComponent<Animator>();
-        };
-    }
-
-    /// <summary>The clips' animation event: while the Animator plays a state other than 0, each clip's
-    /// end (1 s at the Animator's speed) calls ChangeAnimationFrame.AFrameEnded.</summary>
-    public class ClipEvents : MonoBehaviour
-    {
-        float played;
-        void Update()
-        {
-            var animator = GetComponent<Animator>();
-            if (!animator.enabled || !animator.Integers.TryGetValue("Animation State", out int state) || state == 0) { played = 0; return; }
-            played += Time.deltaTime * animator.speed;
-            if (played >= 1f) { played = 0; GetComponent<ChangeAnimationFrame>().AFrameEnded(); }
         }
     }
 
