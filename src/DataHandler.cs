@@ -255,6 +255,7 @@ public class DataHandler : MonoBehaviour
         XP = PlayerPrefs.GetInt("Xp", XP);
         FamePoint = PlayerPrefs.GetInt("FamePoint", FamePoint);
         ChannelName = PlayerPrefs.GetString("ChannelName", ChannelName);
+        SharedAnimation = DataAccessManager.Deserialize<AnimationAE>("SharedAnimation");
         time_day = PlayerPrefs.GetInt("time_day", time_day);
         time_mounth = PlayerPrefs.GetInt("time_mounth", time_mounth);
         time_year = PlayerPrefs.GetInt("time_year", time_year);
@@ -379,6 +380,7 @@ public class DataHandler : MonoBehaviour
     {
         FamePoint += amount;
         PlayerPrefs.SetInt("FamePoint", FamePoint);
+        Ranking.RankingScript.CheckFamePointsForRank();
     }
 
     static void UpdateCurrencyTexts()

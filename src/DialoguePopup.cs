@@ -1081,6 +1081,7 @@ public class DialoguePopup : MonoBehaviour
                         SharingAnimation.AnimationAENameIndex = Studio.TelecastNameIndex;
                     }
                     DataHandler.SharedAnimation = SharingAnimation;
+                    DataAccessManager.Serialize("SharedAnimation", SharingAnimation);
                     // The whole animation is serialized to JSON with Json.NET and uploaded. Likes
                     // are reset and the cooldown starts at TimerMaxTime.
                     string ss = JsonConvert.SerializeObject(SharingAnimation);

@@ -77,7 +77,7 @@ public class FriendsScript : MonoBehaviour
     private string _playerIDHolder = string.Empty;
     private string tempAnimationVersion = string.Empty;
     private bool hasVersion;
-    private List<FriendInfo> friends;
+    private List<FriendInfo> friends = new List<FriendInfo>();
 
     private void Awake()
     {
@@ -482,7 +482,8 @@ public class FriendsScript : MonoBehaviour
 
 
         // Fades out any action audio left over from the previously viewed animation.
-        PlayFriendSharedAnimation.ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        if (PlayFriendSharedAnimation.ActionAudioEventInstance != null)
+            PlayFriendSharedAnimation.ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
 
         Like_btn.interactable = false;
         Dislike_btn.interactable = false;
@@ -515,7 +516,7 @@ public class FriendsScript : MonoBehaviour
         PlayFabClientAPI.GetUserData(request, result =>
         {
             Debug.Log("Got user data:");
-            if (result.Data == null || result.Data.Count == 0)
+            if (result.Data == null)
             {
                 Debug.Log("No user data available");
             }
@@ -523,11 +524,10 @@ public class FriendsScript : MonoBehaviour
             {
 
                 UserDataRecord dataRecord = null;
-                // These three keys are read with the indexer, so all three must exist whenever the
-                // player has any user data.
-                string AnimData = result.Data["SharedAnimation"].Value;
-                string dislikesData = result.Data["SharedVideoDisLikes"].Value;
-                string likesData = result.Data["SharedVideoLikes"].Value;
+                // A player who never shared has none of these keys: the animation reads as null.
+                string AnimData = result.Data.TryGetValue("SharedAnimation", out dataRecord) ? dataRecord.Value : null;
+                string dislikesData = result.Data.TryGetValue("SharedVideoDisLikes", out dataRecord) ? dataRecord.Value : "0";
+                string likesData = result.Data.TryGetValue("SharedVideoLikes", out dataRecord) ? dataRecord.Value : "0";
                 string name = string.Empty;
                 // The current player's own name comes from local data. Any other player must
                 // already have an entry in PlayerProfilesNamesList.
@@ -558,7 +558,7 @@ public class FriendsScript : MonoBehaviour
                 // equal version means already voted: the buttons stay off. A different version is
                 // an older vote: hasVersion is true, and a new vote overwrites the entry. No entry
                 // means hasVersion is false, and a new vote adds the entry.
-                if (result.Data["SharedAnimation"].Value != null)
+                if (!string.IsNullOrEmpty(AnimData))
                 {
                     //if already have the player
                     if (GetPlayersIDList.GetPlayersIDListScript.VotedAnimationProfileList.TryGetValue(_playerIDHolder, out key))

@@ -168,6 +168,9 @@ public class Ranking : MonoBehaviour
                 case "SteamBox":
                     Rewards[i].RewardType = RankingRewardsType.SuperSteamPack;
                     break;
+                case "Gem":
+                    Rewards[i].RewardType = RankingRewardsType.Gem;
+                    break;
                 default:
                     break;
             }
@@ -199,7 +202,7 @@ public class Ranking : MonoBehaviour
         // is online and logged in.
         if (Application.internetReachability != NetworkReachability.NotReachable && PlayFabClientAPI.IsClientLoggedIn() && PlayerPrefs.GetInt("DisplayHasSet") == 0)
         {
-            StatisticsScript.StatisticsScripts.setDisplayName(PlayerPrefs.GetString("PlayerChannelName"));
+            StatisticsScript.StatisticsScripts.setDisplayName(PlayerPrefs.GetString("ChannelName"));
             PlayerPrefs.SetInt("DisplayHasSet", 1);
         }
 
@@ -221,13 +224,15 @@ public class Ranking : MonoBehaviour
         {
             if (TotalCoins > 0)
             {
-                DataHandler.AddCoins(TotalCoins);
+                DataHandler.AddCoins(TotalCoins, false);
                 DataHandler.PlayCoinGainingSFX();
+                TotalCoins = 0;
             }
             if (TotalGems > 0)
             {
                 DataHandler.AddGems(TotalGems);
                 DataHandler.PlayGemGainingSFX();
+                TotalGems = 0;
             }
 
             // Hands out one pack at a time. The next pack waits until ChancyPack reports the last
@@ -340,6 +345,12 @@ public class Ranking : MonoBehaviour
             {
                 switch (PlayerRewards[i].RewardType)
                 {
+                    case RankingRewardsType.Coin:
+                        TotalCoins += PlayerRewards[i].RewardAmount;
+                        break;
+                    case RankingRewardsType.Gem:
+                        TotalGems += PlayerRewards[i].RewardAmount;
+                        break;
                     case RankingRewardsType.WoodenPack:
                         GainedPacImage[GainedPackTextCounter].gameObject.SetActive(true);
                         GainedPacImage[GainedPackTextCounter].sprite = WoodenPackSprite;

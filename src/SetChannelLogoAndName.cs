@@ -124,6 +124,7 @@ public class SetChannelLogoAndName : MonoBehaviour
     public void AcceptChannelLogo()
     {
         ChannelLogoIndex = TempLogo;
+        PlayerPrefs.SetInt("ChannelLogoIndex", ChannelLogoIndex);
         StatisticsScript.StatisticsScripts.SetPLayerIcon(TempLogo);
 
         if (QuestsController.SpecialQuestIndex==3 && QuestsController.HasSpecialQuest)
@@ -148,6 +149,7 @@ public class SetChannelLogoAndName : MonoBehaviour
     public void SetChannelName()
     {
         DataHandler.ChannelName = ChannelNameInputField.text;
+        PlayerPrefs.SetString("ChannelName", DataHandler.ChannelName);
         DataHandler.DataHandlerScript.ChannelName_txt.text = DataHandler.ChannelName;
         LocalizationManager.Instance.SetManualText(Studio.StudioScript.ChannelNameInStudio, DataHandler.ChannelName);
     }

@@ -290,6 +290,7 @@ public class ShareVoteAnimation : MonoBehaviour
                 DataHandler.SharedAnimation_Likes = 0;
                 DataHandler.SharedAnimation_Dislikes = 0;
                 DataHandler.SharedAnimation = null;
+                PlayerPrefs.DeleteKey("SharedAnimation");
                 IsSharedAnimationPlaying = false;
                 PlaySharedAnimation.PlaySharedAnimationScript.MakeNoAnimation();
                 ClaimBtn_img.sprite = ClaimBtnNoShow_spt;
@@ -429,9 +430,12 @@ public class ShareVoteAnimation : MonoBehaviour
                 PlayFabClientAPI.GetUserData(request, (result) =>
                 {
                     Debug.Log("Got user data:");
-                    if (result.Data == null || result.Data.Count == 0)
+                    // A player who never shared (or whose show was claimed) is skipped like one voted on.
+                    if (result.Data == null || !result.Data.ContainsKey("SharedAnimation") || string.IsNullOrEmpty(result.Data["SharedAnimation"].Value))
                     {
                         Debug.Log("No user data available");
+                        GetPlayersIDList.GetPlayersIDListScript.PlayerProfilesList.RemoveAt(_randomHolder);
+                        GetRandomSharedAnimation();
                     }
 
                     else

@@ -58,6 +58,7 @@ public static class Program
                 case "click": Click(words[1], rest); break;
                 case "type": Type(words[1], rest ?? ""); break;
                 case "toggle": Target<Toggle>(Resolve(words[1])).isOn = rest == "on"; break;
+                case "press": Target<Button>(Resolve(words[1])).onClick.Invoke(); break;
                 case "drag": Drag(Position(Resolve(words[1])), rest == "bottom" ? new Vector3(540, 100, 0) : Position(Resolve(rest))); break;
                 case "show": Console.WriteLine(words[1] + ": " + Describe(Resolve(words[1]))); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -72,17 +73,24 @@ public static class Program
         return true;
     }
 
-    /// <summary>What a Button wired to that public handler does.</summary>
+    /// <summary>What a Button wired to that public handler does: Type.Method, or a method of a member's object
+    /// (e.g. CreditsScrolling.gameObject.SetActive on); a method of several parameters takes one word each.</summary>
     static void Click(string target, string arg)
     {
         int dot = target.LastIndexOf('.');
-        object instance = Instance(target.Substring(0, dot), out var type);
+        string owner = target.Substring(0, dot);
+        System.Type type;
+        object instance;
+        if (owner.Contains(".")) { instance = Resolve(owner); type = instance.GetType(); }
+        else instance = Instance(owner, out type);
+        string[] args = arg == null ? new string[0] : arg.Split(' ');
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-            .Where(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length <= 1)
+            .Where(m => m.Name == target.Substring(dot + 1) && (m.GetParameters().Length <= 1 || m.GetParameters().Length == args.Length))
             .OrderBy(m => arg == null ? m.GetParameters().Length : -m.GetParameters().Length).FirstOrDefault();
         if (method == null) throw new Exception("no public handler " + target);
         var ps = method.GetParameters();
-        object[] values = ps.Length == 0 ? null : new[] { arg == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : Default(ps[0].ParameterType)) : Convert(arg, ps[0].ParameterType) };
+        object[] values = ps.Length == 0 ? null : ps.Length > 1 ? ps.Select((p, i) => Convert(args[i], p.ParameterType)).ToArray()
+            : new[] { arg == null ? (ps[0].HasDefaultValue ? ps[0].DefaultValue : Default(ps[0].ParameterType)) : Convert(arg, ps[0].ParameterType) };
         method.Invoke(method.IsStatic ? null : instance, values);
     }
 
@@ -198,6 +206,7 @@ public static class Program
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
         if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
+        if (t == typeof(GameObject)) { var o = Resolve(s); return o as GameObject ?? ((Component)o).gameObject; }
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 }

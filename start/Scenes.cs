@@ -139,13 +139,22 @@ public static class Scenes
             new Part(typeof(FirstInitial)),
             new Part(typeof(FirstTimeTutorialOtherPages)),
             new Part(typeof(FriendListButtonsController)),
-            new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
-            new Part(typeof(GetPlayersIDList)),
+            new Part(typeof(FriendsScript))
+            {
+                Inactive = new[] { "MsgBoxGO" },
+                Lengths = { ["friendsObjs"] = 0 },
+                Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["DialoguePopUp"] = ObjectOf(typeof(DialoguePopup)) },
+            },
+            new Part(typeof(GetPlayersIDList)) { Lengths = { ["PlayerProfilesList"] = 0 } },
             new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
             new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
             new Part(typeof(InvestmentsControl)) { Active = false },
-            new Part(typeof(InviteFriendManager)),
+            new Part(typeof(InviteFriendManager))
+            {
+                Inactive = new[] { "FriendInviteGameObject", "CheckInternetPopUp" },
+                Values = { ["DialogPopUpGameObject"] = ObjectOf(typeof(DialoguePopup)), ["GemReward"] = 10 },
+            },
             new Part(typeof(LivePageInitializer)),
             new Part(typeof(MakeupRoom)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
@@ -190,7 +199,16 @@ public static class Scenes
             new Part(typeof(ShareVoteAnimation)),
             new Part(typeof(ShopAnimationManager)),
             new Part(typeof(ShopDeactivationController)),
-            new Part(typeof(StatisticsScript)),
+            new Part(typeof(StatisticsScript))
+            {
+                Inactive = new[] { "NoInternetAccess" },
+                // The feedback mail goes to the SMTP server on this machine (see README).
+                Values =
+                {
+                    ["_dialoguePopUp"] = ObjectOf(typeof(DialoguePopup)), ["smtpHost"] = "127.0.0.1",
+                    ["sender"] = "game@localhost", ["receiver"] = "feedback@localhost", ["smtpPassword"] = "feedback",
+                },
+            },
             new Part(typeof(Studio)) { Active = false, Values = { ["EquipmentSample"] = Prefab("Equipment", typeof(SelectEquipment)) } },
             new Part(typeof(StudioEntryController)) { Values = { ["BusyStudios"] = Group("BusyStudios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(TapsellInitilization)),
