@@ -177,7 +177,12 @@ public static class Scenes
                 Values = { ["Length1"] = ScheduleTile, ["Length2"] = ScheduleTile, ["Length3"] = ScheduleTile, ["Commercial"] = ScheduleTile },
             },
             new Part(typeof(QuestsController)) { Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)) } },
-            new Part(typeof(Ranking)),
+            new Part(typeof(Ranking))
+            {
+                // Two reward slots on the page and two pack slots in the end-of-week popup.
+                Inactive = new[] { "RankEndPopup" },
+                Lengths = { ["RewardsGameObject"] = 2, ["RewardsImage"] = 2, ["RewardsText"] = 2, ["GainedPacImage"] = 2, ["GainedPackText"] = 2 },
+            },
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
             new Part(typeof(SaveControls)),

@@ -297,15 +297,16 @@ namespace UnityEngine.StandIn
         public static void Frame()
         {
             Now += FrameTime;
+            var live = Ticking();
+            foreach (var mb in live)
+                if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
+            // Answers of outside services come in after the frame's Starts, as from an SDK's own Update.
             var callbacks = posted;
             posted = new List<Action>();
             foreach (var a in callbacks)
             {
                 try { a(); } catch (Exception e) { Report(e); }
             }
-            var live = Ticking();
-            foreach (var mb in live)
-                if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
             Each(live, "FixedUpdate");
             Each(live, "Update");
             foreach (var i in invokes.Where(i => i.at <= Now + 1e-4f).OrderBy(i => i.at).ToList())
