@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
@@ -386,5 +387,76 @@ public class SocialTests
         Assert.Contains("graph.GraphHolder.children[1].gameObject.components[1]: image 1-", output);
         // The day ended a little after the clock's morning start: the graph started over.
         Assert.True(counters[2] < counters[1]);
+    }
+
+    /// <summary>An SMTP server on this machine as the scene's fields name it (127.0.0.1:25, STARTTLS, the game's sender and
+    /// password), Debian's aiosmtpd, keeping what arrives in a maildir. Mono's SmtpClient speaks TLS 1.0, which OpenSSL 3
+    /// allows only at security level 0.</summary>
+    public const string SmtpServer = @"
+import ssl, sys, time
+from aiosmtpd.controller import Controller
+from aiosmtpd.handlers import Mailbox
+from aiosmtpd.smtp import AuthResult
+d, user, password = sys.argv[1:4]
+ctx = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+ctx.minimum_version = ssl.TLSVersion.TLSv1
+ctx.set_ciphers('DEFAULT:@SECLEVEL=0')
+ctx.load_cert_chain(d + '/cert.pem', d + '/key.pem')
+auth = lambda server, session, envelope, mechanism, data: AuthResult(success=(data.login.decode(), data.password.decode()) == (user, password))
+Controller(Mailbox(d + '/maildir'), hostname='127.0.0.1', port=25, tls_context=ctx, require_starttls=True, authenticator=auth).start()
+print('ready', flush=True)
+while True: time.sleep(60)
+";
+
+    static string Run(string file, string args)
+    {
+        var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+        p.WaitForExit();
+        Assert.True(p.ExitCode == 0, file + " " + args + "\n" + output);
+        return output;
+    }
+
+    /// <summary>A certificate made for the run, trusted by Mono's store, and the server started with it.</summary>
+    static Process StartSmtpServer(string dir)
+    {
+        // A subject of its own: the store files a certificate under its subject's hash, so two runs' certificates never share a file.
+        Run("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1/O=run-" + Guid.NewGuid().ToString("N") + " -addext subjectAltName=IP:127.0.0.1 " +
+            "-addext basicConstraints=critical,CA:TRUE -keyout \"" + Path.Combine(dir, "key.pem") + "\" -out \"" + Path.Combine(dir, "cert.pem") + "\"");
+        Run("cert-sync", "--user \"" + Path.Combine(dir, "cert.pem") + "\"");
+        var server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-W ignore -c \"" + SmtpServer + "\" \"" + dir + "\" game@localhost feedback")
+        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        Assert.Equal("ready", server.StandardOutput.ReadLine());
+        return server;
+    }
+
+    [Fact]
+    public void FeedbackIsMailedToTheSmtpServerAndAMalformedAddressIsRefused()
+    {
+        string dir = World();
+        string mail = Play.NewDataDir();
+        var server = StartSmtpServer(mail);
+        string output;
+        try
+        {
+            output = Play.Run(dir,
+                "type StatisticsScript.FeedBackSender.gameObject alice@@example\nclick StatisticsScript.CheckMail StatisticsScript.FeedBackSender.gameObject\n" +
+                "show StatisticsScript.FeedBackSender.gameObject.components[3].color\nshow StatisticsScript.FeedBackSendBtn.components[1].interactable\n" +
+                "type StatisticsScript.FeedBackSender.gameObject Alice@Example.com\nclick StatisticsScript.CheckMail StatisticsScript.FeedBackSender.gameObject\n" +
+                "show StatisticsScript.FeedBackSender.gameObject\nshow StatisticsScript.FeedBackSendBtn.components[1].interactable\n" +
+                "type StatisticsScript.FeedBackMsg Love the cartoons, more sport please!\nclick StatisticsScript.SendFeedBack\nshow DialoguePopup.DiscriptionText_txt\n");
+        }
+        finally { server.Kill(); server.WaitForExit(); }
+        Assert.Contains("components[3].color: {\"r\":1.0,\"g\":0.0,\"b\":0.0", output);
+        Assert.Contains("FeedBackSendBtn.components[1].interactable: false", output);
+        Assert.Contains("FeedBackSender.gameObject: active text=\"Alice@Example.com\" input=\"alice@example.com\"", output);
+        Assert.Contains("FeedBackSendBtn.components[1].interactable: true", output);
+        Assert.Contains("FeedBack has been sent", output);
+        Assert.Contains("DialoguePopup.DiscriptionText_txt: \"Thank you! Your feedback was sent.\"", output);
+        string received = File.ReadAllText(Directory.GetFiles(Path.Combine(mail, "maildir", "new")).Single()).Replace("\r\n", "\n");
+        Assert.Contains("Subject: LiveTVTycoon FeedBack - " + Alice, received);
+        Assert.Contains("To: feedback@localhost", received);
+        Assert.Contains("Sender Mail: Alice@Example.com", received);
+        Assert.Contains("Player FeedBack: \n\nLove the cartoons, more sport please!", received);
     }
 }
