@@ -206,7 +206,7 @@ public static class Program
         if (t == typeof(string)) return s;
         if (t.IsEnum) return Enum.Parse(t, s);
         if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
-        if (t == typeof(GameObject)) { var o = Resolve(s); return o as GameObject ?? ((Component)o).gameObject; }
+        if (typeof(UnityEngine.Object).IsAssignableFrom(t)) return Resolve(s);
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 }
