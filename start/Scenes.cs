@@ -247,13 +247,22 @@ public static class Scenes
             new Part(typeof(FirstInitial)),
             new Part(typeof(FirstTimeTutorialOtherPages)) { Inactive = new[] { "TutorialCharacter", "DontClick" } },
             new Part(typeof(FriendListButtonsController)),
-            new Part(typeof(FriendsScript)) { Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)) } },
+            new Part(typeof(FriendsScript))
+            {
+                Inactive = new[] { "MsgBoxGO" },
+                Lengths = { ["friendsObjs"] = 0 },
+                Values = { ["LoadingBoxGO"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["DialoguePopUp"] = ObjectOf(typeof(DialoguePopup)) },
+            },
             new Part(typeof(GetPlayersIDList)) { Lengths = { ["PlayerProfilesList"] = 0 } },
             new Part(typeof(GiveFirstRewardInChancyPack)) { Active = false },
             new Part(typeof(InGameLoadingTimeOut)) { Active = false },
             new Part(typeof(InternetConnectionTest)),
             new Part(typeof(InvestmentsControl)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
-            new Part(typeof(InviteFriendManager)),
+            new Part(typeof(InviteFriendManager))
+            {
+                Inactive = new[] { "FriendInviteGameObject", "CheckInternetPopUp" },
+                Values = { ["DialogPopUpGameObject"] = ObjectOf(typeof(DialoguePopup)), ["GemReward"] = 10 },
+            },
             new Part(typeof(LivePageInitializer)),
             new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(Moments.Recorder)),
@@ -302,7 +311,12 @@ public static class Scenes
             {
                 Values = { ["QuestPrefab"] = Prefab("Quest", typeof(QuestPrefabVarHolder)), ["TotalQuests"] = 3, ["RefillGemAmount"] = 10, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
-            new Part(typeof(Ranking)),
+            new Part(typeof(Ranking))
+            {
+                // Two reward slots on the page and two pack slots in the end-of-week popup.
+                Inactive = new[] { "RankEndPopup" },
+                Lengths = { ["RewardsGameObject"] = 2, ["RewardsImage"] = 2, ["RewardsText"] = 2, ["GainedPacImage"] = 2, ["GainedPackText"] = 2 },
+            },
             new Part(typeof(Record)),
             new Part(typeof(ResetTextForInputField)),
             new Part(typeof(SaveControls)),
@@ -325,7 +339,16 @@ public static class Scenes
             new Part(typeof(ShareVoteAnimation)),
             new Part(typeof(ShopAnimationManager)) { Values = { ["ShopAnimator"] = ShopAnimator } },
             new Part(typeof(ShopDeactivationController)) { Inactive = new[] { "ShopPage" } },
-            new Part(typeof(StatisticsScript)) { Inactive = new[] { "NoInternetAccess" } },
+            new Part(typeof(StatisticsScript))
+            {
+                Inactive = new[] { "NoInternetAccess" },
+                // The feedback mail goes to the SMTP server on this machine (see README).
+                Values =
+                {
+                    ["_dialoguePopUp"] = ObjectOf(typeof(DialoguePopup)), ["smtpHost"] = "127.0.0.1",
+                    ["sender"] = "game@localhost", ["receiver"] = "feedback@localhost", ["smtpPassword"] = "feedback",
+                },
+            },
             new Part(typeof(Studio))
             {
                 Inactive = new[] { "NoMoneyPopUp", "NoMoreUpgradesPopUp" },
