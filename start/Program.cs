@@ -216,6 +216,11 @@ public static class Program
         if (t.IsEnum) return Enum.Parse(t, s);
         if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
         if (typeof(UnityEngine.Object).IsAssignableFrom(t)) return Resolve(s);
+        if (t == typeof(Vector3))
+        {
+            float[] v = s.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(v[0], v[1], v[2]);
+        }
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 }

@@ -116,6 +116,16 @@ public class SettingsTests
     }
 
     [Fact]
+    public void AScrolledPageGoesBackToItsStartWhenReset()
+    {
+        string output = Play.Run(Play.NewDataDir(), Main +
+            "click ScrollbarReset.P1Content.transform.Translate 0,-300,0\nshow ScrollbarReset.P1Content.transform.localPosition.y\n" +
+            "click ScrollbarReset.ResetScrollbar 0.5\nshow ScrollbarReset.P1Content.transform.localPosition.y\n");
+        Assert.Contains("ScrollbarReset.P1Content.transform.localPosition.y: -300", output);
+        Assert.Contains("ScrollbarReset.P1Content.transform.localPosition.y: 0", output);
+    }
+
+    [Fact]
     public void APushedNotificationIsCancelledAtTheNextStart()
     {
         string dir = Play.NewDataDir();
