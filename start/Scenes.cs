@@ -175,7 +175,7 @@ public static class Scenes
             {
                 Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
                 Inactive = new[] { "ArchiveIsFullPopup" },
-                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
+                Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
             new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
@@ -268,6 +268,27 @@ public static class Scenes
             new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
+            // The scene runs Tutorial's Update before NewDragAndDrop's: on the release that ends the tutorial's drag,
+            // TutorialDrop places the held show before NewDragAndDrop handles the release.
+            new Part(typeof(Tutorial))
+            {
+                Values =
+                {
+                    ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
+                    ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
+                },
+                Listeners =
+                {
+                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
+                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
+                    ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
+                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
+                    ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
+                    ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
+                    ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
+                    ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
+                },
+            },
             new Part(typeof(NewDragAndDrop))
             {
                 Inactive = new[] { "UnDropableObject" },
@@ -366,25 +387,6 @@ public static class Scenes
             new Part(typeof(ToggleOptions)) { Lengths = { ["optionsGameImage"] = 5 } },
             new Part(typeof(TogglePages)) { Lengths = { ["enabledSprites"] = 3, ["disabledSprites"] = 3, ["optionsGameObjects"] = 3 } },
             new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
-            new Part(typeof(Tutorial))
-            {
-                Values =
-                {
-                    ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
-                    ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
-                },
-                Listeners =
-                {
-                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
-                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
-                    ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
-                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
-                    ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
-                    ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
-                    ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
-                    ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
-                },
-            },
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))

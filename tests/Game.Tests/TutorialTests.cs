@@ -58,6 +58,39 @@ public class TutorialTests
         Assert.DoesNotContain("Exception", output.Substring(output.IndexOf("> show Tutorial.SpeechBubble_txt")));
     }
 
+    /// <summary>The rest of stage 0: the held show is dropped by the tutorial at 09:00, the fast-forward step and the
+    /// quest board follow, and the stage ends on its quest; putting a show's first episode on the schedule does it.</summary>
+    [Fact]
+    public void StageZeroDropsTheHeldShowAndEndsOnItsQuest()
+    {
+        string dir = Player();
+        string output = Play.Run(dir, Repeat("click Tutorial.Next_Click", 12) + "click Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\n" +
+            "click Tutorial.Next_Click\nclick Tutorial.Next_Click\nclick Tutorial.ClickHere_Click\n" +
+            "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[14]\nshow Tutorial.TutorialSubState\n" +
+            "show DataHandler.today_schedule.Count\nshow DataHandler.today_schedule[5].StartHour\nshow Archive.ArchiveParent.children[0].tag\n" +
+            Repeat("click Tutorial.Next_Click", 3) + "click Tutorial.ClickHere_Click\npress DialoguePopup.NO_btn\n" + Repeat("click Tutorial.Next_Click", 3) +
+            "show Tutorial.QuestBoard\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\n" +
+            "show Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestText\nshow Tutorial.TutorialQuestDone_go\n" +
+            // The show's first episode: taken off the schedule and put on it again.
+            "drag DataHandler.today_GameObjects[5] bottom\ndrag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[14]\n" +
+            "show DataHandler.today_schedule[6].StartHour\nshow Tutorial.TutorialQuestDone_go\nquit\n");
+        Assert.Contains("Tutorial.TutorialSubState: 21\n", output);
+        Assert.Contains("DataHandler.today_schedule.Count: 7\n", output);
+        Assert.Contains("DataHandler.today_schedule[5].StartHour: 9\n", output);
+        Assert.Contains("Archive.ArchiveParent.children[0].tag: \"Dragable\"", output);
+        Assert.Contains("Tutorial.QuestBoard: active", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Finish the quest to get your reward.\"", output);
+        Assert.Contains("Tutorial:EndedStageZeroInTutorial", output);
+        Assert.Contains("Tutorial.TutorialState: 1\n", output);
+        Assert.Contains("Tutorial.gameObject: inactive", output);
+        Assert.Contains("Tutorial.TutorialQuestText: \"Put a show on the schedule\"", output);
+        Assert.Matches("TutorialQuestDone_go: inactive(.|\n)*DataHandler.today_schedule\\[6\\].StartHour: 14\n(.|\n)*TutorialQuestDone_go: active", output);
+        Assert.DoesNotContain("Exception", output.Substring(output.IndexOf("> drag")));
+        var prefs = Prefs(dir);
+        Assert.Equal("[true,false,false,false,false]", (string)prefs["TutorialQuestIsDones"]["value"]);
+        Assert.Equal(1000, (int)prefs["StageZeroCoins"]["value"]);
+    }
+
     /// <summary>Claiming a done quest pays its reward (coins for stage 0's, gems after) and starts the next stage, once.</summary>
     [Fact]
     public void ClaimingADoneQuestPaysOnceAndStartsTheNextStage()
