@@ -134,10 +134,12 @@ public static class Scenes
 
     /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
     /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
-    /// animation, played when it closes, ends after a second.</summary>
+    /// animation, played when it closes, ends after a second; the extra drop-down (OpenCloseExtrabtn) opens into its state
+    /// "Open" when its bool "Close" is set to false and closes back to its default state when it is set to true.</summary>
     static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
     {
         ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["!Close"] = new Animator.Clip { Length = 0.4f, State = "Open" }, ["Close"] = new Animator.Clip { Length = 0.4f },
         ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
     };
@@ -268,38 +270,6 @@ public static class Scenes
             new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            // The scene runs Tutorial's Update before NewDragAndDrop's: on the release that ends the tutorial's drag,
-            // TutorialDrop places the held show before NewDragAndDrop handles the release.
-            new Part(typeof(Tutorial))
-            {
-                Values =
-                {
-                    ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
-                    ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
-                },
-                Listeners =
-                {
-                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
-                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
-                    ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
-                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
-                    ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
-                    ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
-                    ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
-                    ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
-                },
-            },
-            new Part(typeof(NewDragAndDrop))
-            {
-                Inactive = new[] { "UnDropableObject" },
-                Values =
-                {
-                    ["Popup"] = ObjectOf(typeof(DialoguePopup)),
-                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
-                    ["ArchiveMenu"] = Screen("ArchiveMenu"), ["ArchiveListCollider"] = Screen("ArchiveListCollider"), ["ScheduleListCollider"] = Screen("ScheduleListCollider"),
-                    ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
-                },
-            },
             new Part(typeof(NewShift))
             {
                 Values =
@@ -387,6 +357,38 @@ public static class Scenes
             new Part(typeof(ToggleOptions)) { Lengths = { ["optionsGameImage"] = 5 } },
             new Part(typeof(TogglePages)) { Lengths = { ["enabledSprites"] = 3, ["disabledSprites"] = 3, ["optionsGameObjects"] = 3 } },
             new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
+            new Part(typeof(Tutorial))
+            {
+                Values =
+                {
+                    ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
+                    ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
+                },
+                Listeners =
+                {
+                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
+                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
+                    ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
+                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
+                    ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
+                    ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
+                    ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
+                    ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
+                },
+            },
+            // The scene runs Tutorial's Update (above) before NewDragAndDrop's: on the release that ends the tutorial's drag,
+            // TutorialDrop places the held show before NewDragAndDrop handles the release.
+            new Part(typeof(NewDragAndDrop))
+            {
+                Inactive = new[] { "UnDropableObject" },
+                Values =
+                {
+                    ["Popup"] = ObjectOf(typeof(DialoguePopup)),
+                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
+                    ["ArchiveMenu"] = Screen("ArchiveMenu"), ["ArchiveListCollider"] = Screen("ArchiveListCollider"), ["ScheduleListCollider"] = Screen("ScheduleListCollider"),
+                    ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
+                },
+            },
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))

@@ -15,14 +15,15 @@ namespace UnityEngine
         // Name of the state last asked for by Play ("" until then).
         public string CurrentState { get; private set; } = "";
 
-        /// <summary>An animation of the scene's controllers: it runs Length seconds, then the animator goes back to
-        /// its default state "" and the animation event Event (if any) is sent to the behaviours on its object.</summary>
-        public class Clip { public float Length = 1f; public string Event; }
-        /// <summary>Set by the start: the animations that a trigger, a bool set to true or a state played by name runs.</summary>
+        /// <summary>An animation of the scene's controllers: it runs Length seconds, then the animator goes to State (else
+        /// back to its default state "") and the animation event Event (if any) is sent to the behaviours on its object.</summary>
+        public class Clip { public float Length = 1f; public string Event; public string State; }
+        /// <summary>Set by the start: the animations that a trigger, a bool set to true (a bool set to false: "!name") or a
+        /// state played by name runs.</summary>
         public static Dictionary<string, Clip> Clips = new Dictionary<string, Clip>();
 
         public void SetInteger(string name, int value) => Integers[name] = value;
-        public void SetBool(string name, bool value) { Bools[name] = value; if (value) Run(name); }
+        public void SetBool(string name, bool value) { Bools[name] = value; Run(value ? name : "!" + name); }
         public void SetTrigger(string name) { Triggers.Add(name); Run(name); }
 
         // No state is known by hash: hash 0 (the only one used) names the state "".
@@ -40,7 +41,7 @@ namespace UnityEngine
             check = () =>
             {
                 if (StandIn.Engine.Now + 1e-4f < end) { StandIn.Engine.Post(check); return; }
-                if (CurrentState == state) CurrentState = "";
+                if (CurrentState == state) CurrentState = clip.State ?? "";
                 if (clip.Event != null)
                     foreach (var mb in gameObject.GetComponents<MonoBehaviour>()) StandIn.Engine.Send(mb, clip.Event);
             };

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -76,12 +77,13 @@ public class SettingsTests
     [Fact]
     public void TheExtraDropDownOpensAndCloses()
     {
+        const string dropDown = "show OpenCloseExtrabtn.transform.parent.1\nshow OpenCloseExtrabtn.Buttons[2].interactable\n";
         string output = Play.Run(Play.NewDataDir(), Main +
-            "click OpenCloseExtrabtn.ChangeExtraBtnState\nshow OpenCloseExtrabtn.transform.parent.1\nshow OpenCloseExtrabtn.Buttons[2].interactable\n" +
-            "click OpenCloseExtrabtn.Deactivation\nshow OpenCloseExtrabtn.transform.parent.1\n");
-        Assert.Contains("OpenCloseExtrabtn.transform.parent.1: RectTransform on drop-down (active)", output);
-        Assert.Contains("OpenCloseExtrabtn.Buttons[2].interactable: true", output);
-        Assert.Contains("OpenCloseExtrabtn.transform.parent.1: RectTransform on drop-down (inactive)", output);
+            "click OpenCloseExtrabtn.ChangeExtraBtnState\n" + dropDown + "click OpenCloseExtrabtn.ChangeExtraBtnState\n" + dropDown +
+            "click OpenCloseExtrabtn.ChangeExtraBtnState\nclick OpenCloseExtrabtn.Deactivation\nshow OpenCloseExtrabtn.transform.parent.1\n");
+        // Opened, closed by a second press, opened again and closed by Deactivation.
+        Assert.Matches("drop-down \\(active\\)\n(.|\n)*interactable: true\n(.|\n)*drop-down \\(inactive\\)\n(.|\n)*interactable: false\n", output);
+        Assert.Equal(2, Regex.Matches(output, "RectTransform on drop-down \\(inactive\\)").Count);
     }
 
     [Fact]
