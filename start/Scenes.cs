@@ -134,10 +134,12 @@ public static class Scenes
 
     /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
     /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
-    /// animation, played when it closes, ends after a second.</summary>
+    /// animation, played when it closes, ends after a second; the extra drop-down (OpenCloseExtrabtn) opens into its state
+    /// "Open" when its bool "Close" is set to false and closes back to its default state when it is set to true.</summary>
     static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
     {
         ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["!Close"] = new Animator.Clip { Length = 0.4f, State = "Open" }, ["Close"] = new Animator.Clip { Length = 0.4f },
         ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
     };
@@ -175,7 +177,7 @@ public static class Scenes
             {
                 Lengths = { ["AgencyItemsGO"] = 3, ["AgencyItemsLength_txt"] = 3, ["AgencyItemsEpisode_txt"] = 3, ["EmptyItems"] = 3 },
                 Inactive = new[] { "ArchiveIsFullPopup" },
-                Values = { ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
+                Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["TelecastLength1"] = ArchiveCard, ["TelecastLength2"] = ArchiveCard, ["TelecastLength3"] = ArchiveCard, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) },
             },
             new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
@@ -268,17 +270,6 @@ public static class Scenes
             new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
-            new Part(typeof(NewDragAndDrop))
-            {
-                Inactive = new[] { "UnDropableObject" },
-                Values =
-                {
-                    ["Popup"] = ObjectOf(typeof(DialoguePopup)),
-                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
-                    ["ArchiveMenu"] = Screen("ArchiveMenu"), ["ArchiveListCollider"] = Screen("ArchiveListCollider"), ["ScheduleListCollider"] = Screen("ScheduleListCollider"),
-                    ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
-                },
-            },
             new Part(typeof(NewShift))
             {
                 Values =
@@ -383,6 +374,19 @@ public static class Scenes
                     ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
                     ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
                     ["ControlPage_toggle"] = "ToggleOptions.ChangeSprite 3", ["ReputationPage_toggle"] = "ToggleOptions.ChangeSprite 4",
+                },
+            },
+            // The scene runs Tutorial's Update (above) before NewDragAndDrop's: on the release that ends the tutorial's drag,
+            // TutorialDrop places the held show before NewDragAndDrop handles the release.
+            new Part(typeof(NewDragAndDrop))
+            {
+                Inactive = new[] { "UnDropableObject" },
+                Values =
+                {
+                    ["Popup"] = ObjectOf(typeof(DialoguePopup)),
+                    ["Length1"] = ScheduleTile(1), ["Length2"] = ScheduleTile(2), ["Length3"] = ScheduleTile(3), ["Commercial"] = ScheduleTile(1),
+                    ["ArchiveMenu"] = Screen("ArchiveMenu"), ["ArchiveListCollider"] = Screen("ArchiveListCollider"), ["ScheduleListCollider"] = Screen("ScheduleListCollider"),
+                    ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
