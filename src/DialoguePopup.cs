@@ -1563,11 +1563,11 @@ public class DialoguePopup : MonoBehaviour
                         // telecasts, and then today's are drawn up to the last one broadcast.
                         if (PlayTelecast.OneDayPast)
                         {
-                            for (int i = PlayTelecast.TodayLastBroadcastedTeleInSaveForBooster; i < DataHandler.yesterday_GameObjects.Count; i++)
+                            for (int i = DataHandler.LastTelecastIndexBeforeExit; i < DataHandler.yesterday_GameObjects.Count; i++)
                             {
                                 TelecastBackAndColorSet.TelecastBackAndColorSetScript.BoostByWatchingAdUI(i, -1);
                             }
-                            for (int i = 0; i <= PlayTelecast.TodayLastBroadcastedTeleInSaveForBooster; i++)
+                            for (int i = 0; i <= PlayTelecast.TodayLastBroadcastedTeleInSaveForBooster && i < DataHandler.today_GameObjects.Count; i++)
                             {
                                 TelecastBackAndColorSet.TelecastBackAndColorSetScript.BoostByWatchingAdUI(i, 0);
                             }

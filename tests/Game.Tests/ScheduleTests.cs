@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -195,5 +196,35 @@ public class ScheduleTests
         Assert.Contains("DataHandler.NumberOfWatchedAds: 0", output);
         Assert.Contains("DialoguePopup.AdButton.interactable: true", output);
         Assert.Contains("DialoguePopup.WatchAdText_text: \"Watch an ad\"", output);
+    }
+
+    [Fact]
+    public void TheGainedPopupsAdsDoubleWhatTheTimeAwayEarned()
+    {
+        string dir = Play.NewDataDir(), file = Path.Combine(dir, "playerprefs.json");
+        File.WriteAllText(file, "{" + PastTutorial + ",\"IsTutorialCompleted\":{\"type\":\"string\",\"value\":\"true\"}}");
+        Play.Run(dir, "wait 8\n");
+        // Fifty minutes away are fifty in-game hours: two days air while the player is away.
+        var prefs = JObject.Parse(File.ReadAllText(file));
+        prefs["exitTime"]["value"] = JsonConvert.SerializeObject(DateTime.UtcNow.AddMinutes(-50));
+        File.WriteAllText(file, prefs.ToString());
+        string output = Play.Run(dir, "wait 8\nshow PlayTelecast.GainedPopUp\nshow PlayTelecast.GainedPopUpWatchAdForBoostingButtonText\n" +
+            "click DialoguePopup.OnAd\nshow PlayTelecast.GainedPopUpWatchAdForBoostingButtonText\nclick DialoguePopup.OnAd\n" +
+            "show PlayTelecast.GainedPopUpWatchAdForBoostingButtonText\nclick DialoguePopup.OnAd\nshow PlayTelecast.GainedPopUp\n" +
+            "click NewShift.todayParent.gameObject.SetActive off\nclick NewShift.yesterdayParent.gameObject.SetActive on\n" +
+            "show DataHandler.yesterday_GameObjects[0].TelecastBackAndColorSet.BoostByWatchingAdText\nshow DataHandler.yesterday_schedule[0].CoinReward\n" +
+            "show DataHandler.Coins\nclick DataHandler.yesterday_GameObjects[0].TelecastInfoController.TelecastSelectController\nwait 3\nshow DataHandler.Coins\n");
+        Assert.Contains("PlayTelecast.GainedPopUp: active", output);
+        Assert.Contains("PlayTelecast.GainedPopUpWatchAdForBoostingButtonText: \"Watch an ad to get x1.5\"", output);
+        Assert.Contains("PlayTelecast.GainedPopUpWatchAdForBoostingButtonText: \"Watch an ad to get x1.7\"", output);
+        Assert.Contains("PlayTelecast.GainedPopUpWatchAdForBoostingButtonText: \"Watch an ad to get x2\"", output);
+        // The third ad closes the popup; yesterday's shows, aired while away, are marked and pay twice their coins.
+        Assert.Contains("PlayTelecast.GainedPopUp: inactive", output);
+        Assert.Contains("DataHandler.yesterday_GameObjects[0].TelecastBackAndColorSet.BoostByWatchingAdText: \"X2\"", output);
+        int reward = int.Parse(Regex.Match(output, "yesterday_schedule\\[0\\].CoinReward: (\\d+)").Groups[1].Value);
+        var coins = Regex.Matches(output, "DataHandler.Coins: (\\d+)");
+        Assert.True(reward > 0);
+        Assert.Equal(int.Parse(coins[0].Groups[1].Value) + 2 * reward, int.Parse(coins[1].Groups[1].Value));
+        Assert.DoesNotContain("Exception", output.Substring(output.IndexOf("> click")));
     }
 }
