@@ -203,17 +203,23 @@ public class StudioTests
         Assert.Contains("NewDragAndDrop.TelecastInfoStars[2]: image none fill=0", output);
     }
 
-    /// <summary>The first-day shows that have aired are already claimed: a claim adds nothing. A tile not aired opens its small info popup.</summary>
+    /// <summary>Today's 11:00 show (Evening Report) airs by 13:00; its claim adds coins, XP and fans once. A tile not aired opens its small info popup.</summary>
     [Fact]
-    public void ClaimingAnAiredShowAgainAddsNothing()
+    public void ClaimingAnAiredShowAddsItsRewardsOnceOnly()
     {
-        string output = Play.Run(Player(), "show TelecastInfoController[10].tag\nclick TelecastInfoController[10].TelecastSelectController\n" +
-            "show DataHandler.Coins\nshow DataHandler.XP\nshow DataHandler.Fans\nclick TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n");
-        Assert.Contains("TelecastInfoController[10].tag: \"Broadcasted\"", output);
-        Assert.Contains("DataHandler.Coins: 1000", output);
-        Assert.Contains("DataHandler.XP: 0", output);
-        Assert.Contains("DataHandler.Fans: 0", output);
+        const string Claim = "click DataHandler.today_GameObjects[5].TelecastInfoController.TelecastSelectController\nwait 3\nshow DataHandler.Coins\nshow DataHandler.XP\nshow DataHandler.Fans\n";
+        string output = Play.Run(Player(), "click TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n" +
+            "wait 310\nshow DataHandler.today_GameObjects[5].tag\n" + Claim + "show DataHandler.today_GameObjects[5].TelecastInfoController.CoinAmountText\n" +
+            "show DataHandler.today_GameObjects[5].TelecastInfoController.XpAmountText\nshow DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\n" + Claim);
         Assert.Contains("TelecastInfoController[15].MyInfoPopup: active", output);
+        Assert.Contains("DataHandler.today_GameObjects[5].tag: \"Broadcasted\"", output);
+        // A new player has 1000 coins, no XP and no fans; the claim adds what the tile shows, and the second claim nothing.
+        foreach (var (total, shown, before) in new[] { ("Coins", "CoinAmountText", 1000), ("XP", "XpAmountText", 0), ("Fans", "FanAmountText", 0) })
+        {
+            int amount = int.Parse(System.Text.RegularExpressions.Regex.Match(output, shown + ": \"(\\d+)\"").Groups[1].Value);
+            Assert.True(amount > 0);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "DataHandler." + total + ": " + (before + amount) + "\n").Count);
+        }
     }
 
     [Fact]
