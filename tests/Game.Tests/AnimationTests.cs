@@ -53,6 +53,29 @@ public class AnimationTests
         Assert.InRange((int)clip["frameAEs"][2]["ActionAE"]["ActionIndex"], -6, -4);
     }
 
+    /// <summary>The player leaves live TV for the studio: a Cooking show of 5 episodes of 2 hours, its clip composed, finished with
+    /// gems, archived and dragged onto today's 09:00 (free at 08:30); back on live TV after 09:00.</summary>
+    [Fact]
+    public void TheTelecastAirsWithTheClipComposedForIt()
+    {
+        string output = Play.Run(Player(), "click PlayAnimation.StopLiveTVAnimation\nclick PlayAnimation.gameObject.SetActive off\n" +
+            "click EachStudioStat.ChoseStudio 1\nclick Studio.FirstInitialize\nclick CreateTelePagesBtns.StartingNewVideo\nclick Studio.SetCatagory Cooking\n" +
+            "click CreateTelePagesBtns.nextPagePressed\nclick Studio.SetNumberOfEpisodes 5\nclick CreateTelePagesBtns.nextPagePressed\n" +
+            "click Studio.SetLengthOfEachEpisodes 2\nclick CreateTelePagesBtns.nextPagePressed\nclick CreateTelePagesBtns.nextPagePressed\n" +
+            "click AnimationEditor.OnPopupEnabled\nclick AnimationEditor.TogglePage 0\npress AnimationEditor.ActionsParent_trf.children[2]\nclick AnimationEditor.AddFrameBtn\n" +
+            "click Studio.SaveAndCreatNewTelecast\nshow Studio.StudioTelecstsList[0].VideoName\nshow Studio.StudioTelecstsList[0].uniqueAnimation\n" +
+            "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
+            "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[9]\nwait 45\nclick PlayAnimation.gameObject.SetActive on\n" +
+            "show PlayAnimation.Title_txt\nshow PlayAnimation.CurrentAnimationAE\nshow PlayAnimation.FrameNo\nshow PlayAnimation.FrameNo\n");
+        string composed = Shown(output, "Studio.StudioTelecstsList[0].uniqueAnimation")[0];
+        Assert.Equal(2, (int)JObject.Parse(composed)["frameAEs"][1]["ActionAE"]["ActionIndex"]);
+        // At 09:00 live TV plays the new show: its title and the very clip composed for it, a frame a second.
+        Assert.Equal(Shown(output, "Studio.StudioTelecstsList[0].VideoName")[0], Shown(output, "PlayAnimation.Title_txt")[0]);
+        Assert.Equal(composed, Shown(output, "PlayAnimation.CurrentAnimationAE")[0]);
+        var frames = Shown(output, "PlayAnimation.FrameNo");
+        Assert.NotEqual(frames[0], frames[1]);
+    }
+
     [Fact]
     public void PreviewTheWholeClipStepsThroughTheFramesAndStops()
     {
