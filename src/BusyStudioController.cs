@@ -23,14 +23,6 @@ public class BusyStudioController : MonoBehaviour
             Studio.PayToFinishStudios = DataAccessManager.Deserialize<List<int>>("PayToFinishStudios");
         }
     }
-    /// <summary>
-    /// The productions in progress, and those paid off, are kept for the next start.
-    /// </summary>
-    private void OnApplicationQuit()
-    {
-        SaveList.Save("StudioList");
-        DataAccessManager.Serialize("PayToFinishStudios", Studio.PayToFinishStudios);
-    }
     void Start()
     {
         ControlBusyStudios();

@@ -13,9 +13,7 @@ public class NumberOfStudiosController : MonoBehaviour
     private void Awake()
     {
         NumberOfStudiosControllerScript = this;
-        // A new player owns one studio, and every studio starts at level 1.
-        if (!PlayerPrefs.HasKey("NumberOfStudios"))
-            PlayerPrefs.SetInt("NumberOfStudios", 1);
+        // Every studio starts at level 1.
         for (int i = 1; i <= AllStudios.Length; i++)
             if (!PlayerPrefs.HasKey("Studio" + i + "Level"))
                 PlayerPrefs.SetInt("Studio" + i + "Level", 1);

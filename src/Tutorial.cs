@@ -2554,13 +2554,6 @@ public class Tutorial : MonoBehaviour
         }
     }
 
-    void OnApplicationQuit()
-    {
-        PlayerPrefs.SetInt("TutorialState", TutorialState);
-        DataAccessManager.Serialize("TutorialQuestIsDones", TutorialQuestIsDones);
-        DataAccessManager.Serialize("IsTutorialCompleted", IsTutorialCompleted);
-    }
-
     /// <summary>
     /// Invoked with a delay at stage starts, so the presenter appears after the other popups have
     /// closed.
