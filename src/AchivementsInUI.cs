@@ -88,11 +88,7 @@ public class AchivementsInUI : MonoBehaviour {
 			LocalizationManager.Instance.SetManualText(ChannelNameText, DataHandler.ChannelName);
 		}
 
-		// A missing "MostFan" key shows as 0 rather than an empty label.
-		if (PlayerPrefs.HasKey("MostFan"))
-			MostFans.text = PlayerPrefs.GetInt("MostFan").ToString();
-		else
-			MostFans.text = "0";
+		MostFans.text = DataHandler.MaxTeleFans.ToString();
 		BestRank.text = DataHandler.MaxReachedRanked.ToString();
 		ProducedVideos.text = DataHandler.TotalMadeTeles.ToString();
 		BoughtVideos.text = DataHandler.TotalAgencyBought.ToString();

@@ -238,6 +238,7 @@ public class DataHandler : MonoBehaviour
         GemsParticleSystem = GemsParticle;
         LoadData();
         UpdateCurrencyTexts();
+        ChannelName_txt.text = ChannelName;
     }
 
     #region Load
@@ -266,6 +267,7 @@ public class DataHandler : MonoBehaviour
         AvailableHours_End = PlayerPrefs.GetInt("AvailableHoursEnd", AvailableHours_End);
         NumberOfWatchedAds = PlayerPrefs.GetInt("NumberOfWatchedAds", NumberOfWatchedAds);
         averageOfAverages = PlayerPrefs.GetFloat("AverageOfAverages", averageOfAverages);
+        FanBalancePercentage = DataAccessManager.Deserialize<int?>("FanBalancePercentage") ?? FanBalancePercentage;
         LoadStats();
         // A new player owns one studio.
         if (!PlayerPrefs.HasKey("NumberOfStudios"))
@@ -275,8 +277,9 @@ public class DataHandler : MonoBehaviour
         exitTime = PlayerPrefs.HasKey("exitTime") ? DataAccessManager.Deserialize<DateTime>("exitTime") : TimeFromServer;
         if (PlayerPrefs.HasKey("timeConvertor"))
             timeConvertor = DataAccessManager.Deserialize<float>("timeConvertor");
-        FastForward.MaxActiveLamps = PlayerPrefs.GetInt("maxActiveLamps", FastForward.MaxActiveLamps);
-        FastForward.FilledLampsNo = PlayerPrefs.GetInt("filledLampsNo", FastForward.FilledLampsNo);
+        // A new player owns two lamps, filled.
+        FastForward.MaxActiveLamps = PlayerPrefs.GetInt("maxActiveLamps", 2);
+        FastForward.FilledLampsNo = PlayerPrefs.GetInt("filledLampsNo", 2);
         FastForward.StopTime = PlayerPrefs.GetFloat("stopTimeFastForward", FastForward.StopTime);
 
         Categories = new Dictionary<Category.CategoryName, Category>();
@@ -460,6 +463,9 @@ public class DataHandler : MonoBehaviour
         PlayerPrefs.SetInt("GainFanPercentage", PlayTelecast.GainFanPercentage);
         PlayerPrefs.SetInt("StudioEventTimePercent", Studio.EventTimePercent);
         PlayerPrefs.SetInt("FastForwardSpeedUpdateNo", BuyFastForwardEquip.SpeedUpdateNo);
+        PlayerPrefs.SetInt("maxActiveLamps", FastForward.MaxActiveLamps);
+        PlayerPrefs.SetInt("filledLampsNo", FastForward.FilledLampsNo);
+        PlayerPrefs.SetFloat("stopTimeFastForward", FastForward.StopTime);
         Save("PayToFinishStudios", Studio.PayToFinishStudios);
         Save("NotificationsID", OfflineNotification.NotificationsID);
         PlayerPrefs.SetInt("TutorialState", Tutorial.TutorialState);
@@ -628,6 +634,14 @@ public class DataHandler : MonoBehaviour
         }
         PlayerPrefs.SetInt("Xp", XP);
         PlayerPrefs.SetInt("Level", Level);
+        // Reaching level 3 during stage four does its tutorial quest, as Tutorial.Awake marks it at load.
+        if (Tutorial.TutorialState == 4 && Level >= 3 && !Tutorial.TutorialQuestIsDones[3])
+        {
+            PlayerPrefs.SetInt("StageThreeCoins", Coins);
+            PlayerPrefs.SetInt("StageThreeGems", Gems);
+            Tutorial.TutorialQuestIsDones[3] = true;
+            Tutorial.TutorialScript.TutorialQuestDone_go.SetActive(true);
+        }
     }
 
     static void LevelUpRewards(int maxLevel)

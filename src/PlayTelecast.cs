@@ -1003,7 +1003,7 @@ public class PlayTelecast : MonoBehaviour
                             // (0.7..1) and skips the cached factor and equipment bonus used by
                             // FindFanReward. It overwrites FanReward instead of adding to it.
                             float fans = (tele.FinalView - tele.category.AverageView) * tele.category.MaxFan / tele.category.MaxView * UnityEngine.Random.Range(0.7f, 1f);
-                            tele.FanReward = (int)(fans + fans * (GainFanPercentage / 100f));
+                            tele.FanReward = (int)(fans + fans * ((DataHandler.BoosterItems[2].IsActive ? GainFanPercentage : 0) / 100f));
                             // This keeps the player's fan total from dropping below 100 through
                             // this show. Example: Fans 150 with a reward of -80 would give 70, so
                             // the reward becomes -50.
@@ -1501,7 +1501,7 @@ public class PlayTelecast : MonoBehaviour
             // bonus is added. Example: view 500, MaxIncome 1000, MaxView 2000 gives 250; with
             // GainCoinPercentage 20 that becomes 300.
             float coins = tele.FinalView * tele.category.MaxIncome / tele.category.MaxView;
-            tele.CoinReward = (int)(coins + coins * (GainCoinPercentage / 100f));
+            tele.CoinReward = (int)(coins + coins * ((DataHandler.BoosterItems[0].IsActive ? GainCoinPercentage : 0) / 100f));
         }
         else if (telecastCounter != 0)
         {
@@ -1556,7 +1556,7 @@ public class PlayTelecast : MonoBehaviour
         fans += fans * (tele.FanEquipmentsPercentage / 100f);
         // The reward adds to any FanReward already on the show rather than replacing it, so
         // calling this twice for one show accumulates.
-        tele.FanReward += (int)(fans + fans * (GainFanPercentage / 100f));
+        tele.FanReward += (int)(fans + fans * ((DataHandler.BoosterItems[2].IsActive ? GainFanPercentage : 0) / 100f));
         // A total below zero is replaced by a flat 100, not clamped to zero.
         if (tele.FanReward < 0)
             tele.FanReward = 100;
@@ -2120,7 +2120,7 @@ public class PlayTelecast : MonoBehaviour
                         if (tele.category.CatName != Category.CategoryName.Commercials)
                         {
                             float fans = (tele.FinalView - tele.category.AverageView) * tele.category.MaxFan / tele.category.MaxView * UnityEngine.Random.Range(0.7f, 1f);
-                            tele.FanReward = (int)(fans + fans * (GainFanPercentage / 100f));
+                            tele.FanReward = (int)(fans + fans * ((DataHandler.BoosterItems[2].IsActive ? GainFanPercentage : 0) / 100f));
                             if (DataHandler.Fans + tele.FanReward < 100)
                                 tele.FanReward = 100 - DataHandler.Fans;
                         }

@@ -206,7 +206,8 @@ public class Ranking : MonoBehaviour
             PlayerPrefs.SetInt("DisplayHasSet", 1);
         }
 
-        SetRewardsUI();
+        // Through the setter, so the statue, the best rank and the rewards show the saved rank.
+        Rank = _Rank;
     }
 
     private void Update()

@@ -112,6 +112,8 @@ public class SetChannelLogoAndName : MonoBehaviour
 
         
         PopUpLogo.sprite = AllChanelsLogo[ChannelLogoIndex];
+        DataHandler.DataHandlerScript.ChannelLogo_img.sprite = AllChanelsLogo[ChannelLogoIndex];
+        LogoOnTV.sprite = AllChanelsLogo[ChannelLogoIndex];
         // Runs after all reordering so that no later sibling change moves it off index 0.
         SelectSign.transform.SetAsFirstSibling();
     }

@@ -337,7 +337,9 @@ public class Tutorial : MonoBehaviour
 
         // Currency is restored from the snapshot saved for the current stage. PlayerPrefs.GetInt
         // returns 0 when a key is missing, so a missing snapshot sets coins or gems to 0. The
-        // cases also re-apply which page buttons that stage has unlocked.
+        // cases also re-apply which page buttons that stage has unlocked. A Start that first runs
+        // after a claim (the tutorial was hidden at load) keeps the reward just paid.
+        if (!JustClaimedTheReward)
         switch (TutorialState)
         {
             case 1:   // Stage zero

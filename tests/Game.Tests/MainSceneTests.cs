@@ -82,13 +82,15 @@ public class MainSceneTests
     {
         string dir = ReturningPlayer();
         Play.Run(dir, "wait 8\nclick CheatCodes.MoneyMakerBtn_onClicked\ntype SetChannelLogoAndName.ChannelNameInputField Alice TV\n" +
-            "click SetChannelLogoAndName.SetChannelName\nwait 320\n");
+            "click SetChannelLogoAndName.SetChannelName\nclick SetChannelLogoAndName.LogosPsarent.children[1].ChannelLogo.SetThisIcon\n" +
+            "click SetChannelLogoAndName.AcceptChannelLogo\nwait 320\n");
         Assert.Equal(13f, Pref(dir, "InGameExitHour").Value<float>(), 0);
         Assert.NotNull(Pref(dir, "TodayScheduleList"));
         // Five minutes away are five in-game hours.
         SetPref(dir, "exitTime", "string", JsonConvert.SerializeObject(DateTime.UtcNow.AddMinutes(-5)));
         string output = Play.Run(dir, "wait 8\nshow DataHandler.Coins\nshow DataHandler.Gems\nshow DataHandler.Level\nshow DataHandler.ChannelName\n" +
-            "show DataHandler.archives.Count\nshow DataHandler.today_schedule.Count\nshow DataHandler.time_hour\n");
+            "show DataHandler.archives.Count\nshow DataHandler.today_schedule.Count\nshow DataHandler.time_hour\n" +
+            "show DataHandler.ChannelName_txt\nshow DataHandler.ChannelLogo_img\nshow SetChannelLogoAndName.LogoOnTV\n");
         Assert.Contains("DataHandler.Coins: 1000001000", output);
         Assert.Contains("DataHandler.Gems: 1000050", output);
         Assert.Contains("DataHandler.Level: 1", output);
@@ -96,6 +98,10 @@ public class MainSceneTests
         Assert.Contains("DataHandler.archives.Count: 4", output);
         Assert.Contains("DataHandler.today_schedule.Count: 6", output);
         Assert.Contains("DataHandler.time_hour: 18", output);
+        // The header and the TV show the channel's name and logo.
+        Assert.Contains("DataHandler.ChannelName_txt: \"Alice TV\"", output);
+        Assert.Contains("DataHandler.ChannelLogo_img: image SetChannelLogoAndName.AllChanelsLogo[1]", output);
+        Assert.Contains("SetChannelLogoAndName.LogoOnTV: image SetChannelLogoAndName.AllChanelsLogo[1]", output);
         NoExceptionIn(output);
     }
 

@@ -23,8 +23,8 @@ public class ScheduleTests
 
     static string Int(string key, int value) { return ",\"" + key + "\":{\"type\":\"int\",\"value\":" + value + "}"; }
 
-    /// <summary>The lamps a player has (as a restored cloud save holds them), a boost of 5 s.</summary>
-    static string Lamps(int lamps) { return Int("maxActiveLamps", lamps) + Int("filledLampsNo", lamps) + ",\"stopTimeFastForward\":{\"type\":\"float\",\"value\":5}"; }
+    /// <summary>A boost of 5 s (as bought speed upgrades give it).</summary>
+    const string Boost = ",\"stopTimeFastForward\":{\"type\":\"float\",\"value\":5}";
 
     /// <summary>The start of the ad window, minutes ago.</summary>
     static string AdWindow(int minutesAgo)
@@ -93,10 +93,11 @@ public class ScheduleTests
         Assert.Contains("Archive.ArchiveParent.children[0].tag: \"Dragable\"", output);
     }
 
-    /// <summary>Today's plan has News at 11 to 14 and Cartoon at 9 and 10; ColoredSlotsFanFactorRightSlot is 1.5.</summary>
+    /// <summary>Today's plan has News at 11 to 14 and Cartoon at 9 and 10; ColoredSlotsFanFactorRightSlot is 1.5;
+    /// FanBalancePercentage (title data) keeps 80 percent of the fans.</summary>
     [Theory]
-    [InlineData(11, 300, 150)]
-    [InlineData(9, 185, 100)]
+    [InlineData(11, 300, 120)]
+    [InlineData(9, 185, 80)]
     public void AShowAiredInHoursOfItsColourEarnsTheFanBonusWhenClaimed(int hour, int wait, int fans)
     {
         string output = Run(FreeAnEpisode + "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[" + hour + "]\n" +
@@ -149,7 +150,7 @@ public class ScheduleTests
     {
         string output = Run("wait 2\nshow FastForward.fastForwardLampsGO[0].Image\nclick FastForward.FastForwardClicked\n" +
             "show DataHandler.timeConvertor\nshow FastForward.FilledLampsNo\nshow FastForward.fastForwardLampsGO[0].Image\nshow FastForward.fastForwardLampsGO[1].Image\n" +
-            "wait 6\nshow DataHandler.timeConvertor\nshow FastForward.FastForwardBtn_img\nshow FastForward.timerTxt\n", Lamps(2));
+            "wait 6\nshow DataHandler.timeConvertor\nshow FastForward.FastForwardBtn_img\nshow FastForward.timerTxt\n", Boost);
         Assert.Contains("GameAnalytics: design event Live:UsedFastForward", output);
         Assert.Contains("DataHandler.timeConvertor: 5", output);
         Assert.Contains("FastForward.FilledLampsNo: 1", output);
@@ -166,7 +167,7 @@ public class ScheduleTests
             "show DialoguePopup.AdPopup\nshow DialoguePopup.AdPriceText_text\nclick DialoguePopup.OnYes\nshow DialoguePopup.noMoneyPopUp\nshow DataHandler.Gems\n" +
             "click DialoguePopup.OnAd\nshow FastForward.fastForwardLampsGO[1].Image\nclick DialoguePopup.OnAd\n" +
             "show FastForward.FilledLampsNo\nshow FastForward.fastForwardLampsGO[0].Image\nshow FastForward.fastForwardLampsGO[1].Image\n",
-            Lamps(2) + Int("Gems", 3));
+            Int("Gems", 3));
         Assert.Contains("DialoguePopup.AdPopup: active", output);
         Assert.Contains("DialoguePopup.AdPriceText_text: \"5\"", output);
         Assert.Contains("DialoguePopup.noMoneyPopUp: active", output);
@@ -181,10 +182,10 @@ public class ScheduleTests
     [Fact]
     public void AfterTheLastAdOfTheWindowTheAdButtonWaitsForItsEnd()
     {
-        const string RefillPopup = "wait 2\nclick FastForward.FastForwardClicked\nwait 6\nclick FastForward.FastForwardClicked\n";
+        const string RefillPopup = "wait 2\nclick FastForward.FastForwardClicked\nclick FastForward.FastForwardClicked\nclick FastForward.FastForwardClicked\n";
         string output = Run(RefillPopup + "show DialoguePopup.AdButton.interactable\nclick DialoguePopup.OnAd\n" +
             "show DataHandler.NumberOfWatchedAds\nshow DialoguePopup.AdButton.interactable\nshow DialoguePopup.WatchAdText_text\n",
-            Lamps(1) + Int("NumberOfWatchedAds", 4) + AdWindow(30));
+            Int("NumberOfWatchedAds", 4) + AdWindow(30));
         Assert.Contains("DialoguePopup.AdButton.interactable: true", output);
         Assert.Contains("DataHandler.NumberOfWatchedAds: 5", output);
         Assert.Contains("DialoguePopup.AdButton.interactable: false", output);
@@ -192,7 +193,7 @@ public class ScheduleTests
 
         // Two hours after the window's first ad, the counter starts over.
         output = Run(RefillPopup + "show DataHandler.NumberOfWatchedAds\nshow DialoguePopup.AdButton.interactable\nshow DialoguePopup.WatchAdText_text\n",
-            Lamps(1) + Int("NumberOfWatchedAds", 5) + AdWindow(121));
+            Int("NumberOfWatchedAds", 5) + AdWindow(121));
         Assert.Contains("DataHandler.NumberOfWatchedAds: 0", output);
         Assert.Contains("DialoguePopup.AdButton.interactable: true", output);
         Assert.Contains("DialoguePopup.WatchAdText_text: \"Watch an ad\"", output);

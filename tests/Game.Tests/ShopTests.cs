@@ -1,6 +1,9 @@
+using System;
 using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 /// <summary>The shop and the economy of the main scene (bags, chests, controls, agency, commercials), played from the start.</summary>
@@ -16,9 +19,9 @@ public class ShopTests
     }
 
     /// <summary>What the player sees and the logs, less the sound device's lines (the live TV's clips play meanwhile).</summary>
-    static string Run(string commands, string prefs = "")
+    static string Run(string commands, string prefs = "", string dir = null)
     {
-        return string.Join("\n", Play.Run(Player(prefs), commands).Split('\n').Where(line => !line.StartsWith("FMOD: ")));
+        return string.Join("\n", Play.Run(dir ?? Player(prefs), commands).Split('\n').Where(line => !line.StartsWith("FMOD: ")));
     }
 
     static string Pref(string key, string type, string value)
@@ -147,19 +150,25 @@ public class ShopTests
         Assert.Contains("BuyEquipmentBtn.BuyBtnText_txt: \"Fully upgraded\"\n> show BuyEquipmentBtn.Buy_btn.interactable\nBuyEquipmentBtn.Buy_btn.interactable: false", output);
     }
 
+    /// <summary>A new player owns two lamps; a third and a speed are bought, and all of it lasts over a restart.</summary>
     [Fact]
-    public void AFastForwardLampAndSpeedAreBought()
+    public void AFastForwardLampAndSpeedAreBoughtAndKept()
     {
-        string output = Run("click BuyFastForwardEquip.gameObject.SetActive on\nshow BuyFastForwardEquip.Price_txt\nclick BuyFastForwardEquip.BuyBtnClick\npress DialoguePopup.Yes_btn\n" +
+        string dir = Player();
+        string output = Run("wait 2\nshow FastForward.MaxActiveLamps\nshow FastForward.FilledLampsNo\n" +
+            "click BuyFastForwardEquip.gameObject.SetActive on\nshow BuyFastForwardEquip.Price_txt\nclick BuyFastForwardEquip.BuyBtnClick\npress DialoguePopup.Yes_btn\n" +
             "show FastForward.MaxActiveLamps\nshow FastForward.FilledLampsNo\nshow DataHandler.Coins\n" +
             "click BuyFastForwardEquip.NextBtnClick\nshow BuyFastForwardEquip.Price_txt\nclick BuyFastForwardEquip.BuyBtnClick\npress DialoguePopup.Yes_btn\n" +
-            "show FastForward.StopTime\nshow BuyFastForwardEquip.SpeedUpdateNo\nshow DataHandler.Coins\nshow BuyFastForwardEquip.BuyBtnText_txt\n");
-        Assert.Contains("BuyFastForwardEquip.Price_txt: \"100\"", output);
-        Assert.Contains("FastForward.MaxActiveLamps: 1\n> show FastForward.FilledLampsNo\nFastForward.FilledLampsNo: 1\n> show DataHandler.Coins\nDataHandler.Coins: 900", output);
+            "show FastForward.StopTime\nshow BuyFastForwardEquip.SpeedUpdateNo\nshow DataHandler.Coins\nshow BuyFastForwardEquip.BuyBtnText_txt\nquit\n", dir: dir);
+        Assert.Contains("FastForward.MaxActiveLamps: 2\n> show FastForward.FilledLampsNo\nFastForward.FilledLampsNo: 2", output);
+        Assert.Contains("BuyFastForwardEquip.Price_txt: \"300\"", output);
+        Assert.Contains("FastForward.MaxActiveLamps: 3\n> show FastForward.FilledLampsNo\nFastForward.FilledLampsNo: 3\n> show DataHandler.Coins\nDataHandler.Coins: 700", output);
         Assert.Contains("BuyFastForwardEquip.Price_txt: \"200\"", output);
-        Assert.Contains("FastForward.StopTime: 1\n> show BuyFastForwardEquip.SpeedUpdateNo\nBuyFastForwardEquip.SpeedUpdateNo: 2\n> show DataHandler.Coins\nDataHandler.Coins: 700", output);
+        Assert.Contains("FastForward.StopTime: 1\n> show BuyFastForwardEquip.SpeedUpdateNo\nBuyFastForwardEquip.SpeedUpdateNo: 2\n> show DataHandler.Coins\nDataHandler.Coins: 500", output);
         // The next speed needs level 2.
         Assert.Contains("BuyFastForwardEquip.BuyBtnText_txt: \"Requires level 2\"", output);
+        output = Run("wait 2\nshow FastForward.MaxActiveLamps\nshow FastForward.FilledLampsNo\nshow FastForward.StopTime\n", dir: dir);
+        Assert.Contains("FastForward.MaxActiveLamps: 3\n> show FastForward.FilledLampsNo\nFastForward.FilledLampsNo: 3\n> show FastForward.StopTime\nFastForward.StopTime: 1\n", output);
     }
 
     [Fact]
@@ -190,6 +199,22 @@ public class ShopTests
     }
 
     /// <summary>A quest to activate boosters: unpaid, the booster stays off and the quest does not move; an ad activates it.</summary>
+    /// <summary>A coin booster bought at 08:00 ends during three minutes away (three in-game hours); the 11:00 show, aired after, earns no bonus.</summary>
+    [Fact]
+    public void ABoosterThatEndsWhileAwayAddsNothingAfter()
+    {
+        string dir = Player(), file = Path.Combine(dir, "playerprefs.json");
+        Run("wait 2\nclick BoostersControl.gameObject.SetActive on\nclick BoostersControl.BuyBtnClick\nclick DialoguePopup.OnYes\nquit\n", dir: dir);
+        var prefs = JObject.Parse(File.ReadAllText(file));
+        prefs["exitTime"]["value"] = JsonConvert.SerializeObject(DateTime.UtcNow.AddMinutes(-3));
+        File.WriteAllText(file, prefs.ToString());
+        string output = Run("wait 200\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.today_schedule[5].FinalView\nshow DataHandler.today_schedule[5].CoinReward\n", dir: dir);
+        Assert.Contains("DataHandler.BoosterItems[0].IsActive: false", output);
+        // News pays FinalView * MaxIncome (1000) / MaxView (25000) coins, without the booster's 20 percent.
+        int view = int.Parse(Regex.Match(output, "FinalView: (\\d+)").Groups[1].Value);
+        Assert.Contains("DataHandler.today_schedule[5].CoinReward: " + view * 1000 / 25000 + "\n", output);
+    }
+
     [Fact]
     public void AnUnpaidBoosterGivesNoQuestProgressAndAnAdActivatesIt()
     {

@@ -231,9 +231,10 @@ public class SocialTests
     [Fact]
     public void TheRankingShowsTheRankAndClimbsAsFameGrows()
     {
-        string output = Play.Run(World(new { FamePoint = 98 }),
+        string dir = World(new { FamePoint = 98 });
+        string output = Play.Run(dir,
             OpenRanking + "show Ranking.DayTextCounter\n" +
-            "click ShareVoteAnimation.OnVoteOthersBtnClicked\nclick ShareVoteAnimation.OnDis_likeBtnClicked true\nshow Ranking.Rank\n" + OpenRanking);
+            "click ShareVoteAnimation.OnVoteOthersBtnClicked\nclick ShareVoteAnimation.OnDis_likeBtnClicked true\nshow Ranking.Rank\n" + OpenRanking + "quit\n");
         Assert.Contains("Ranking.CurrentFamePoints: \"98\"", output);
         Assert.Contains("Ranking.NextRequiredFamePoints: \"100\"", output);
         Assert.Matches("Ranking.DayTextCounter: \"[1-7]\"", output);
@@ -241,6 +242,10 @@ public class SocialTests
         Assert.Contains("Ranking.CurrentFamePoints: \"0\"", output);
         Assert.Contains("Ranking.NextRequiredFamePoints: \"250\"", output);
         Assert.Contains("Ranking.RankingStatueImage: image Ranking.RankingStatueSprites[8]", output);
+        // Started again, the statue and the profile's best rank show the rank reached.
+        output = Play.Run(dir, "wait 2\nshow Ranking.RankingStatueImage\nclick AchivementsInUI.gameObject.SetActive on\nshow AchivementsInUI.BestRank\n");
+        Assert.Contains("Ranking.RankingStatueImage: image Ranking.RankingStatueSprites[8]", output);
+        Assert.Contains("AchivementsInUI.BestRank: \"9\"", output);
     }
 
     /// <summary>The server's reward table pays coins and gems at rank 9 (and a pack at rank 8).</summary>

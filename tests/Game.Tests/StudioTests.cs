@@ -210,7 +210,8 @@ public class StudioTests
         const string Claim = "click DataHandler.today_GameObjects[5].TelecastInfoController.TelecastSelectController\nwait 3\nshow DataHandler.Coins\nshow DataHandler.XP\nshow DataHandler.Fans\n";
         string output = Play.Run(Player(), "click TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n" +
             "wait 310\nshow DataHandler.today_GameObjects[5].tag\n" + Claim + "show DataHandler.today_GameObjects[5].TelecastInfoController.CoinAmountText\n" +
-            "show DataHandler.today_GameObjects[5].TelecastInfoController.XpAmountText\nshow DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\n" + Claim);
+            "show DataHandler.today_GameObjects[5].TelecastInfoController.XpAmountText\nshow DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\n" + Claim +
+            "show DataHandler.today_schedule[5].FanReward\nclick AchivementsInUI.gameObject.SetActive on\nshow AchivementsInUI.MostFans\n");
         Assert.Contains("TelecastInfoController[15].MyInfoPopup: active", output);
         Assert.Contains("DataHandler.today_GameObjects[5].tag: \"Broadcasted\"", output);
         // A new player has 1000 coins, no XP and no fans; the claim adds what the tile shows, and the second claim nothing.
@@ -220,6 +221,8 @@ public class StudioTests
             Assert.True(amount > 0);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "DataHandler." + total + ": " + (before + amount) + "\n").Count);
         }
+        // The profile's most fans are the best show's.
+        Assert.Contains("AchivementsInUI.MostFans: \"" + System.Text.RegularExpressions.Regex.Match(output, "today_schedule\\[5\\].FanReward: (\\d+)").Groups[1].Value + "\"", output);
     }
 
     [Fact]

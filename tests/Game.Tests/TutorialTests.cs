@@ -123,17 +123,18 @@ public class TutorialTests
     }
 
     /// <summary>Stage 3: an empty name does nothing; a name is set on the channel and the leaderboard, and
-    /// the greeting carries it; the stage then ends and waits for level 3.</summary>
+    /// the greeting carries it; the stage then ends and waits for level 3, whose quest is done when it is reached.</summary>
     [Fact]
     public void StageThreeNamesTheChannel()
     {
-        string dir = InTutorial(3, "true,true,true,false,false", "StageTwo");
+        string dir = InTutorial(3, "true,true,true,false,false", "StageTwo", more: ",\"Level\":{\"type\":\"int\",\"value\":2},\"Xp\":{\"type\":\"int\",\"value\":1600}");
         string output = Play.Run(dir,
             "click Tutorial.ClaimTutorialReward\n" + Repeat("click Tutorial.Next_Click", 5) + "show Tutorial.InputField_trf.gameObject\n" +
             "click Tutorial.InputFieldNext_Click\nshow Tutorial.TutorialSubState\n" +
             "type Tutorial.InputField_trf Alice TV\nclick Tutorial.InputFieldNext_Click\nwait 5\n" +
             "show Tutorial.SpeechBubble_txt\nshow DataHandler.DataHandlerScript.ChannelName_txt\nshow Studio.StudioScript.ChannelNameInStudio\n" +
-            "click Tutorial.Next_Click\nshow Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestText\n");
+            "click Tutorial.Next_Click\nshow Tutorial.TutorialState\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestText\n" +
+            "show Tutorial.TutorialQuestDone_go\nclick CheatCodes.XPMaker_onClicked\nshow Tutorial.TutorialQuestDone_go\nclick Tutorial.ClaimTutorialReward\nshow Tutorial.SpeechBubble_txt\n");
         Assert.Contains("Tutorial.InputField_trf.gameObject: active", output);
         Assert.Contains("Tutorial.TutorialSubState: 5\n", output);
         Assert.Contains("Display Name set with :Alice TV", output);
@@ -144,6 +145,8 @@ public class TutorialTests
         Assert.Contains("Tutorial.gameObject: inactive", output);
         Assert.Contains("Tutorial.TutorialQuestText: \"Reach level 3\"", output);
         Assert.Contains("\"DisplayName\": \"Alice TV\"", File.ReadAllText(Path.Combine(dir, "playfab-server.json")));
+        Assert.Matches("TutorialQuestDone_go: inactive\n(.|\n)*TutorialQuestDone_go: active\n", output);
+        Assert.Contains("Tutorial.SpeechBubble_txt: \"Level 3! Your channel is growing fast.\"", output);
     }
 
     /// <summary>A player already at level 3 (the stage-three quest) goes on from naming the channel straight into stage 4.</summary>
@@ -262,6 +265,18 @@ public class TutorialTests
         Assert.Contains("ChancyPack.OpenPackPage: active", output);
         Assert.Contains("Tutorial.TutorialSubState: 16", output);
         Assert.Equal(800, (int)Prefs(dir)["StageThreeCoins"]["value"]);
+    }
+
+    /// <summary>Started again while waiting for level 3 (the walkthrough hidden at load), the quest done and claimed:
+    /// the reward stays.</summary>
+    [Fact]
+    public void AQuestDoneAfterAStartKeepsItsClaimedReward()
+    {
+        string output = Play.Run(InTutorial(4, "true,true,true,false,false", more: ",\"Level\":{\"type\":\"int\",\"value\":2},\"Xp\":{\"type\":\"int\",\"value\":1600}"),
+            "show Tutorial.gameObject\nclick CheatCodes.XPMaker_onClicked\nshow DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nwait 2\nshow DataHandler.Gems\n");
+        Assert.Contains("Tutorial.gameObject: inactive", output);
+        var gems = Regex.Matches(output, "DataHandler.Gems: (\\d+)");
+        Assert.Equal(int.Parse(gems[0].Groups[1].Value) + 20, int.Parse(gems[1].Groups[1].Value));
     }
 
     /// <summary>Quitting in the middle of a stage saves the stage and its quests; the next start is at that stage
