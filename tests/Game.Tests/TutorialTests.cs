@@ -81,6 +81,8 @@ public class TutorialTests
         Assert.Contains("Tutorial.QuestBoard: active", output);
         Assert.Contains("Tutorial.SpeechBubble_txt: \"Finish the quest to get your reward.\"", output);
         Assert.Contains("Tutorial:EndedStageZeroInTutorial", output);
+        // The fast-forward step spends one of a new player's two lamps.
+        Assert.Contains("Live:UsedFastForward", output);
         Assert.Contains("Tutorial.TutorialState: 1\n", output);
         Assert.Contains("Tutorial.gameObject: inactive", output);
         Assert.Contains("Tutorial.TutorialQuestText: \"Put a show on the schedule\"", output);
