@@ -29,7 +29,6 @@ public class DeleteTelecast : MonoBehaviour {
     }
     public void DeleteThis()
     {
-        int RemovedByIndex = 0;
         int TelecastIndex = -1;
 
         // The card's sibling index is its archive index. Any other tag leaves -1, and then
@@ -60,13 +59,12 @@ public class DeleteTelecast : MonoBehaviour {
 
         for (int TempListCounter = 0; TempListCounter < TempTodayList.Count; TempListCounter++)
         {
-            // RemovedByIndex counts entries that were skipped because they were not tagged
-            // "Droped". Those entries stay in the list, so FindIndex keeps hitting the first of
-            // them, and the offset steps past them.
+            // Each entry is found by itself, wherever it sits; entries not tagged "Droped" (aired)
+            // stay in the list.
             if (NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
             {
-                return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-            })) + RemovedByIndex].tag == "Droped")
+                return ListPointer == TempTodayList[TempListCounter];
+            }))].tag == "Droped")
             {
 
                 // A placed show hides the Length slot objects that follow it; they are shown again
@@ -75,11 +73,11 @@ public class DeleteTelecast : MonoBehaviour {
                 {
                     GameObject TempSlot = NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
                     {
-                        return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-                    })) + RemovedByIndex].transform.parent.GetChild(NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
+                        return ListPointer == TempTodayList[TempListCounter];
+                    }))].transform.parent.GetChild(NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
                     {
-                        return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-                    })) + RemovedByIndex].transform.GetSiblingIndex() + 1 + i).gameObject;
+                        return ListPointer == TempTodayList[TempListCounter];
+                    }))].transform.GetSiblingIndex() + 1 + i).gameObject;
                     TempSlot.SetActive(true);
                     TempSlot.tag = "Slot";
                 }
@@ -87,16 +85,16 @@ public class DeleteTelecast : MonoBehaviour {
 
                 Destroy(NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
                 {
-                    return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-                })) + RemovedByIndex]);
+                    return ListPointer == TempTodayList[TempListCounter];
+                }))]);
                 NewDragAndDrop.TodayGameObjects.RemoveAt((DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
                 {
-                    return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-                })) + RemovedByIndex);
+                    return ListPointer == TempTodayList[TempListCounter];
+                })));
                 DataHandler.today_schedule.RemoveAt((DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
                 {
-                    return ListPointer.UniqueIndex == TempTodayList[TempListCounter].UniqueIndex;
-                })) + RemovedByIndex);
+                    return ListPointer == TempTodayList[TempListCounter];
+                })));
 
                 // Re-checks whether any remaining show today starts after the current hour; if
                 // none does, the video that played last is flagged as the final one.
@@ -110,10 +108,6 @@ public class DeleteTelecast : MonoBehaviour {
                     }
                 }
 
-            }
-            else
-            {
-                RemovedByIndex++;
             }
         }
 

@@ -176,6 +176,17 @@ public class StudioTests
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "TelecastName: \"Family Recipes\""));
     }
 
+    /// <summary>Card 3 (Evening Report) aired at 00:00 and airs again at 11:00, five entries later in today's list.</summary>
+    [Fact]
+    public void DeleteAShowRemovesItsTileNotYetAiredWhereverItSits()
+    {
+        string output = Play.Run(Player(), "click DeleteTelecast[3].SelectThis\nclick DialoguePopup.OnYes\nshow DataHandler.today_schedule.Count\n" +
+            "show PlayTelecast.TodaySlots[11]\nwait 200\n");
+        Assert.Contains("DataHandler.today_schedule.Count: 5", output);
+        Assert.Contains("PlayTelecast.TodaySlots[11]: active", output);
+        Assert.DoesNotContain("ArgumentOutOfRange", output);
+    }
+
     [Fact]
     public void ReturnAScheduledEpisodeToTheArchiveButNotAnAiredOne()
     {
