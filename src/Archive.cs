@@ -45,7 +45,7 @@ public class Archive : MonoBehaviour {
             // first show has 1 broadcast and 2 dropped.
             DataHandler.archives[0].BroadcastedEpisodes = 1;
             DataHandler.archives[0].DroppedEpisodes = 2;
-            DataHandler.archives.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Cooking_2"), 4, 2, DataHandler.Categories[Category.CategoryName.Cooking], 800, 2, 200, 1, Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(3, 2)));//2
+            DataHandler.archives.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Cooking_2"), 4, 2, DataHandler.Categories[Category.CategoryName.Cooking], 800, 2, 200, 1, Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(1, 2)));//2
             DataHandler.archives[1].BroadcastedEpisodes = 3;
             DataHandler.archives[1].DroppedEpisodes = 4;
             DataHandler.archives.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Commercials_2"), 2, 1, DataHandler.Categories[Category.CategoryName.Commercials], 0, 1, 0, 1, Category.CategoryName.Cooking, 350, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(-1, 2)));//3

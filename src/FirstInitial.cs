@@ -77,7 +77,7 @@ public class FirstInitial : MonoBehaviour
 
             DataHandler.yesterday_schedule.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Cooking_2"), 4, 2f,
                DataHandler.Categories[Category.CategoryName.Cooking], 1000, 2, 100, 1
-               , Category.CategoryName.NEWS, 0, animationEditor.GenerateRandAnimWithName(3, 2)));
+               , Category.CategoryName.NEWS, 0, animationEditor.GenerateRandAnimWithName(1, 2)));
           DataHandler.yesterday_schedule[4].StartHour = 9;
             DataHandler.yesterday_schedule[4].FinalView = 4500;
             DataHandler.yesterday_schedule[4].Broadcasted = true;
@@ -109,13 +109,13 @@ public class FirstInitial : MonoBehaviour
             
             DataHandler.today_schedule.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Cooking_2"), 4, 2f,
                DataHandler.Categories[Category.CategoryName.Cooking], 800, 2, 100, 1
-               , Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(3, 2)));
+               , Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(1, 2)));
             DataHandler.today_schedule[2].StartHour = 4;
             DataHandler.today_schedule[2].ClaimedRewards = true;
 
             DataHandler.today_schedule.Add(new Telecast(LocalizationManager.Instance.GetExcelText("TeleNames_Cooking_2"), 4, 2f,
                DataHandler.Categories[Category.CategoryName.Cooking], 800, 2, 100, 1
-               , Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(3, 2)));
+               , Category.CategoryName.NEWS, 0, AnimationEditor.AnimationEditorScript.GenerateRandAnimWithName(1, 2)));
             DataHandler.today_schedule[3].StartHour = 6;
             DataHandler.today_schedule[3].ClaimedRewards = true;
 

@@ -205,13 +205,15 @@ public class StudioTests
     {
         string output = Play.Run(Player(), "click TelecastInfoController[1].ShowTelecastFullInfo\nshow NewDragAndDrop.TelecastFullInformationPopup\n" +
             "show NewDragAndDrop.TelecastInfoNameText\nshow NewDragAndDrop.TelecastInfoRemaindEpisodesText\nshow NewDragAndDrop.TelecastInfoLengthText\n" +
-            "show NewDragAndDrop.TelecastInfoStars[1]\nshow NewDragAndDrop.TelecastInfoStars[2]\n");
+            "show NewDragAndDrop.TelecastInfoStars[1]\nshow NewDragAndDrop.TelecastInfoStars[2]\nshow PlayAnimationInfo.Title_txt\n");
         Assert.Contains("NewDragAndDrop.TelecastFullInformationPopup: active", output);
         Assert.Contains("NewDragAndDrop.TelecastInfoNameText: \"Family Recipes\"", output);
         Assert.Contains("NewDragAndDrop.TelecastInfoRemaindEpisodesText: \"Episodes left: 0\"", output);
         Assert.Matches("TelecastInfoLengthText: \"\\w+", output);
         Assert.Contains("NewDragAndDrop.TelecastInfoStars[1]: image none fill=1", output);
         Assert.Contains("NewDragAndDrop.TelecastInfoStars[2]: image none fill=0", output);
+        // Its clip's title card names it too.
+        Assert.Contains("PlayAnimationInfo.Title_txt: \"Family Recipes\"", output);
     }
 
     /// <summary>Today's 11:00 show (Evening Report) airs by 13:00; its claim adds coins, XP and fans once. A tile not aired opens its small info popup.</summary>
