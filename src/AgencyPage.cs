@@ -259,9 +259,10 @@ public class AgencyPage : MonoBehaviour {
             ItemsTeles[i] = _shelfsTeles[i][UnityEngine.Random.Range(0, _shelfsTeles[i].Count)];
         }
 
-        //reset IsRefilled
+        //reset IsRefilled and IsEmpty
         for (int i = 0; i < IsRefilled.Length; i++) {
             IsRefilled[i] = false;
+            IsEmpty[i] = false;
         }
 
         ResetAllUI();

@@ -267,6 +267,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void AShelfRestockedByANewDayStaysStockedOverARestart()
+    {
+        string dir = Player(), file = Path.Combine(dir, "playerprefs.json");
+        Play.Run(dir, "click AgencyPage.ItemClicked 0\npress DialoguePopup.Yes_btn\nquit\n");
+        // A day away: the agency's day is over at the next start, which restocks the shelves.
+        var prefs = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
+        prefs["exitTime"]["value"] = Newtonsoft.Json.JsonConvert.SerializeObject(System.DateTime.UtcNow.AddDays(-1));
+        File.WriteAllText(file, prefs.ToString());
+        Assert.Contains("AgencyPage.AgencyItemsGO[0]: active", Play.Run(dir, Shelf + "quit\n"));
+        string output = Play.Run(dir, Shelf);
+        Assert.Contains("AgencyPage.AgencyItemsGO[0]: active", output);
+        Assert.Contains("AgencyPage.EmptyItems[0]: inactive", output);
+    }
+
+    [Fact]
     public void ACommercialOfferIsDeclinedSpedUpAndTaken()
     {
         string output = Run("show CommercialSugestion.MyHourText\nshow CommercialSugestion.RewardText\nclick CommercialSugestion.TakeCommercialPopup\nshow DialoguePopup.gameObject\n" +
