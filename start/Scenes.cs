@@ -237,10 +237,10 @@ public static class Scenes
                     ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["AdPopup"] = ObjectOf(typeof(DialoguePopupAd)),
                     ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)), ["RecordingLoading_go"] = FieldOf(typeof(AnimationEditor), "RecordingLoading_go"),
                 },
-                // Yes and No answer the dialog and close it (and the ad popup).
+                // Yes closes the dialog (and the ad popup), then answers it, so an answer may show it again; No answers it and closes it.
                 Pressed =
                 {
-                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnYes(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); ((DialoguePopup)c).OnYes(); },
                     ["NO_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnNo(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
                 },
             },

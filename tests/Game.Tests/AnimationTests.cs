@@ -209,7 +209,7 @@ public class AnimationTests
         string dir = Player();
         Play.Run(dir, "");
         string output = Play.Run(dir,
-            "click ClientScript.GoOffline\nclick AnimationEditor.OnPopupEnabled\nclick AnimationEditor.OnShareInGameClicked\nclick DialoguePopup.OnYes\n" +
+            "click ClientScript.GoOffline\nclick AnimationEditor.OnPopupEnabled\nclick AnimationEditor.OnShareInGameClicked\npress DialoguePopup.Yes_btn\n" +
             "show DialoguePopup.action\nshow DialoguePopup.gameObject\nshow ShareVoteAnimation.SharedAnimeTimer_IsActive\n", offline: true);
         Assert.Contains("DialoguePopup.action: NoInternet", output);
         Assert.Contains("DialoguePopup.gameObject: active", output);
