@@ -133,12 +133,17 @@ public static class Scenes
     static GameObject chests;
 
     /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
-    /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
+    /// bag animation ("Shopped") covers the shop's items (their presses are blocked while it plays, as a chest's are while its
+    /// box animation plays) and ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
     /// animation, played when it closes, ends after a second; the extra drop-down (OpenCloseExtrabtn) opens into its state
     /// "Open" when its bool "Close" is set to false and closes back to its default state when it is set to true.</summary>
     static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
     {
-        ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["Shopped"] = new Animator.Clip
+        {
+            Length = 2f, Event = "AnimationEnded",
+            Playing = on => { foreach (Transform item in BuyCoinAndGem.BuyCoinAndGemScript.BagsParent_trm) item.GetComponent<UnityEngine.UI.Button>().interactable = !on; },
+        },
         ["!Close"] = new Animator.Clip { Length = 0.4f, State = "Open" }, ["Close"] = new Animator.Clip { Length = 0.4f },
         ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),

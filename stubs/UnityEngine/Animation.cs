@@ -16,8 +16,9 @@ namespace UnityEngine
         public string CurrentState { get; private set; } = "";
 
         /// <summary>An animation of the scene's controllers: it runs Length seconds, then the animator goes to State (else
-        /// back to its default state "") and the animation event Event (if any) is sent to the behaviours on its object.</summary>
-        public class Clip { public float Length = 1f; public string Event; public string State; }
+        /// back to its default state "") and the animation event Event (if any) is sent to the behaviours on its object;
+        /// Playing (if any) is told true as it starts and false as it ends (what else it animates, e.g. the buttons it covers).</summary>
+        public class Clip { public float Length = 1f; public string Event; public string State; public System.Action<bool> Playing; }
         /// <summary>Set by the start: the animations that a trigger, a bool set to true (a bool set to false: "!name") or a
         /// state played by name runs.</summary>
         public static Dictionary<string, Clip> Clips = new Dictionary<string, Clip>();
@@ -37,11 +38,13 @@ namespace UnityEngine
             if (!Clips.TryGetValue(name, out var clip)) return;
             string state = CurrentState;
             float end = StandIn.Engine.Now + clip.Length;
+            clip.Playing?.Invoke(true);
             System.Action check = null;
             check = () =>
             {
                 if (StandIn.Engine.Now + 1e-4f < end) { StandIn.Engine.Post(check); return; }
                 if (CurrentState == state) CurrentState = clip.State ?? "";
+                clip.Playing?.Invoke(false);
                 if (clip.Event != null)
                     foreach (var mb in gameObject.GetComponents<MonoBehaviour>()) StandIn.Engine.Send(mb, clip.Event);
             };

@@ -74,6 +74,18 @@ public class ShopTests
         Assert.Contains("NoMoneyPopup: active\n> show DataHandler.DataHandlerScript.NoMoneyPrice_txt\nDataHandler.DataHandlerScript.NoMoneyPrice_txt: \"520\"", output);
     }
 
+    /// <summary>While a bought bag's animation plays, the shop's items take no press (a real-money bag pressed then is not
+    /// credited); after it the store answers unpaid.</summary>
+    [Fact]
+    public void TheBagAnimationBlocksTheShopsItemsWhileItPlays()
+    {
+        string output = Run("click ShopDeactivationController.StartShopping\npress " + Item(4) + "\npress DialoguePopup.Yes_btn\npress " + Item(11) + "\n" +
+            "wait 3\npress " + Item(11) + "\nwait 3\nshow DataHandler.Gems\nshow DataHandler.Coins\n");
+        Assert.Contains(Item(11) + " is not interactable", output);
+        Assert.Single(Regex.Matches(output, "InAppStore: purchase of product 3 not paid"));
+        Assert.Contains("DataHandler.Gems: 30\n> show DataHandler.Coins\nDataHandler.Coins: 2500\n", output);
+    }
+
     [Fact]
     public void GemsForRealMoneyGoToTheStoreWhichAnswersUnpaid()
     {
