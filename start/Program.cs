@@ -55,6 +55,7 @@ public static class Program
                     Console.WriteLine("scene: " + Engine.SceneName);
                     foreach (var go in Engine.Roots()) Console.WriteLine("  " + go.name + (go.activeSelf ? "" : " (inactive)"));
                     break;
+                case "add": Scenes.Add(words[1]); break;
                 case "click": Click(words[1], rest); break;
                 case "type": Type(words[1], rest ?? ""); break;
                 case "toggle": Target<Toggle>(Resolve(words[1])).isOn = rest == "on"; break;

@@ -454,6 +454,24 @@ public static class Scenes
         foreach (var p in parts) foreach (var e in p.Value.Events) ((MonoBehaviour)p.Key).InvokeRepeating(e.Key, e.Value, e.Value);
     }
 
+    /// <summary>Game components no scene holds, with the values they need: the start's `add` puts one on an object of its own.</summary>
+    static readonly Part[] Unplaced =
+    {
+        new Part(typeof(PlayFabManagerServer)),
+        new Part(typeof(NewTutorialPattern)) { Lengths = { ["Buttons"] = 17, ["CharacterSprites"] = 22 }, Values = { ["State"] = 1, ["SubState"] = 1 } },
+    };
+
+    /// <summary>Puts a component that no scene holds on an object of its own in the current scene, wired as the loader wires the scene's parts.</summary>
+    public static void Add(string type)
+    {
+        var part = Unplaced.FirstOrDefault(p => p.Type.Name == type) ?? throw new Exception("no " + type + " to add");
+        Engine.Suspend();
+        var go = new GameObject(type);
+        Engine.SetPlaceholder(go, true);
+        Wire(go.AddComponent(part.Type), part, sceneComponents, go.transform);
+        Engine.Resume(new[] { go });
+    }
+
     /// <summary>Runs the handlers a listener names, on the scene's first active component of each type (else the first).</summary>
     static void Call(string handlers)
     {

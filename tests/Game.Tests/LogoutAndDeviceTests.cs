@@ -1,7 +1,5 @@
-using System;
 using System.IO;
-using UnityEngine;
-using UnityEngine.StandIn;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class LogoutAndDeviceTests
@@ -18,29 +16,15 @@ public class LogoutAndDeviceTests
         Assert.DoesNotContain("\"password\"", prefs);
     }
 
-    /// <summary>No scene is known to hold PlayFabManagerServer: it runs on an object of its own.</summary>
+    /// <summary>No scene holds PlayFabManagerServer: the start's `add` puts it on an object of its own.</summary>
     [Fact]
     public void TheDeviceSignsInToTheSameAccountEachRun()
     {
-        Engine.SetDataDir(Play.NewDataDir());
-        var log = new StringWriter();
-        var stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            string first = null;
-            for (int run = 0; run < 2; run++)
-            {
-                var manager = new GameObject("PlayFabManagerServer").AddComponent<PlayFabManagerServer>();
-                for (int i = 0; i < 5; i++) Engine.Frame();
-                Assert.False(string.IsNullOrEmpty(manager.PlayFabId));
-                Assert.True(first == null || first == manager.PlayFabId);
-                first = manager.PlayFabId;
-            }
-        }
-        finally { Console.SetOut(stdout); }
-        Assert.Contains("Got PlayFabID: ", log.ToString());
-        Assert.Contains("(new account)", log.ToString());
-        Assert.Contains("(existing account)", log.ToString());
+        string dir = Play.NewDataDir();
+        string first = Play.Run(dir, "add PlayFabManagerServer\nshow PlayFabManagerServer.PlayFabId\n");
+        string second = Play.Run(dir, "add PlayFabManagerServer\nshow PlayFabManagerServer.PlayFabId\n");
+        string id = Regex.Match(first, "Got PlayFabID: (\\w+)\n\\(new account\\)").Groups[1].Value;
+        Assert.NotEmpty(id);
+        Assert.Contains("Got PlayFabID: " + id + "\n(existing account)\n> show PlayFabManagerServer.PlayFabId\nPlayFabManagerServer.PlayFabId: \"" + id + "\"", second);
     }
 }

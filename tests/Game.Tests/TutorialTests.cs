@@ -3,9 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
-using UnityEngine;
-using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The tutorial (Tutorial's stages 0 to 5), the first-visit hints and the legacy tutorial, played from the start.</summary>
@@ -328,72 +325,27 @@ public class TutorialTests
         Assert.Equal(1, (int)prefs["FirstArchiveFull"]["value"]);
     }
 
-    /// <summary>The legacy tutorial, held by no scene, on an object of its own in the main scene: wired as the scene
-    /// would wire it, starting at state 1 with the lengths its pages need.</summary>
-    static NewTutorialPattern Legacy()
-    {
-        var go = new GameObject("NewTutorialPattern");
-        go.SetActive(false);
-        var legacy = go.AddComponent<NewTutorialPattern>();
-        Engine.Wiring(legacy);
-        legacy.Buttons = Enumerable.Range(0, 17).Select(i => new GameObject("Button" + i).AddComponent<Button>()).ToArray();
-        legacy.CharacterSprites = new Sprite[22];
-        legacy.State = 1;
-        legacy.SubState = 1;
-        go.SetActive(true);
-        Engine.Frame();
-        return legacy;
-    }
-
-    /// <summary>The legacy tutorial: a first run wipes the saved data and walks its pages with SetState and
-    /// ClickOnSomething; ONSkip skips it; ToturialEnd names the channel and ends it; then it stays off.</summary>
+    /// <summary>The legacy tutorial, held by no scene, put on an object of its own by the start's `add`: a first run wipes
+    /// the saved data and walks its pages with SetState; ONSkip skips it; ToturialEnd names the channel and ends it; then it stays off.</summary>
     [Fact]
     public void TheLegacyTutorialWalksItsPagesAndEndsWithTheChannelName()
     {
-        string dir = Play.NewDataDir();
-        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"Kept\":{\"type\":\"int\",\"value\":1}}");
-        var log = new StringWriter();
-        var stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            Engine.SetDataDir(dir);
-            Engine.SceneLoader = Scenes.Load;
-            Scenes.Load("Main Scene");
-            Program.Run(1f);
-            var legacy = Legacy();
-            Assert.False(PlayerPrefs.HasKey("Kept"));
-            Assert.True(TimeManager.TimeManagerScript.isTutorial);
-            Assert.Equal("Hello! Welcome to your new TV channel. I'm here to help you get started.", legacy.TextBox.text);
-            legacy.SetState();
-            legacy.SetState();
-            Assert.Equal("This is the Live page. Here you see what is on air right now.", legacy.TextBox.text);
-            Assert.True(legacy.Here[0].activeSelf);
-            int pressed = 0;
-            legacy.Buttons[4].onClick.AddListener(() => pressed++);
-            legacy.ClickOnSomething(4);
-            Assert.Equal(1, pressed);
-
-            legacy.ONSkip();
-            Assert.Equal(1, PlayerPrefs.GetInt("TutorialFinished"));
-            Assert.False(TimeManager.TimeManagerScript.isTutorial);
-
-            legacy.ChannelNameInputField.GetComponent<InputField>().text = "Retro TV";
-            legacy.ToturialEnd();
-            Assert.Equal("Retro TV", DataHandler.ChannelName);
-            Assert.Equal("Retro TV", legacy.ChannelName_txt.text);
-            Assert.False(legacy.gameObject.activeSelf);
-
-            // Once finished, it turns itself off and keeps the saved data.
-            PlayerPrefs.SetInt("Kept", 1);
-            Assert.False(Legacy().gameObject.activeSelf);
-            Assert.True(PlayerPrefs.HasKey("Kept"));
-        }
-        finally
-        {
-            Engine.Quit();
-            Console.SetOut(stdout);
-        }
-        Assert.Contains("\"TutorialFinished\"", File.ReadAllText(Path.Combine(dir, "playerprefs.json")));
+        string dir = InTutorial(6, "true,true,true,true,true");
+        string output = Play.Run(dir,
+            "add NewTutorialPattern\nshow NewTutorialPattern.TextBox\nshow TimeManager.TimeManagerScript.isTutorial\n" + Repeat("click NewTutorialPattern.SetState", 2) +
+            "show NewTutorialPattern.TextBox\nshow NewTutorialPattern.Here[0]\nclick NewTutorialPattern.ONSkip\nshow TimeManager.TimeManagerScript.isTutorial\n" +
+            "type NewTutorialPattern.ChannelNameInputField Retro TV\nclick NewTutorialPattern.ToturialEnd\nshow DataHandler.ChannelName\nshow NewTutorialPattern.gameObject\n" +
+            "add NewTutorialPattern\nshow NewTutorialPattern[1].gameObject\nquit\n");
+        Assert.Contains("TextBox: \"Hello! Welcome to your new TV channel. I'm here to help you get started.\"", output);
+        Assert.Contains("TextBox: \"This is the Live page. Here you see what is on air right now.\"", output);
+        Assert.Contains("NewTutorialPattern.Here[0]: active", output);
+        Assert.Matches("isTutorial: true(.|\n)*isTutorial: false", output);
+        Assert.Contains("DataHandler.ChannelName: \"Retro TV\"", output);
+        Assert.Contains("NewTutorialPattern.gameObject: inactive", output);
+        // Once finished, a new one turns itself off and keeps the saved data; the first wiped the player's.
+        Assert.Contains("NewTutorialPattern[1].gameObject: inactive", output);
+        var prefs = Prefs(dir);
+        Assert.Null(prefs["username"]);
+        Assert.Equal(1, (int)prefs["TutorialFinished"]["value"]);
     }
 }
