@@ -55,7 +55,13 @@ public static class Scenes
         ["BusyStudios"] = new Many
         {
             Count = 7,
-            Part = new Part(typeof(BusySudio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["FinishedStudios"] = Group("FinishedStudios") } },
+            // The button under the studio asks what it costs to finish now (PayGem) and shows the dialog (gems or an ad).
+            Part = new Part(typeof(BusySudio))
+            {
+                Active = false,
+                Values = { ["BusyStudios"] = Group("BusyStudios"), ["FinishedStudios"] = Group("FinishedStudios"), ["Popup"] = ObjectOf(typeof(DialoguePopup)) },
+                Pressed = { ["WatchAdButton"] = c => { ((BusySudio)c).PayGem(((BusySudio)c).StudioNumber); ((BusySudio)c).Popup.SetActive(true); } },
+            },
             Set = (c, i) => { ((BusySudio)c).StudioNumber = i + 1; ((BusySudio)c).FinishedStudio = ((BusySudio)c).FinishedStudios[i]; },
         },
         ["FinishedStudios"] = new Many
@@ -190,7 +196,7 @@ public static class Scenes
             new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
             new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
-            new Part(typeof(BoostersControl)) { Active = false },
+            new Part(typeof(BoostersControl)) { Active = false, Listeners = { ["Buy_btn"] = "BoostersControl.BuyBtnClick;DialoguePopup.SetActive true" } },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
             new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
@@ -222,6 +228,7 @@ public static class Scenes
             new Part(typeof(DailyQuest)),
             new Part(typeof(DailyReward))
             {
+                Listeners = { ["ClaimDailyRewardButton"] = "DailyReward.ClaimDailyReward" },
                 // Nine days of rewards (the flower shows on the ninth).
                 Values =
                 {
@@ -247,6 +254,7 @@ public static class Scenes
                 {
                     ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); ((DialoguePopup)c).OnYes(); },
                     ["NO_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnNo(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["AdButton"] = c => ((DialoguePopup)c).OnAd(), ["Function_btn"] = c => ((DialoguePopup)c).OnFunction(),
                 },
             },
             new Part(typeof(DialoguePopupAd)) { Active = false },
@@ -271,7 +279,7 @@ public static class Scenes
                 Values = { ["DialogPopUpGameObject"] = ObjectOf(typeof(DialoguePopup)), ["GemReward"] = 10 },
             },
             new Part(typeof(LivePageInitializer)),
-            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) }, Listeners = { ["Shop_btn"] = "ShopDeactivationController.StartShopping" } },
             new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
@@ -368,13 +376,19 @@ public static class Scenes
                 {
                     ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
                     ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
+                    // The first studio's pay button, and the buttons of the wizard's second page (the clip's actions).
+                    ["WorkingStudio_btn"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0].WatchAdButton),
+                    ["Studio_Page2Content"] = FieldOf(typeof(AnimationEditor), "ActionsParent_trf"),
                 },
+                // The tutorial's Yes is the dialog's.
+                Pressed = { ["DialoguePopupOnYes"] = c => sceneComponents.OfType<DialoguePopup>().First().Yes_btn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke() },
                 Listeners =
                 {
-                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
-                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
+                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
+                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize;CreateTelePagesBtns.StartingNewVideo;AnimationEditor.OnPopupEnabled",
+                    ["Studio_Next_btn"] = "CreateTelePagesBtns.nextPagePressed", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
                     ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
-                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
+                    ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
                     ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
                     ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
                     ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
@@ -394,7 +408,11 @@ public static class Scenes
                     ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
-            new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
+            new Part(typeof(UnderConstructionStudio))
+            {
+                Active = false, Values = { ["Studios"] = Group("Studios") },
+                Pressed = { ["WatchAdButton"] = c => { ((UnderConstructionStudio)c).PayGem(); ((GameObject)ObjectOf(typeof(DialoguePopup))()).SetActive(true); } },
+            },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))
             {

@@ -64,7 +64,7 @@ public class AnimationTests
             "click Studio.SetLengthOfEachEpisodes 2\nclick CreateTelePagesBtns.nextPagePressed\nclick CreateTelePagesBtns.nextPagePressed\n" +
             "click AnimationEditor.OnPopupEnabled\nclick AnimationEditor.TogglePage 0\npress AnimationEditor.ActionsParent_trf.children[2]\nclick AnimationEditor.AddFrameBtn\n" +
             "click Studio.SaveAndCreatNewTelecast\nshow Studio.StudioTelecstsList[0].VideoName\nshow Studio.StudioTelecstsList[0].uniqueAnimation\n" +
-            "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
+            "press BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
             "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[9]\nwait 45\nclick PlayAnimation.gameObject.SetActive on\n" +
             "show PlayAnimation.Title_txt\nshow PlayAnimation.CurrentAnimationAE\nshow PlayAnimation.FrameNo\nshow PlayAnimation.FrameNo\n");
         string composed = Shown(output, "Studio.StudioTelecstsList[0].uniqueAnimation")[0];

@@ -222,7 +222,7 @@ public class QuestTests
     public void TheDailyRewardCalendarPaysTheReadyDayOnce()
     {
         string first = Play.Run(Player(), "show DailyReward.gameObject\nshow DailyReward.DailyRewardsText[0]\nclick DailyReward.CloseDailyRewardPopup\n" +
-            "show DailyReward.gameObject\nclick DailyReward.ClaimDailyReward\nshow DataHandler.Coins\nshow DailyReward.gameObject\n" +
+            "show DailyReward.gameObject\npress DailyReward.ClaimDailyRewardButton\nshow DataHandler.Coins\nshow DailyReward.gameObject\n" +
             "show DailyReward.ClaimDailyRewardButton.interactable\nshow DailyReward.LastRewardTime\n");
         Assert.Equal(new[] { "active", "active", "inactive" }, Shown(first, "DailyReward.gameObject"));
         Assert.Contains("DailyReward.DailyRewardsText[0]: \"100\"", first);
@@ -237,7 +237,7 @@ public class QuestTests
         Assert.Contains("ClaimDailyRewardButton.interactable: false", again);
 
         string nextDay = Play.Run(Player(Calendar(25, true, 1)), "show DailyReward.gameObject\nshow DailyReward.DailyRewardsButton[1].gameObject\n" +
-            "click DailyReward.ClaimDailyReward\nshow DataHandler.Coins\n");
+            "press DailyReward.ClaimDailyRewardButton\nshow DataHandler.Coins\n");
         Assert.Contains("DailyReward.gameObject: active", nextDay);
         Assert.Contains("DailyRewardsButton[1].gameObject: active", nextDay);
         Assert.Contains("DataHandler.Coins: 1200", nextDay);
@@ -247,7 +247,7 @@ public class QuestTests
     public void AMissedDayRestartsTheStreakAtDayOne()
     {
         string output = Play.Run(Player(Calendar(50, true, 3)), "show DailyReward.gameObject\nshow DailyReward.BonusCounter\n" +
-            "show DailyReward.DailyRewardsButton[2].gameObject\nclick DailyReward.ClaimDailyReward\nshow DataHandler.Coins\n");
+            "show DailyReward.DailyRewardsButton[2].gameObject\npress DailyReward.ClaimDailyRewardButton\nshow DataHandler.Coins\n");
         Assert.Contains("DailyReward.gameObject: active", output);
         Assert.Contains("DailyReward.BonusCounter: 1", output);
         Assert.Contains("DailyRewardsButton[2].gameObject: inactive", output);

@@ -189,8 +189,8 @@ public class ShopTests
     [Fact]
     public void ABoosterIsPaidForCountsDownAndEnds()
     {
-        string output = Run("click BoostersControl.gameObject.SetActive on\nshow BoostersControl.BuyBtnText_txt\nclick BoostersControl.BuyBtnClick\nshow DialoguePopup.AdPopup\n" +
-            "show DialoguePopup.AdPriceText_text\nclick DialoguePopup.OnYes\nshow DataHandler.Coins\nshow BoostersControl.GameplayDescriptions_txt\nshow BoostersControl.BuyBtnText_txt\n" +
+        string output = Run("click BoostersControl.gameObject.SetActive on\nshow BoostersControl.BuyBtnText_txt\npress BoostersControl.Buy_btn\nshow DialoguePopup.AdPopup\n" +
+            "show DialoguePopup.AdPriceText_text\npress DialoguePopup.Yes_btn\nshow DataHandler.Coins\nshow BoostersControl.GameplayDescriptions_txt\nshow BoostersControl.BuyBtnText_txt\n" +
             "show PlayTelecast.GainCoinPercentage\nwait 1800\nshow DataHandler.BoosterItems[0].IsActive\nshow PlayTelecast.GainCoinPercentage\n");
         Assert.Contains("BoostersControl.BuyBtnText_txt: \"Activate booster\"", output);
         Assert.Contains("DialoguePopup.AdPopup: active\n> show DialoguePopup.AdPriceText_text\nDialoguePopup.AdPriceText_text: \"100\"", output);
@@ -206,9 +206,9 @@ public class ShopTests
     public void AnUnpaidBoosterGivesNoQuestProgressAndAnAdActivatesIt()
     {
         const string quest = "{\\\"IsSpecialQuest\\\":false,\\\"FinalValue1\\\":3,\\\"CType\\\":12}";
-        string output = Run("click BoostersControl.gameObject.SetActive on\nclick BoostersControl.BuyBtnClick\nclick DialoguePopup.OnYes\n" + NoMoney +
+        string output = Run("click BoostersControl.gameObject.SetActive on\npress BoostersControl.Buy_btn\npress DialoguePopup.Yes_btn\n" + NoMoney +
             "show DataHandler.BoosterItems[0].IsActive\nshow QuestsController.ActiveQuests[1].ValueCounter1\n" +
-            "click BoostersControl.BuyBtnClick\nclick DialoguePopup.OnAd\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.Coins\nshow QuestsController.ActiveQuests[1].ValueCounter1\n",
+            "press BoostersControl.Buy_btn\npress DialoguePopup.AdButton\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.Coins\nshow QuestsController.ActiveQuests[1].ValueCounter1\n",
             Pref("Coins", "int", "50") + Pref("IsTutorialCompleted", "string", "\"true\"") + Pref("ActiveQuests", "string", "\"[null," + quest + "]\"") +
             Pref("QuestsIsDone", "string", "\"[false,false]\"") + Pref("QuestsIsClaimed", "string", "\"[false,false]\""));
         Assert.Contains("NoMoneyPrice_txt: \"50\"", output);

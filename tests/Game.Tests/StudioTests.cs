@@ -63,9 +63,9 @@ public class StudioTests
     public void FinishAProductionWithGemsOrAnAd()
     {
         string output = Play.Run(Player(), Produce +
-            "click BusySudio.PayGem 1\nshow BusySudio[0].FinishCost\nclick DialoguePopup.OnYes\nshow DataHandler.Gems\nshow ReadyToArchiveStudio[0].gameObject\n" +
+            "press BusySudio[0].WatchAdButton\nshow BusySudio[0].FinishCost\npress DialoguePopup.Yes_btn\nshow DataHandler.Gems\nshow ReadyToArchiveStudio[0].gameObject\n" +
             "click ReadyToArchiveStudio.SaveFinalTelecast\n" + Produce +
-            "click BusySudio.PayGem 1\nclick DialoguePopup.OnAd\nshow DataHandler.Gems\nshow ReadyToArchiveStudio[0].gameObject\n");
+            "press BusySudio[0].WatchAdButton\npress DialoguePopup.AdButton\nshow DataHandler.Gems\nshow ReadyToArchiveStudio[0].gameObject\n");
         Assert.Contains("BusySudio[0].FinishCost: 4", output);
         Assert.Contains("DataHandler.Gems: 46", output);
         Assert.Contains("Tapsell: showing ad", output);
@@ -114,9 +114,9 @@ public class StudioTests
     public void FinishAStudiosConstructionWithGemsOrAnAd()
     {
         string dir = Player(Int("Coins", 5000));
-        string output = Play.Run(dir, "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nclick UnderConstructionStudio.PayGem\nshow UnderConstructionStudio.FinishCost\n" +
-            "click DialoguePopup.OnYes\nshow DataHandler.Gems\nshow EachStudioStat[1].gameObject\n" +
-            "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nshow DataHandler.Coins\nclick UnderConstructionStudio.PayGem\nclick DialoguePopup.OnAd\n" +
+        string output = Play.Run(dir, "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\npress UnderConstructionStudio.WatchAdButton\nshow UnderConstructionStudio.FinishCost\n" +
+            "press DialoguePopup.Yes_btn\nshow DataHandler.Gems\nshow EachStudioStat[1].gameObject\n" +
+            "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nshow DataHandler.Coins\npress UnderConstructionStudio.WatchAdButton\npress DialoguePopup.AdButton\n" +
             "show DataHandler.Gems\nshow EachStudioStat[2].gameObject\nshow UnderConstructionStudio.gameObject\n");
         Assert.Contains("UnderConstructionStudio.FinishCost: 1", output);
         Assert.Contains("DataHandler.Gems: 49", output);
@@ -269,7 +269,7 @@ public class StudioTests
     {
         // 100 coins and no gems: a studio costs 500 coins, an archive slot 200 coins, finishing the production 4 gems.
         string output = Play.Run(Player(Int("Coins", 300) + Int("Gems", 0)), Produce.Replace("show Studio.CostText\n", "") +
-            "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow BusySudio[0].gameObject\n" +
+            "press BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\nshow DataHandler.NoMoneyPrice_txt\nshow BusySudio[0].gameObject\n" +
             "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow UnderConstructionStudio.gameObject\n" +
             "click Archive.BuyNewSlotForArchive\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.archieveCap\nshow DataHandler.Coins\n");
         Assert.Contains("DataHandler.NoMoneyPrice_txt: \"4\"", output);
@@ -285,7 +285,7 @@ public class StudioTests
     public void AFullArchiveRefusesTheFinishedShow()
     {
         // Four starter shows fill an archive of four.
-        string output = Play.Run(Player(Int("ArchieveCap", 4)), Produce + "click BusySudio.PayGem 1\nclick DialoguePopup.OnYes\n" +
+        string output = Play.Run(Player(Int("ArchieveCap", 4)), Produce + "press BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\n" +
             "click ReadyToArchiveStudio.SaveFinalTelecast\nshow ReadyToArchiveStudio[0].ArchiveIsFullPopup\nshow ReadyToArchiveStudio[0].ArchiveIsFullText\n" +
             "show DataHandler.archives.Count\nshow DataHandler.XP\nwait 4\nshow ReadyToArchiveStudio[0].ArchiveIsFullPopup\n");
         Assert.Contains("ArchiveIsFullPopup: active", output);
@@ -302,7 +302,7 @@ public class StudioTests
         string owned = "";
         for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
         string output = Play.Run(Player(owned), Produce.Replace("click AnimationEditor", "click SelectEquipment[4].SelectThisEquipment\nclick AnimationEditor") +
-            "show Studio.StudioTelecstsList[0].NumberofEpisodes\nclick BusySudio.PayGem 1\nclick DialoguePopup.OnYes\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
+            "show Studio.StudioTelecstsList[0].NumberofEpisodes\npress BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
             Produce + "show Studio.StudioTelecstsList[0].NumberofEpisodes\nshow DataHandler.Coins\n");
         Assert.Contains("Studio.CostText: \"312\"", output);
         Assert.Contains("NumberofEpisodes: 6", output);
@@ -335,7 +335,7 @@ public class StudioTests
     {
         string output = Play.Run(Player(Int("NumberOfStudios", 2) + Int("Gems", 3)), Produce + Produce.Replace("ChoseStudio 1", "ChoseStudio 2").Replace("Cooking", "NEWS")
             .Replace("SetNumberOfEpisodes 5", "SetNumberOfEpisodes 3").Replace("SetLengthOfEachEpisodes 2", "SetLengthOfEachEpisodes 1") +
-            "show BusySudio[1].FinishCost\nclick BusySudio[0].PayGem 1\nclick DialoguePopup.OnYes\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
+            "show BusySudio[1].FinishCost\npress BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
             "show ReadyToArchiveStudio[0].gameObject\nshow BusySudio[0].gameObject\n");
         Assert.Contains("BusySudio[1].FinishCost: 1", output);
         Assert.Contains("DataHandler.NoMoneyPrice_txt: \"1\"", output);

@@ -34,14 +34,14 @@ public class TutorialTests
     static string Repeat(string command, int times) { return string.Concat(Enumerable.Repeat(command + "\n", times)); }
 
     /// <summary>Stage 0: the walkthrough greets a new player, gives the stage's coins and buys the agency's show
-    /// through the item and Yes buttons it fires, then points at the archive to hold the show.</summary>
+    /// through the item and Yes buttons it fires (the Yes closes the dialog), then points at the archive to hold the show.</summary>
     [Fact]
     public void StageZeroLeadsANewPlayerToBuyFromTheAgency()
     {
         string output = Play.Run(Player(),
             "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" + Repeat("click Tutorial.Next_Click", 12) +
             "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow Tutorial.ClickHerebtn_trf.gameObject\n" +
-            "click Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" +
+            "click Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Coins\nshow DataHandler.archives.Count\nshow DialoguePopup.gameObject\n" +
             "click Tutorial.Next_Click\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\nclick Tutorial.ClickHere_Click\nshow Tutorial.HoldHerebtn_trf.gameObject\n");
         Assert.Contains("Tutorial.SpeechBubble_txt: \"Hi there! Welcome to your very own TV channel!\"", output);
         Assert.Contains("DataHandler.Coins: 1000\n", output);
@@ -50,7 +50,8 @@ public class TutorialTests
         Assert.Contains("DataHandler.Coins: 3100\n", output);
         Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
         Assert.Contains("BoughtATelecastFromFloor0", output);
-        Assert.Matches("DataHandler.Coins: 1000\n(.|\n)*DataHandler.archives.Count: 5\n", output);
+        // The tutorial's Yes answers the dialog and closes it, as the dialog's Yes does.
+        Assert.Matches("DataHandler.Coins: 1000\n(.|\n)*DataHandler.archives.Count: 5\n(.|\n)*DialoguePopup.gameObject: inactive", output);
         Assert.Contains("Tutorial.HoldHerebtn_trf.gameObject: active", output);
         Assert.DoesNotContain("Exception", output.Substring(output.IndexOf("> show Tutorial.SpeechBubble_txt")));
     }
