@@ -55,7 +55,13 @@ public static class Scenes
         ["BusyStudios"] = new Many
         {
             Count = 7,
-            Part = new Part(typeof(BusySudio)) { Active = false, Values = { ["BusyStudios"] = Group("BusyStudios"), ["FinishedStudios"] = Group("FinishedStudios") } },
+            // The button under the studio asks what it costs to finish now (PayGem) and shows the dialog (gems or an ad).
+            Part = new Part(typeof(BusySudio))
+            {
+                Active = false,
+                Values = { ["BusyStudios"] = Group("BusyStudios"), ["FinishedStudios"] = Group("FinishedStudios"), ["Popup"] = ObjectOf(typeof(DialoguePopup)) },
+                Pressed = { ["WatchAdButton"] = c => { ((BusySudio)c).PayGem(((BusySudio)c).StudioNumber); ((BusySudio)c).Popup.SetActive(true); } },
+            },
             Set = (c, i) => { ((BusySudio)c).StudioNumber = i + 1; ((BusySudio)c).FinishedStudio = ((BusySudio)c).FinishedStudios[i]; },
         },
         ["FinishedStudios"] = new Many
@@ -133,12 +139,17 @@ public static class Scenes
     static GameObject chests;
 
     /// <summary>The animations of the scene's animator controllers that the code waits for (see Animator.Clips): the shop's
-    /// bag animation ("Shopped") ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
+    /// bag animation ("Shopped") covers the shop's items (their presses are blocked while it plays, as a chest's are while its
+    /// box animation plays) and ends with the animation event ShopAnimationManager.AnimationEnded; a chest's box
     /// animation, played when it closes, ends after a second; the extra drop-down (OpenCloseExtrabtn) opens into its state
     /// "Open" when its bool "Close" is set to false and closes back to its default state when it is set to true.</summary>
     static readonly Dictionary<string, Animator.Clip> Animations = new Dictionary<string, Animator.Clip>
     {
-        ["Shopped"] = new Animator.Clip { Length = 2f, Event = "AnimationEnded" },
+        ["Shopped"] = new Animator.Clip
+        {
+            Length = 2f, Event = "AnimationEnded",
+            Playing = on => { foreach (Transform item in BuyCoinAndGem.BuyCoinAndGemScript.BagsParent_trm) item.GetComponent<UnityEngine.UI.Button>().interactable = !on; },
+        },
         ["!Close"] = new Animator.Clip { Length = 0.4f, State = "Open" }, ["Close"] = new Animator.Clip { Length = 0.4f },
         ["Wooden Box Animation"] = new Animator.Clip(), ["Magic Box animation"] = new Animator.Clip(),
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
@@ -185,7 +196,7 @@ public static class Scenes
             new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
             new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
-            new Part(typeof(BoostersControl)) { Active = false },
+            new Part(typeof(BoostersControl)) { Active = false, Listeners = { ["Buy_btn"] = "BoostersControl.BuyBtnClick;DialoguePopup.SetActive true" } },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
             new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
@@ -217,6 +228,7 @@ public static class Scenes
             new Part(typeof(DailyQuest)),
             new Part(typeof(DailyReward))
             {
+                Listeners = { ["ClaimDailyRewardButton"] = "DailyReward.ClaimDailyReward" },
                 // Nine days of rewards (the flower shows on the ninth).
                 Values =
                 {
@@ -237,11 +249,12 @@ public static class Scenes
                     ["LoadingGameObject"] = ObjectOf(typeof(InGameLoadingTimeOut)), ["AdPopup"] = ObjectOf(typeof(DialoguePopupAd)),
                     ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)), ["RecordingLoading_go"] = FieldOf(typeof(AnimationEditor), "RecordingLoading_go"),
                 },
-                // Yes and No answer the dialog and close it (and the ad popup).
+                // Yes closes the dialog (and the ad popup), then answers it, so an answer may show it again; No answers it and closes it.
                 Pressed =
                 {
-                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnYes(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["Yes_btn"] = c => { if (!c.gameObject.activeSelf) return; c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); ((DialoguePopup)c).OnYes(); },
                     ["NO_btn"] = c => { if (!c.gameObject.activeSelf) return; ((DialoguePopup)c).OnNo(); c.gameObject.SetActive(false); ((DialoguePopup)c).AdPopup.SetActive(false); },
+                    ["AdButton"] = c => ((DialoguePopup)c).OnAd(), ["Function_btn"] = c => ((DialoguePopup)c).OnFunction(),
                 },
             },
             new Part(typeof(DialoguePopupAd)) { Active = false },
@@ -266,7 +279,7 @@ public static class Scenes
                 Values = { ["DialogPopUpGameObject"] = ObjectOf(typeof(DialoguePopup)), ["GemReward"] = 10 },
             },
             new Part(typeof(LivePageInitializer)),
-            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
+            new Part(typeof(MakeupRoom)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) }, Listeners = { ["Shop_btn"] = "ShopDeactivationController.StartShopping" } },
             new Part(typeof(Moments.Recorder)),
             new Part(typeof(MusicAndSFXVolumeMenu)),
             new Part(typeof(MusicController)),
@@ -363,13 +376,19 @@ public static class Scenes
                 {
                     ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
                     ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
+                    // The first studio's pay button, and the buttons of the wizard's second page (the clip's actions).
+                    ["WorkingStudio_btn"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0].WatchAdButton),
+                    ["Studio_Page2Content"] = FieldOf(typeof(AnimationEditor), "ActionsParent_trf"),
                 },
+                // The tutorial's Yes is the dialog's.
+                Pressed = { ["DialoguePopupOnYes"] = c => sceneComponents.OfType<DialoguePopup>().First().Yes_btn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke() },
                 Listeners =
                 {
-                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["DialoguePopupOnYes"] = "DialoguePopup.OnYes", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
-                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
+                    ["FirstAgencyItem"] = "AgencyPage.ItemClicked 0", ["Fastforward_btn"] = "FastForward.FastForwardClicked",
+                    ["StudioFirstFloor_btn"] = "EachStudioStat.ChoseStudio 1;Studio.SetActive true;Studio.FirstInitialize;CreateTelePagesBtns.StartingNewVideo;AnimationEditor.OnPopupEnabled",
+                    ["Studio_Next_btn"] = "CreateTelePagesBtns.nextPagePressed", ["Studio_CookingCategory_btn"] = "Studio.SetCatagory Cooking",
                     ["Studio_TeleLength_btn"] = "Studio.SetLengthOfEachEpisodes 1", ["Studio_TeleEpisode_btn"] = "Studio.SetNumberOfEpisodes 3",
-                    ["WorkingStudio_btn"] = "BusySudio.PayGem 1", ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
+                    ["ReadyToArchiveFloor_btn"] = "ReadyToArchiveStudio.SaveFinalTelecast",
                     ["Equipment_btn"] = "BuyEquipmentBtn.SetActive true", ["EquipmentNext_btn"] = "BuyEquipmentBtn.NextBtnClicked", ["EquipmentBuy_btn"] = "BuyEquipmentBtn.BuyEquipment",
                     ["EquipmentClose_btn"] = "BuyEquipmentBtn.SetActive false", ["Shop_btn"] = "ShopDeactivationController.StartShopping",
                     ["LivePage_toggle"] = "ToggleOptions.ChangeSprite 0", ["AgencyPage_toggle"] = "ToggleOptions.ChangeSprite 1", ["StudioPage_toggle"] = "ToggleOptions.ChangeSprite 2",
@@ -389,7 +408,11 @@ public static class Scenes
                     ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
-            new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
+            new Part(typeof(UnderConstructionStudio))
+            {
+                Active = false, Values = { ["Studios"] = Group("Studios") },
+                Pressed = { ["WatchAdButton"] = c => { ((UnderConstructionStudio)c).PayGem(); ((GameObject)ObjectOf(typeof(DialoguePopup))()).SetActive(true); } },
+            },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))
             {
@@ -447,6 +470,24 @@ public static class Scenes
         built.AddRange(content.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         Engine.Resume(built.Distinct());
         foreach (var p in parts) foreach (var e in p.Value.Events) ((MonoBehaviour)p.Key).InvokeRepeating(e.Key, e.Value, e.Value);
+    }
+
+    /// <summary>Game components no scene holds, with the values they need: the start's `add` puts one on an object of its own.</summary>
+    static readonly Part[] Unplaced =
+    {
+        new Part(typeof(PlayFabManagerServer)),
+        new Part(typeof(NewTutorialPattern)) { Lengths = { ["Buttons"] = 17, ["CharacterSprites"] = 22 }, Values = { ["State"] = 1, ["SubState"] = 1 } },
+    };
+
+    /// <summary>Puts a component that no scene holds on an object of its own in the current scene, wired as the loader wires the scene's parts.</summary>
+    public static void Add(string type)
+    {
+        var part = Unplaced.FirstOrDefault(p => p.Type.Name == type) ?? throw new Exception("no " + type + " to add");
+        Engine.Suspend();
+        var go = new GameObject(type);
+        Engine.SetPlaceholder(go, true);
+        Wire(go.AddComponent(part.Type), part, sceneComponents, go.transform);
+        Engine.Resume(new[] { go });
     }
 
     /// <summary>Runs the handlers a listener names, on the scene's first active component of each type (else the first).</summary>

@@ -77,6 +77,18 @@ public class ShopTests
         Assert.Contains("NoMoneyPopup: active\n> show DataHandler.DataHandlerScript.NoMoneyPrice_txt\nDataHandler.DataHandlerScript.NoMoneyPrice_txt: \"520\"", output);
     }
 
+    /// <summary>While a bought bag's animation plays, the shop's items take no press (a real-money bag pressed then is not
+    /// credited); after it the store answers unpaid.</summary>
+    [Fact]
+    public void TheBagAnimationBlocksTheShopsItemsWhileItPlays()
+    {
+        string output = Run("click ShopDeactivationController.StartShopping\npress " + Item(4) + "\npress DialoguePopup.Yes_btn\npress " + Item(11) + "\n" +
+            "wait 3\npress " + Item(11) + "\nwait 3\nshow DataHandler.Gems\nshow DataHandler.Coins\n");
+        Assert.Contains(Item(11) + " is not interactable", output);
+        Assert.Single(Regex.Matches(output, "InAppStore: purchase of product 3 not paid"));
+        Assert.Contains("DataHandler.Gems: 30\n> show DataHandler.Coins\nDataHandler.Coins: 2500\n", output);
+    }
+
     [Fact]
     public void GemsForRealMoneyGoToTheStoreWhichAnswersUnpaid()
     {
@@ -186,8 +198,8 @@ public class ShopTests
     [Fact]
     public void ABoosterIsPaidForCountsDownAndEnds()
     {
-        string output = Run("click BoostersControl.gameObject.SetActive on\nshow BoostersControl.BuyBtnText_txt\nclick BoostersControl.BuyBtnClick\nshow DialoguePopup.AdPopup\n" +
-            "show DialoguePopup.AdPriceText_text\nclick DialoguePopup.OnYes\nshow DataHandler.Coins\nshow BoostersControl.GameplayDescriptions_txt\nshow BoostersControl.BuyBtnText_txt\n" +
+        string output = Run("click BoostersControl.gameObject.SetActive on\nshow BoostersControl.BuyBtnText_txt\npress BoostersControl.Buy_btn\nshow DialoguePopup.AdPopup\n" +
+            "show DialoguePopup.AdPriceText_text\npress DialoguePopup.Yes_btn\nshow DataHandler.Coins\nshow BoostersControl.GameplayDescriptions_txt\nshow BoostersControl.BuyBtnText_txt\n" +
             "show PlayTelecast.GainCoinPercentage\nwait 1800\nshow DataHandler.BoosterItems[0].IsActive\nshow PlayTelecast.GainCoinPercentage\n");
         Assert.Contains("BoostersControl.BuyBtnText_txt: \"Activate booster\"", output);
         Assert.Contains("DialoguePopup.AdPopup: active\n> show DialoguePopup.AdPriceText_text\nDialoguePopup.AdPriceText_text: \"100\"", output);
@@ -219,9 +231,9 @@ public class ShopTests
     public void AnUnpaidBoosterGivesNoQuestProgressAndAnAdActivatesIt()
     {
         const string quest = "{\\\"IsSpecialQuest\\\":false,\\\"FinalValue1\\\":3,\\\"CType\\\":12}";
-        string output = Run("click BoostersControl.gameObject.SetActive on\nclick BoostersControl.BuyBtnClick\nclick DialoguePopup.OnYes\n" + NoMoney +
+        string output = Run("click BoostersControl.gameObject.SetActive on\npress BoostersControl.Buy_btn\npress DialoguePopup.Yes_btn\n" + NoMoney +
             "show DataHandler.BoosterItems[0].IsActive\nshow QuestsController.ActiveQuests[1].ValueCounter1\n" +
-            "click BoostersControl.BuyBtnClick\nclick DialoguePopup.OnAd\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.Coins\nshow QuestsController.ActiveQuests[1].ValueCounter1\n",
+            "press BoostersControl.Buy_btn\npress DialoguePopup.AdButton\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.Coins\nshow QuestsController.ActiveQuests[1].ValueCounter1\n",
             Pref("Coins", "int", "50") + Pref("IsTutorialCompleted", "string", "\"true\"") + Pref("ActiveQuests", "string", "\"[null," + quest + "]\"") +
             Pref("QuestsIsDone", "string", "\"[false,false]\"") + Pref("QuestsIsClaimed", "string", "\"[false,false]\""));
         Assert.Contains("NoMoneyPrice_txt: \"50\"", output);
