@@ -188,7 +188,7 @@ public static class Scenes
             new Part(typeof(BoostersControl)) { Active = false },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
-            new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
+            new Part(typeof(BuyCoinAndGem)) { Inactive = new[] { "SpecialOfferHeader_go" }, Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
             new Part(typeof(BuyEquipmentBtn)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyFastForwardEquip)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyStudio)) { Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } },
@@ -214,7 +214,7 @@ public static class Scenes
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
-            new Part(typeof(DailyQuest)),
+            new Part(typeof(DailyQuest)) { Inactive = new[] { "DoneQuest[0]", "DoneQuest[1]", "DoneQuest[2]", "DoneQuest[3]", "ClaimTexts[0]", "ClaimTexts[1]", "ClaimTexts[2]", "ClaimTexts[3]" } },
             new Part(typeof(DailyReward))
             {
                 // Nine days of rewards (the flower shows on the ninth).
@@ -359,6 +359,7 @@ public static class Scenes
             new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
             new Part(typeof(Tutorial))
             {
+                Inactive = new[] { "TutorialQuestDone_go" },
                 Values =
                 {
                     ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },

@@ -198,9 +198,10 @@ public class QuestTests
 
         var today = new[] { Daily(1, 1, "c", 100, 0), Daily(2, 1, "c", 200, 1), Daily(3, 3, "g", 5, 2), Daily(4, 0, "c", 400, 3) };
         string claims = Play.Run(Player(("MyQuests", today), ("ResetTime", DateTime.UtcNow.Date.AddDays(1))),
-            "show DailyQuest.TotalProducedText[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
+            "show DailyQuest.TotalProducedText[1]\nshow DailyQuest.DoneQuest[1]\nshow DailyQuest.ClaimTexts[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
             "click DailyQuest.ClaimTheReward 0\nclick DailyQuest.ClaimTheReward 1\nshow DataHandler.Coins\nclick DailyQuest.ClaimTheReward 2\nshow DataHandler.Gems\n");
         Assert.Contains("DailyQuest.TotalProducedText[1]: \"1\"", claims);
+        Assert.Equal("inactive inactive", Line(claims, "DailyQuest.DoneQuest[1]") + " " + Line(claims, "DailyQuest.ClaimTexts[1]"));
         Assert.Equal(new[] { "1100", "1100" }, Shown(claims, "DataHandler.Coins"));
         Assert.Contains("DailyQuest.DoneQuest[0]: active", claims);
         Assert.Equal("55", Line(claims, "DataHandler.Gems"));

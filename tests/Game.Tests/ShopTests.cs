@@ -44,6 +44,7 @@ public class ShopTests
         Assert.Contains(".children[4].children[2].gameObject: active text=\"20\"", output);
         Assert.Contains(".children[8].children[2].gameObject: active text=\"4000 Toman\"", output);
         Assert.Contains(".children[0].children[1].gameObject: active text=\"7000\"", output);
+        Assert.Contains("BuyCoinAndGem.SpecialOfferHeader_go: inactive", output);
         Assert.Contains("ShopDeactivationController.ShopPage: inactive\n> show ShopDeactivationController.LivePage\nShopDeactivationController.LivePage: active", output);
     }
 

@@ -42,13 +42,14 @@ public class TutorialTests
     public void StageZeroLeadsANewPlayerToBuyFromTheAgency()
     {
         string output = Play.Run(Player(),
-            "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" + Repeat("click Tutorial.Next_Click", 12) +
+            "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow DataHandler.archives.Count\nshow Tutorial.TutorialQuestDone_go\n" + Repeat("click Tutorial.Next_Click", 12) +
             "show Tutorial.SpeechBubble_txt\nshow DataHandler.Coins\nshow Tutorial.ClickHerebtn_trf.gameObject\n" +
             "click Tutorial.ClickHere_Click\nclick Tutorial.ClickHere_Click\nshow DataHandler.Coins\nshow DataHandler.archives.Count\n" +
             "click Tutorial.Next_Click\nshow Tutorial.SpeechBubble_txt\nclick Tutorial.Next_Click\nclick Tutorial.ClickHere_Click\nshow Tutorial.HoldHerebtn_trf.gameObject\n");
         Assert.Contains("Tutorial.SpeechBubble_txt: \"Hi there! Welcome to your very own TV channel!\"", output);
         Assert.Contains("DataHandler.Coins: 1000\n", output);
         Assert.Contains("DataHandler.archives.Count: 4\n", output);
+        Assert.Contains("Tutorial.TutorialQuestDone_go: inactive", output);
         // Sub-state 13 gives 2100 coins; the agency's show costs them.
         Assert.Contains("DataHandler.Coins: 3100\n", output);
         Assert.Contains("Tutorial.ClickHerebtn_trf.gameObject: active", output);
@@ -112,9 +113,10 @@ public class TutorialTests
     public void AClaimBeforeTheQuestIsDoneOrAfterTheLastStageDoesNothing()
     {
         string early = Play.Run(InTutorial(2, "true,false,false,false,false", more: ",\"Gems\":{\"type\":\"int\",\"value\":40}"),
-            "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\nshow Tutorial.gameObject\n");
+            "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\nshow Tutorial.gameObject\nshow Tutorial.TutorialQuestDone_go\n");
         Assert.Equal(2, Regex.Matches(early, "DataHandler.Gems: 40\n").Count);
         Assert.Contains("Tutorial.gameObject: inactive", early);
+        Assert.Contains("Tutorial.TutorialQuestDone_go: inactive", early);
 
         string late = Play.Run(InTutorial(6, "true,true,true,true,true", more: ",\"Gems\":{\"type\":\"int\",\"value\":70}"),
             "show DataHandler.Gems\nclick Tutorial.ClaimTutorialReward\nshow DataHandler.Gems\n");
