@@ -163,7 +163,8 @@ public static class Scenes
             new Part(typeof(DataHandler))
             {
                 Inactive = new[] { "NoMoneyPopup" },
-                Lengths = { ["AnimationAction_clips"] = 8, ["AnimationAction_audios"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
+                Lengths = { ["AnimationAction_clips"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
+                Values = { ["AnimationAction_audios"] = (Func<object>)(() => Enumerable.Range(0, 8).Select(i => new DataHandler.AnimationActionAudio_struct { MainAudioClip_EventRef = "event:/DataHandler/AnimationAction_audios[" + i + "]" }).ToArray()) },
             },
             new Part(typeof(LocalizationManager))
             {
@@ -181,7 +182,12 @@ public static class Scenes
             },
             new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
-            new Part(typeof(AnimationSfxController)),
+            new Part(typeof(AnimationSfxController))
+            {
+                // One sound per action.
+                Values = { ["ActionSoundNames"] = (Func<object>)(() => Enum.GetValues(typeof(AnimationSfxController.ActionsName)).Cast<AnimationSfxController.ActionsName>()
+                    .Select(a => new AnimationSfxController.ActionSoundName { name = a.ToString(), actionName = a, soundPath = "event:/AnimationSfxController/" + a }).ToArray()) },
+            },
             new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
             new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
@@ -196,7 +202,8 @@ public static class Scenes
             new Part(typeof(ChancyPack))
             {
                 Inactive = new[] { "OpenPackPage", "ShowRewardGameObject", "DuplicateRewardGameObject", "WhatWasInside" },
-                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam") },
+                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam"),
+                    ["PackEachItemClick"] = new[] { "event:/ChancyPack/PackEachItemClick[0]", "event:/ChancyPack/PackEachItemClick[1]", "event:/ChancyPack/PackEachItemClick[2]" } },
             },
             new Part(typeof(ChangeAnimationFrame)) { Events = { ["AFrameEnded"] = 1f } },
             new Part(typeof(CheatCodes)),
@@ -208,7 +215,7 @@ public static class Scenes
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
             {
-                Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
+                Values = { ["likeColor"] = Color.green, ["dislikeColor"] = Color.red, ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
             new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
@@ -631,7 +638,7 @@ public static class Scenes
     }
 
     /// <summary>An object of the schedule screen, made once a scene, as it lies on the 1080x1920 screen:
-    /// the pages Yesterday/Today/Tomorrow (only Today shown), each with its list (YesterdayList...) at
+    /// the pages Yesterday/Today/Tomorrow (only Today shown), each with its list (YesterdayList, tagged "Yesterday_Parent"...) at
     /// x 0 from y 1800 down, holding 24 hour slots (tagged "Slot", with Slot.Index, an Image and a
     /// collider); the archive's cards (ArchiveMenu) at x 800; the two list colliders in front of them,
     /// and the two lists' ScrollRects. A list field gets the list's slots.</summary>
@@ -649,6 +656,7 @@ public static class Scenes
                     // Where NewShift puts a new day's list (anchored at 261, -1139.5) is x 0, y 1800 too.
                     page.transform.position = new Vector3(-261f, 1800f + 1139.5f, 0);
                     screen[day + "List"] = DayList(day + "List", page.transform);
+                    if (day == "Yesterday") screen[day + "List"].tag = "Yesterday_Parent";
                 }
                 screen["ArchiveMenu"] = NewColumn("ArchiveMenu", sceneContent, 800);
                 foreach (var list in new[] { "Schedule", "Archive" })

@@ -286,12 +286,13 @@ public class QuestTests
         AddPref(dir, "YesterdayScheduleList", AiredYesterday);
         // The player turns to yesterday's page (a button wired to GameObject.SetActive, where the scene has that page).
         string output = Play.Run(dir, "click NewShift.yesterdayParent.gameObject.SetActive on\n" +
-            "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\n" +
-            "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
+            "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\nshow Comments.YesterdayCommentsNo\n" +
+            "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow Comments.YesterdayCommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
         Assert.Contains("Comments._comment_go: null", output);
-        Assert.Contains("Comments._comment_go: active", output);
+        Assert.Matches("Comments._comment_go: active color=RGBA\\((0.000, 1.000|1.000, 0.000), 0.000, 1.000\\)", output);
         Assert.Matches("Comments._text: \".+\"", output);
         Assert.Contains("Comments.CommentsNo: 1", output);
+        Assert.Equal(new[] { "1", "0" }, Shown(output, "Comments.YesterdayCommentsNo"));
         int coins = int.Parse(Line(output, "DataHandler.Coins"));
         Assert.InRange(coins, 1005, 1019);
         Assert.StartsWith("inactive", Line(output, "Comments._comment_go"));

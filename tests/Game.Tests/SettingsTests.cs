@@ -18,6 +18,8 @@ public class SettingsTests
         Assert.Contains("parameter ToSnapshot = 1", output);
         Assert.Contains("parameter MuteForStudio = 1", output);
         Assert.Contains("FMOD: one-shot event:/MusicController/ButtonClickSfxEventRef", output);
+        // The live TV's clip plays its action's sound.
+        Assert.Contains("FMOD: start event:/DataHandler/AnimationAction_audios[", output);
     }
 
     [Fact]
