@@ -144,6 +144,14 @@ public static class Scenes
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
     };
 
+    /// <summary>Another tab's component of a tab bar: its own optionNumber, and the first one's objects in these fields.</summary>
+    static Part Tab(Type t, int option, params string[] shared)
+    {
+        var part = new Part(t) { Values = { ["optionNumber"] = option } };
+        foreach (var f in shared) part.Values[f] = FieldOf(t, f);
+        return part;
+    }
+
     public static readonly Dictionary<string, Part[]> Table = new Dictionary<string, Part[]>
     {
         ["Login Scene"] = new[]
@@ -232,7 +240,10 @@ public static class Scenes
                 },
             },
             new Part(typeof(DarkRoomSwitch)),
-            new Part(typeof(DeactiveNewIcon)),
+            // One per "new" badge of the controls page.
+            new Part(typeof(DeactiveNewIcon)), new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.Boosters } },
+            new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.Equipments } },
+            new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.FastForward } },
             new Part(typeof(OpenCloseExtrabtn)) { Nested = true, Lengths = { ["Buttons"] = 3 } },
             new Part(typeof(DialoguePopup))
             {
@@ -363,12 +374,15 @@ public static class Scenes
             new Part(typeof(ToggleColor)) { Values = { ["selectedColor"] = Color.white, ["deselectedColor"] = Color.grey }, Lengths = { ["options"] = 3 } },
             new Part(typeof(ToggleOptions)) { Lengths = { ["optionsGameImage"] = 5 } },
             new Part(typeof(TogglePages)) { Lengths = { ["enabledSprites"] = 3, ["disabledSprites"] = 3, ["optionsGameObjects"] = 3 } },
+            Tab(typeof(TogglePages), 1, "enabledSprites", "disabledSprites", "optionsGameObjects"), Tab(typeof(TogglePages), 2, "enabledSprites", "disabledSprites", "optionsGameObjects"),
             new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
+            Tab(typeof(ToggleSprites), 1, "enabledColor", "disabledColor", "optionsGameObjects"), Tab(typeof(ToggleSprites), 2, "enabledColor", "disabledColor", "optionsGameObjects"),
             new Part(typeof(Tutorial))
             {
                 Inactive = new[] { "TutorialQuestDone_go" },
                 Values =
                 {
+                    ["LivePage_toggle"] = FieldOf(typeof(LivePageInitializer), "LivePageBtn_toggle"), ["AgencyPage_toggle"] = FieldOf(typeof(LivePageInitializer), "AgencyPagebtn_toggle"),
                     ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
                     ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
                 },

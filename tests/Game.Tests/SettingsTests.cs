@@ -61,19 +61,20 @@ public class SettingsTests
             "click ToggleColor.ChangeColor 2\nshow ToggleColor.options[2].color.g\nshow ToggleColor.options[0].color.g\n" +
             "click ToggleOptions.ChangeSprite 1\nshow ToggleOptions.optionsGameImage[1]\nshow ToggleOptions.optionsGameImage[0]\n" +
             "click toggleCupsDescription.ChangeCupsDescription 1\nshow toggleCupsDescription.textField\n" +
-            "click ToggleSprites.ChangeSprite\nshow ToggleSprites.optionsGameObjects[0].transform.sizeDelta.y\nshow ToggleSprites.optionsGameObjects[1].transform.sizeDelta.y\n" +
-            "click TogglePages.ChangeSprite\nshow TogglePages.optionsGameObjects[0].1\nshow TogglePages.optionsGameObjects[1].1\n" +
-            "show LivePageInitializer.LivePageBtn_toggle\n");
+            "click ToggleSprites[1].ChangeSprite\nshow ToggleSprites.optionsGameObjects[0].transform.sizeDelta.y\nshow ToggleSprites.optionsGameObjects[1].transform.sizeDelta.y\n" +
+            "click TogglePages[1].ChangeSprite\nshow TogglePages.optionsGameObjects[0].1\nshow TogglePages.optionsGameObjects[1].1\n" +
+            "show LivePageInitializer.LivePageBtn_toggle\nshow Tutorial.LivePage_toggle\n");
         Assert.Contains("ToggleColor.options[2].color.g: 1\n", output);
         Assert.Contains("ToggleColor.options[0].color.g: 0.5\n", output);
         Assert.Contains("ToggleOptions.optionsGameImage[1]: image ToggleOptions.enabledSprites", output);
         Assert.Contains("ToggleOptions.optionsGameImage[0]: image ToggleOptions.disabledSprites", output);
         Assert.Contains("toggleCupsDescription.textField: \"Steam cup\"", output);
-        Assert.Contains("ToggleSprites.optionsGameObjects[0].transform.sizeDelta.y: 133", output);
-        Assert.Contains("ToggleSprites.optionsGameObjects[1].transform.sizeDelta.y: 119", output);
-        Assert.Contains("TogglePages.optionsGameObjects[0].1: RectTransform on Child1 (inactive)", output);
-        Assert.Contains("TogglePages.optionsGameObjects[1].1: RectTransform on Child1 (active)", output);
+        Assert.Contains("ToggleSprites.optionsGameObjects[0].transform.sizeDelta.y: 119", output);
+        Assert.Contains("ToggleSprites.optionsGameObjects[1].transform.sizeDelta.y: 133", output);
+        Assert.Contains("TogglePages.optionsGameObjects[0].1: RectTransform on Child1 (active)", output);
+        Assert.Contains("TogglePages.optionsGameObjects[1].1: RectTransform on Child1 (inactive)", output);
         Assert.Contains("LivePageInitializer.LivePageBtn_toggle: on", output);
+        Assert.Contains("Tutorial.LivePage_toggle: on", output);
     }
 
     [Fact]
@@ -104,8 +105,7 @@ public class SettingsTests
     {
         string output = Play.Run(Play.NewDataDir(), Main +
             "click DeactiveNewIcon.DeactiveIcon\nshow DataHandler.DataHandlerScript.NewIcon_Controls\n" +
-            "click DataHandler.DataHandlerScript.NewIcon_Boosters.SetActive off\nclick DataHandler.DataHandlerScript.NewIcon_Equipments.SetActive off\n" +
-            "click DataHandler.DataHandlerScript.NewIcon_FFControls.SetActive off\nclick DeactiveNewIcon.DeactiveIcon\nshow DataHandler.DataHandlerScript.NewIcon_Controls\n");
+            "click DeactiveNewIcon[1].DeactiveIcon\nclick DeactiveNewIcon[2].DeactiveIcon\nclick DeactiveNewIcon[3].DeactiveIcon\nshow DataHandler.DataHandlerScript.NewIcon_Controls\n");
         Assert.Contains("NewIcon_Controls: active", output);
         Assert.Contains("NewIcon_Controls: inactive", output);
     }
