@@ -236,7 +236,8 @@ public class AnimationTests
         Assert.Equal(1, (int)frame["ActionAE"]["StarAEs"][1]["StarIndex"]);
         Assert.Equal(1, (int)frame["ActionAE"]["StarAEs"][1]["ToolIndex"]);
         string voices = output.Substring(output.IndexOf("> press AnimationEditor.ActionsParent_trf.children[1]"));
-        Assert.Contains("FMOD:  parameter VocalOn_3 = 0\nFMOD:  parameter VocalOn_2 = 1\nFMOD:  parameter VocalOn_1 = 1", voices);
+        Assert.Contains("FMOD: event:/DataHandler/AnimationAction_audios[1] parameter VocalOn_3 = 0\nFMOD: event:/DataHandler/AnimationAction_audios[1] parameter VocalOn_2 = 1\n" +
+            "FMOD: event:/DataHandler/AnimationAction_audios[1] parameter VocalOn_1 = 1", voices);
     }
 
     /// <summary>The other entry: a telecast's info preview shares its clip as a GIF (the GIF player
