@@ -148,6 +148,8 @@ public class CommercialSugestion : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("MaxAdTime"))
         {
+            // The window starts where the first ad's listener stored it (the dialog loads it only when it opens).
+            DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime = DataAccessManager.Deserialize<System.DateTime>("MaxAdTime");
             if (DataHandler.TimeFromServer < DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime)
             {
                 DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime = DataHandler.TimeFromServer;

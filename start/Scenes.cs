@@ -225,7 +225,6 @@ public static class Scenes
             {
                 Values = { ["likeColor"] = Color.green, ["dislikeColor"] = Color.red, ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
-            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
@@ -411,6 +410,8 @@ public static class Scenes
                     ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
+            // After NewDragAndDrop, whose Awake sets DialoguePopup.DialoguePopupScript, which CommercialSugestion's OnEnable reads.
+            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(UnderConstructionStudio)) { Active = false, Values = { ["Studios"] = Group("Studios") } },
             new Part(typeof(UnderConstructionStudioController)) { Values = { ["Studios"] = Group("Studios"), ["UnderConstructionStudios"] = ObjectOf(typeof(UnderConstructionStudio)) } },
             new Part(typeof(graph))

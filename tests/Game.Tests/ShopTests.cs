@@ -16,9 +16,9 @@ public class ShopTests
     }
 
     /// <summary>What the player sees and the logs, less the sound device's lines (the live TV's clips play meanwhile).</summary>
-    static string Run(string commands, string prefs = "")
+    static string Run(string commands, string prefs = "", string dir = null)
     {
-        return string.Join("\n", Play.Run(Player(prefs), commands).Split('\n').Where(line => !line.StartsWith("FMOD: ")));
+        return string.Join("\n", Play.Run(dir ?? Player(prefs), commands).Split('\n').Where(line => !line.StartsWith("FMOD: ")));
     }
 
     static string Pref(string key, string type, string value)
@@ -270,12 +270,13 @@ public class ShopTests
     [Fact]
     public void ACommercialOfferIsDeclinedSpedUpAndTaken()
     {
+        string dir = Player();
         string output = Run("show CommercialSugestion.MyHourText\nshow CommercialSugestion.RewardText\nclick CommercialSugestion.TakeCommercialPopup\nshow DialoguePopup.gameObject\n" +
             "press DialoguePopup.NO_btn\nshow CommercialSugestion.CommercialIsReady\nshow CommercialSugestion.MyMinuteText\nshow CommercialSugestion.GemCostText\n" +
             "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\npress DialoguePopup.Yes_btn\nshow DataHandler.Gems\nshow CommercialSugestion.CommercialIsReady\n" +
             "click CommercialSugestion.TakeCommercialPopup\npress DialoguePopup.Yes_btn\nshow DataHandler.archives.Count\nshow DataHandler.archives[0].category.CatName\n" +
             "show DataHandler.TotalTakenCommercial\nshow CommercialSugestion.CommercialIsReady\n" +
-            "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\nclick DialoguePopup.OnAd\nshow CommercialSugestion.MyMinuteText\n");
+            "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\nclick DialoguePopup.OnAd\nshow CommercialSugestion.MyMinuteText\n", dir: dir);
         // The first session's offer is ready at once.
         Assert.Contains("CommercialSugestion.MyHourText: \"Ready\"", output);
         Assert.Contains("DialoguePopup.gameObject: active", output);
@@ -288,6 +289,9 @@ public class ShopTests
         // An ad takes 30 minutes off the wait.
         Assert.Contains("Tapsell: showing ad", output);
         Assert.Contains("CommercialSugestion.MyMinuteText: \"29\"", output);
+        // After a restart the wait and the ad window go on.
+        string restart = Run("show CommercialSugestion.CommercialIsReady\nshow DataHandler.NumberOfWatchedAds\n", dir: dir);
+        Assert.Contains("CommercialSugestion.CommercialIsReady: false\n> show DataHandler.NumberOfWatchedAds\nDataHandler.NumberOfWatchedAds: 1", restart);
     }
 
     [Fact]
