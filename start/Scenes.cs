@@ -155,6 +155,14 @@ public static class Scenes
         ["Royal Box Animation"] = new Animator.Clip(), ["Steam Box Animation"] = new Animator.Clip(),
     };
 
+    /// <summary>Another tab's component of a tab bar: its own optionNumber, and the first one's objects in these fields.</summary>
+    static Part Tab(Type t, int option, params string[] shared)
+    {
+        var part = new Part(t) { Values = { ["optionNumber"] = option } };
+        foreach (var f in shared) part.Values[f] = FieldOf(t, f);
+        return part;
+    }
+
     public static readonly Dictionary<string, Part[]> Table = new Dictionary<string, Part[]>
     {
         ["Login Scene"] = new[]
@@ -174,7 +182,8 @@ public static class Scenes
             new Part(typeof(DataHandler))
             {
                 Inactive = new[] { "NoMoneyPopup" },
-                Lengths = { ["AnimationAction_clips"] = 8, ["AnimationAction_audios"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
+                Lengths = { ["AnimationAction_clips"] = 8, ["AnimationBackG_spt"] = 6, ["AnimationStars_spt"] = 6, ["AnimationTools_spt"] = 5 },
+                Values = { ["AnimationAction_audios"] = (Func<object>)(() => Enumerable.Range(0, 8).Select(i => new DataHandler.AnimationActionAudio_struct { MainAudioClip_EventRef = "event:/DataHandler/AnimationAction_audios[" + i + "]" }).ToArray()) },
             },
             new Part(typeof(LocalizationManager))
             {
@@ -192,14 +201,19 @@ public static class Scenes
             },
             new Part(typeof(AnimationEditor)) { Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["GifAnimation_go"] = ObjectOf(typeof(PlayGifAnimation)) } },
             new Part(typeof(AnimationMuter)),
-            new Part(typeof(AnimationSfxController)),
+            new Part(typeof(AnimationSfxController))
+            {
+                // One sound per action.
+                Values = { ["ActionSoundNames"] = (Func<object>)(() => Enum.GetValues(typeof(AnimationSfxController.ActionsName)).Cast<AnimationSfxController.ActionsName>()
+                    .Select(a => new AnimationSfxController.ActionSoundName { name = a.ToString(), actionName = a, soundPath = "event:/AnimationSfxController/" + a }).ToArray()) },
+            },
             new Part(typeof(Archive)) { Values = { ["ArchiveParent"] = Screen("ArchiveMenu"), ["Length1"] = ArchiveCard, ["Length2"] = ArchiveCard, ["Length3"] = ArchiveCard, ["Commercial"] = ArchiveCard } },
             new Part(typeof(ArchiveVideoSignInStudio)) { Active = false },
             new Part(typeof(AvailableHoursHandler)),
             new Part(typeof(BoostersControl)) { Active = false, Listeners = { ["Buy_btn"] = "BoostersControl.BuyBtnClick;DialoguePopup.SetActive true" } },
             new Part(typeof(BoostersHandler)),
             new Part(typeof(BusyStudioController)) { Values = { ["Studios"] = Group("Studios"), ["BusyStudios"] = Group("BusyStudios") } },
-            new Part(typeof(BuyCoinAndGem)) { Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
+            new Part(typeof(BuyCoinAndGem)) { Inactive = new[] { "SpecialOfferHeader_go" }, Values = { ["ShopAnimator"] = ShopAnimator, ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)), ["ShopItems"] = ShopItems } },
             new Part(typeof(BuyEquipmentBtn)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyFastForwardEquip)) { Active = false, Values = { ["dialoguePopup"] = ObjectOf(typeof(DialoguePopup)) } },
             new Part(typeof(BuyStudio)) { Values = { ["Popup"] = ObjectOf(typeof(DialoguePopup)) } },
@@ -207,7 +221,8 @@ public static class Scenes
             new Part(typeof(ChancyPack))
             {
                 Inactive = new[] { "OpenPackPage", "ShowRewardGameObject", "DuplicateRewardGameObject", "WhatWasInside" },
-                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam") },
+                Values = { ["Packs"] = Packs, ["WoodenChestGameObject"] = Chest("Wooden"), ["MagicChestGameObject"] = Chest("Magic"), ["RoyalChestGameObject"] = Chest("Royal"), ["SuperSteamChestGameObject"] = Chest("SuperSteam"),
+                    ["PackEachItemClick"] = new[] { "event:/ChancyPack/PackEachItemClick[0]", "event:/ChancyPack/PackEachItemClick[1]", "event:/ChancyPack/PackEachItemClick[2]" } },
             },
             new Part(typeof(ChangeAnimationFrame)) { Events = { ["AFrameEnded"] = 1f } },
             new Part(typeof(CheatCodes)),
@@ -219,13 +234,12 @@ public static class Scenes
             new Part(typeof(CommentNotifyIcon)),
             new Part(typeof(Comments))
             {
-                Values = { ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
+                Values = { ["likeColor"] = Color.green, ["dislikeColor"] = Color.red, ["minGapTime"] = 30, ["maxGapTime"] = 90, ["minGainCoin"] = 5, ["maxGainCoin"] = 20, ["GapTime_outGame"] = 600, ["maxCommentNo"] = 20 },
             },
-            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(ControlsLevelManager)) { Values = { ["isLevelBased"] = true } },
             new Part(typeof(CreateTelePagesBtns)),
             new Part(typeof(CreditsScrolling)) { Active = false, Values = { ["ScrollSpeed"] = 30f } },
-            new Part(typeof(DailyQuest)),
+            new Part(typeof(DailyQuest)) { Inactive = new[] { "DoneQuest[0]", "DoneQuest[1]", "DoneQuest[2]", "DoneQuest[3]", "ClaimTexts[0]", "ClaimTexts[1]", "ClaimTexts[2]", "ClaimTexts[3]" } },
             new Part(typeof(DailyReward))
             {
                 Listeners = { ["ClaimDailyRewardButton"] = "DailyReward.ClaimDailyReward" },
@@ -237,7 +251,10 @@ public static class Scenes
                 },
             },
             new Part(typeof(DarkRoomSwitch)),
-            new Part(typeof(DeactiveNewIcon)),
+            // One per "new" badge of the controls page.
+            new Part(typeof(DeactiveNewIcon)), new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.Boosters } },
+            new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.Equipments } },
+            new Part(typeof(DeactiveNewIcon)) { Values = { ["ThisControl"] = DeactiveNewIcon.Controls_btns.FastForward } },
             new Part(typeof(OpenCloseExtrabtn)) { Nested = true, Lengths = { ["Buttons"] = 3 } },
             new Part(typeof(DialoguePopup))
             {
@@ -369,11 +386,15 @@ public static class Scenes
             new Part(typeof(ToggleColor)) { Values = { ["selectedColor"] = Color.white, ["deselectedColor"] = Color.grey }, Lengths = { ["options"] = 3 } },
             new Part(typeof(ToggleOptions)) { Lengths = { ["optionsGameImage"] = 5 } },
             new Part(typeof(TogglePages)) { Lengths = { ["enabledSprites"] = 3, ["disabledSprites"] = 3, ["optionsGameObjects"] = 3 } },
+            Tab(typeof(TogglePages), 1, "enabledSprites", "disabledSprites", "optionsGameObjects"), Tab(typeof(TogglePages), 2, "enabledSprites", "disabledSprites", "optionsGameObjects"),
             new Part(typeof(ToggleSprites)) { Values = { ["enabledColor"] = Color.white, ["disabledColor"] = Color.grey }, Lengths = { ["optionsGameObjects"] = 3 } },
+            Tab(typeof(ToggleSprites), 1, "enabledColor", "disabledColor", "optionsGameObjects"), Tab(typeof(ToggleSprites), 2, "enabledColor", "disabledColor", "optionsGameObjects"),
             new Part(typeof(Tutorial))
             {
+                Inactive = new[] { "TutorialQuestDone_go" },
                 Values =
                 {
+                    ["LivePage_toggle"] = FieldOf(typeof(LivePageInitializer), "LivePageBtn_toggle"), ["AgencyPage_toggle"] = FieldOf(typeof(LivePageInitializer), "AgencyPagebtn_toggle"),
                     ["QuestRewardsAmount"] = new[] { 1000, 20, 20, 20, 20 },
                     ["WorkingFirstStudioScript"] = (Func<object>)(() => ((BusySudio[])Group("BusyStudios")(typeof(BusySudio[])))[0]),
                     // The first studio's pay button, and the buttons of the wizard's second page (the clip's actions).
@@ -408,6 +429,8 @@ public static class Scenes
                     ["MyArchiveListScroll"] = Screen("ArchiveScroll"), ["MyScheduleListScroll"] = Screen("ScheduleScroll"),
                 },
             },
+            // After NewDragAndDrop, whose Awake sets DialoguePopup.DialoguePopupScript, which CommercialSugestion's OnEnable reads.
+            new Part(typeof(CommercialSugestion)) { Inactive = new[] { "ArchiveIsFullPopup" }, Values = { ["CommercialGameObject"] = ArchiveCard, ["Popup"] = ObjectOf(typeof(DialoguePopup)), ["MinGem"] = 1, ["MaxGem"] = 11 } },
             new Part(typeof(UnderConstructionStudio))
             {
                 Active = false, Values = { ["Studios"] = Group("Studios") },
@@ -671,7 +694,7 @@ public static class Scenes
     }
 
     /// <summary>An object of the schedule screen, made once a scene, as it lies on the 1080x1920 screen:
-    /// the pages Yesterday/Today/Tomorrow (only Today shown), each with its list (YesterdayList...) at
+    /// the pages Yesterday/Today/Tomorrow (only Today shown), each with its list (YesterdayList, tagged "Yesterday_Parent"...) at
     /// x 0 from y 1800 down, holding 24 hour slots (tagged "Slot", with Slot.Index, an Image and a
     /// collider); the archive's cards (ArchiveMenu) at x 800; the two list colliders in front of them,
     /// and the two lists' ScrollRects. A list field gets the list's slots.</summary>
@@ -689,6 +712,7 @@ public static class Scenes
                     // Where NewShift puts a new day's list (anchored at 261, -1139.5) is x 0, y 1800 too.
                     page.transform.position = new Vector3(-261f, 1800f + 1139.5f, 0);
                     screen[day + "List"] = DayList(day + "List", page.transform);
+                    if (day == "Yesterday") screen[day + "List"].tag = "Yesterday_Parent";
                 }
                 screen["ArchiveMenu"] = NewColumn("ArchiveMenu", sceneContent, 800);
                 foreach (var list in new[] { "Schedule", "Archive" })

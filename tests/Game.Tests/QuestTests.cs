@@ -198,9 +198,10 @@ public class QuestTests
 
         var today = new[] { Daily(1, 1, "c", 100, 0), Daily(2, 1, "c", 200, 1), Daily(3, 3, "g", 5, 2), Daily(4, 0, "c", 400, 3) };
         string claims = Play.Run(Player(("MyQuests", today), ("ResetTime", DateTime.UtcNow.Date.AddDays(1))),
-            "show DailyQuest.TotalProducedText[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
+            "show DailyQuest.TotalProducedText[1]\nshow DailyQuest.DoneQuest[1]\nshow DailyQuest.ClaimTexts[1]\nclick DailyQuest.ClaimTheReward 0\nshow DataHandler.Coins\nshow DailyQuest.DoneQuest[0]\n" +
             "click DailyQuest.ClaimTheReward 0\nclick DailyQuest.ClaimTheReward 1\nshow DataHandler.Coins\nclick DailyQuest.ClaimTheReward 2\nshow DataHandler.Gems\n");
         Assert.Contains("DailyQuest.TotalProducedText[1]: \"1\"", claims);
+        Assert.Equal("inactive inactive", Line(claims, "DailyQuest.DoneQuest[1]") + " " + Line(claims, "DailyQuest.ClaimTexts[1]"));
         Assert.Equal(new[] { "1100", "1100" }, Shown(claims, "DataHandler.Coins"));
         Assert.Contains("DailyQuest.DoneQuest[0]: active", claims);
         Assert.Equal("55", Line(claims, "DataHandler.Gems"));
@@ -285,12 +286,13 @@ public class QuestTests
         AddPref(dir, "YesterdayScheduleList", AiredYesterday);
         // The player turns to yesterday's page (a button wired to GameObject.SetActive, where the scene has that page).
         string output = Play.Run(dir, "click NewShift.yesterdayParent.gameObject.SetActive on\n" +
-            "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\n" +
-            "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
+            "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\nshow Comments.YesterdayCommentsNo\n" +
+            "click CommentBTN.GainCoin\nshow DataHandler.Coins\nshow Comments._comment_go\nshow Comments.CommentsNo\nshow Comments.YesterdayCommentsNo\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
         Assert.Contains("Comments._comment_go: null", output);
-        Assert.Contains("Comments._comment_go: active", output);
+        Assert.Matches("Comments._comment_go: active color=RGBA\\((0.000, 1.000|1.000, 0.000), 0.000, 1.000\\)", output);
         Assert.Matches("Comments._text: \".+\"", output);
         Assert.Contains("Comments.CommentsNo: 1", output);
+        Assert.Equal(new[] { "1", "0" }, Shown(output, "Comments.YesterdayCommentsNo"));
         int coins = int.Parse(Line(output, "DataHandler.Coins"));
         Assert.InRange(coins, 1005, 1019);
         Assert.StartsWith("inactive", Line(output, "Comments._comment_go"));

@@ -47,6 +47,7 @@ public class ShopTests
         Assert.Contains(".children[4].children[2].gameObject: active text=\"20\"", output);
         Assert.Contains(".children[8].children[2].gameObject: active text=\"4000 Toman\"", output);
         Assert.Contains(".children[0].children[1].gameObject: active text=\"7000\"", output);
+        Assert.Contains("BuyCoinAndGem.SpecialOfferHeader_go: inactive", output);
         Assert.Contains("ShopDeactivationController.ShopPage: inactive\n> show ShopDeactivationController.LivePage\nShopDeactivationController.LivePage: active", output);
     }
 
@@ -321,12 +322,13 @@ public class ShopTests
     [Fact]
     public void ACommercialOfferIsDeclinedSpedUpAndTaken()
     {
+        string dir = Player();
         string output = Run("show CommercialSugestion.MyHourText\nshow CommercialSugestion.RewardText\nclick CommercialSugestion.TakeCommercialPopup\nshow DialoguePopup.gameObject\n" +
             "press DialoguePopup.NO_btn\nshow CommercialSugestion.CommercialIsReady\nshow CommercialSugestion.MyMinuteText\nshow CommercialSugestion.GemCostText\n" +
             "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\npress DialoguePopup.Yes_btn\nshow DataHandler.Gems\nshow CommercialSugestion.CommercialIsReady\n" +
             "click CommercialSugestion.TakeCommercialPopup\npress DialoguePopup.Yes_btn\nshow DataHandler.archives.Count\nshow DataHandler.archives[0].category.CatName\n" +
             "show DataHandler.TotalTakenCommercial\nshow CommercialSugestion.CommercialIsReady\n" +
-            "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\nclick DialoguePopup.OnAd\nshow CommercialSugestion.MyMinuteText\n");
+            "click CommercialSugestion.PayGemToSeeCommercial\nclick DialoguePopup.gameObject.SetActive on\nclick DialoguePopup.OnAd\nshow CommercialSugestion.MyMinuteText\n", dir: dir);
         // The first session's offer is ready at once.
         Assert.Contains("CommercialSugestion.MyHourText: \"Ready\"", output);
         Assert.Contains("DialoguePopup.gameObject: active", output);
@@ -339,6 +341,9 @@ public class ShopTests
         // An ad takes 30 minutes off the wait.
         Assert.Contains("Tapsell: showing ad", output);
         Assert.Contains("CommercialSugestion.MyMinuteText: \"29\"", output);
+        // After a restart the wait and the ad window go on.
+        string restart = Run("show CommercialSugestion.CommercialIsReady\nshow DataHandler.NumberOfWatchedAds\n", dir: dir);
+        Assert.Contains("CommercialSugestion.CommercialIsReady: false\n> show DataHandler.NumberOfWatchedAds\nDataHandler.NumberOfWatchedAds: 1", restart);
     }
 
     [Fact]
