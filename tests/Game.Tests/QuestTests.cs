@@ -284,6 +284,9 @@ public class QuestTests
     {
         string dir = Board(Contract(0, 1, 100, Coin, "Tap 1 viewer comments"));
         AddPref(dir, "YesterdayScheduleList", AiredYesterday);
+        // Nothing on today's schedule and in the archive: the aired show of yesterday is the only one a comment can come on.
+        AddPref(dir, "TodayScheduleList", new object[0]);
+        AddPref(dir, "ArchiveList", new object[0]);
         // The player turns to yesterday's page (a button wired to GameObject.SetActive, where the scene has that page).
         string output = Play.Run(dir, "click NewShift.yesterdayParent.gameObject.SetActive on\n" +
             "wait 50\nshow Comments._comment_go\nwait 10\nshow Comments._comment_go\nshow Comments._text\nshow Comments.CommentsNo\nshow Comments.YesterdayCommentsNo\n" +
