@@ -61,40 +61,23 @@ public class DeleteTelecast : MonoBehaviour {
         {
             // Each entry is found by itself, wherever it sits; entries not tagged "Droped" (aired)
             // stay in the list.
-            if (NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-            {
-                return ListPointer == TempTodayList[TempListCounter];
-            }))].tag == "Droped")
+            int TodayIndex = DataHandler.today_schedule.IndexOf(TempTodayList[TempListCounter]);
+            if (NewDragAndDrop.TodayGameObjects[TodayIndex].tag == "Droped")
             {
 
                 // A placed show hides the Length slot objects that follow it; they are shown again
                 // and retagged "Slot" so they accept drops.
                 for (int i = 0; i < TempTelecast.Length; i++)
                 {
-                    GameObject TempSlot = NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-                    {
-                        return ListPointer == TempTodayList[TempListCounter];
-                    }))].transform.parent.GetChild(NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-                    {
-                        return ListPointer == TempTodayList[TempListCounter];
-                    }))].transform.GetSiblingIndex() + 1 + i).gameObject;
+                    GameObject TempSlot = NewDragAndDrop.TodayGameObjects[TodayIndex].transform.parent.GetChild(NewDragAndDrop.TodayGameObjects[TodayIndex].transform.GetSiblingIndex() + 1 + i).gameObject;
                     TempSlot.SetActive(true);
                     TempSlot.tag = "Slot";
                 }
 
 
-                Destroy(NewDragAndDrop.TodayGameObjects[(DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-                {
-                    return ListPointer == TempTodayList[TempListCounter];
-                }))]);
-                NewDragAndDrop.TodayGameObjects.RemoveAt((DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-                {
-                    return ListPointer == TempTodayList[TempListCounter];
-                })));
-                DataHandler.today_schedule.RemoveAt((DataHandler.today_schedule.FindIndex(delegate (Telecast ListPointer)
-                {
-                    return ListPointer == TempTodayList[TempListCounter];
-                })));
+                Destroy(NewDragAndDrop.TodayGameObjects[TodayIndex]);
+                NewDragAndDrop.TodayGameObjects.RemoveAt(TodayIndex);
+                DataHandler.today_schedule.RemoveAt(TodayIndex);
 
                 // Re-checks whether any remaining show today starts after the current hour; if
                 // none does, the video that played last is flagged as the final one.
