@@ -24,6 +24,15 @@ public class ShopTests
         return string.Join("\n", Play.Run(dir ?? Player(prefs), commands).Split('\n').Where(line => !line.StartsWith("FMOD: ")));
     }
 
+    /// <summary>The time away before the next start: the saved exit time set back by it.</summary>
+    static void Away(string dir, TimeSpan away)
+    {
+        string file = Path.Combine(dir, "playerprefs.json");
+        var prefs = JObject.Parse(File.ReadAllText(file));
+        prefs["exitTime"]["value"] = JsonConvert.SerializeObject(DateTime.UtcNow - away);
+        File.WriteAllText(file, prefs.ToString());
+    }
+
     static string Pref(string key, string type, string value)
     {
         return ",\"" + key + "\":{\"type\":\"" + type + "\",\"value\":" + value + "}";
@@ -211,16 +220,13 @@ public class ShopTests
         Assert.Contains("DataHandler.BoosterItems[0].IsActive: false\n> show PlayTelecast.GainCoinPercentage\nPlayTelecast.GainCoinPercentage: 0", output);
     }
 
-    /// <summary>A quest to activate boosters: unpaid, the booster stays off and the quest does not move; an ad activates it.</summary>
     /// <summary>A coin booster bought at 08:00 ends during three minutes away (three in-game hours); the 11:00 show, aired after, earns no bonus.</summary>
     [Fact]
     public void ABoosterThatEndsWhileAwayAddsNothingAfter()
     {
-        string dir = Player(), file = Path.Combine(dir, "playerprefs.json");
+        string dir = Player();
         Run("wait 2\nclick BoostersControl.gameObject.SetActive on\nclick BoostersControl.BuyBtnClick\nclick DialoguePopup.OnYes\nquit\n", dir: dir);
-        var prefs = JObject.Parse(File.ReadAllText(file));
-        prefs["exitTime"]["value"] = JsonConvert.SerializeObject(DateTime.UtcNow.AddMinutes(-3));
-        File.WriteAllText(file, prefs.ToString());
+        Away(dir, TimeSpan.FromMinutes(3));
         string output = Run("wait 200\nshow DataHandler.BoosterItems[0].IsActive\nshow DataHandler.today_schedule[5].FinalView\nshow DataHandler.today_schedule[5].CoinReward\n", dir: dir);
         Assert.Contains("DataHandler.BoosterItems[0].IsActive: false", output);
         // News pays FinalView * MaxIncome (1000) / MaxView (25000) coins, without the booster's 20 percent.
@@ -228,6 +234,7 @@ public class ShopTests
         Assert.Contains("DataHandler.today_schedule[5].CoinReward: " + view * 1000 / 25000 + "\n", output);
     }
 
+    /// <summary>A quest to activate boosters: unpaid, the booster stays off and the quest does not move; an ad activates it.</summary>
     [Fact]
     public void AnUnpaidBoosterGivesNoQuestProgressAndAnAdActivatesIt()
     {
@@ -307,12 +314,10 @@ public class ShopTests
     [Fact]
     public void AShelfRestockedByANewDayStaysStockedOverARestart()
     {
-        string dir = Player(), file = Path.Combine(dir, "playerprefs.json");
+        string dir = Player();
         Play.Run(dir, "click AgencyPage.ItemClicked 0\npress DialoguePopup.Yes_btn\nquit\n");
         // A day away: the agency's day is over at the next start, which restocks the shelves.
-        var prefs = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
-        prefs["exitTime"]["value"] = Newtonsoft.Json.JsonConvert.SerializeObject(System.DateTime.UtcNow.AddDays(-1));
-        File.WriteAllText(file, prefs.ToString());
+        Away(dir, TimeSpan.FromDays(1));
         Assert.Contains("AgencyPage.AgencyItemsGO[0]: active", Play.Run(dir, Shelf + "quit\n"));
         string output = Play.Run(dir, Shelf);
         Assert.Contains("AgencyPage.AgencyItemsGO[0]: active", output);
