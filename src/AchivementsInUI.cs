@@ -124,7 +124,7 @@ public class AchivementsInUI : MonoBehaviour {
 
 		ReachLevel50.fillAmount = Mathf.Clamp((float)DataHandler.Level / ExcelOfAchievements.dataArray[5].Amounts, 0, 1);
 
-		ReachRank1.fillAmount = 1 / DataHandler.MaxReachedRanked;
+		ReachRank1.fillAmount = DataHandler.MaxReachedRanked > 0 ? 1f / DataHandler.MaxReachedRanked : 0f;
 
 		Fulfil100Contracts.fillAmount = Mathf.Clamp((float)DataHandler.TotalDoneQuests / ExcelOfAchievements.dataArray[7].Amounts, 0, 1);
 
