@@ -1,6 +1,7 @@
 using PlayFab;
 using PlayFab.ClientModels;
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 /// <summary>
@@ -255,7 +256,7 @@ public class CloudDataScript : MonoBehaviour
             }
             else if (Type == "float")
             {
-                float newvalue = float.Parse(valueMatch.Value.Replace("&", string.Empty));
+                float newvalue = float.Parse(valueMatch.Value.Replace("&", string.Empty).Replace(',', '.'), CultureInfo.InvariantCulture);
                 PlayerPrefs.SetFloat(key, newvalue);
             }
             else if (Type == "string")
