@@ -41,9 +41,9 @@ public class CoinBehaviour : MonoBehaviour
         // The speed change adds up across reuses unless OnDisable resets it to 10 first.
         SecondPartSpeed += UnityEngine.Random.Range(-0.25f, 1f);
 
-        // The x value includes the parent's x but y does not, and the result is used as a velocity
+        // The x and y values are a random offset only, and the result is used as a velocity
         // in Translate.
-        InstantiatePosition = new Vector3(CoinsParentBehaviour.CoinsAndFansParent.position.x + Rand * Mathf.Cos(theta), Rand * Mathf.Sin(theta));
+        InstantiatePosition = new Vector3(Rand * Mathf.Cos(theta), Rand * Mathf.Sin(theta));
 
     }
 
