@@ -150,9 +150,8 @@ public class Comments : MonoBehaviour
             // Stops at the cap, or once the comment count equals the number of open telecasts.
             if (CommentsNo + 1 <= maxCommentNo && CommentsNo != j && _canGetCommentNo > 0)
             {
-                // The pick ranges over the full array length, not j, so it can land on a null slot
-                // left empty above.
-                _selectedTelecastIndex = Random.Range(0, _canGetCommentNo);
+                // The pick ranges over the filled slots only, 0 up to j.
+                _selectedTelecastIndex = Random.Range(0, j);
 
                 _selectedTelecastGO = _canGetComment_go[_selectedTelecastIndex];
                 _selectedTelecast = _canGetCommentTeles[_selectedTelecastIndex];
@@ -268,9 +267,9 @@ public class Comments : MonoBehaviour
         }
 
 
-        if (CommentsNo + 1 <= maxCommentNo && CommentsNo != j && _canGetCommentNo > 0)
+        if (CommentsNo + 1 <= maxCommentNo && CommentsNo != j && j > 0)
             {
-                _selectedTelecastIndex = Random.Range(0, _canGetCommentNo);
+                _selectedTelecastIndex = Random.Range(0, j);
 
                 _selectedTelecastGO = _canGetComment_go[_selectedTelecastIndex];
                 _selectedTelecast = _canGetCommentTeles[_selectedTelecastIndex];
