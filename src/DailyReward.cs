@@ -241,7 +241,7 @@ public class DailyReward : MonoBehaviour
         ClaimDailyRewardButton.interactable = true;
 
         BonusCounter++;
-        PencilRectTransform.offsetMax = new Vector2(PencilRectTransform.offsetMax.x, PencilRectTransform.offsetMax.y + (PencilFirstHeight * BonusCounter * 0.35f));
+        PencilRectTransform.offsetMax = new Vector2(PencilRectTransform.offsetMax.x, PencilFirstHeight + (PencilFirstHeight * BonusCounter * 0.35f));
     }
 
     public void ClaimDailyReward()
