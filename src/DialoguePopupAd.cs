@@ -11,9 +11,9 @@ public class DialoguePopupAd : MonoBehaviour
         {
             // The window starts where the first ad's listener stored it.
             DialoguePopupScript.MaxWatchAdStartTime = DataAccessManager.Deserialize<System.DateTime>("MaxAdTime");
-            // TimeSpan.Hours is only the hours component (0 to 23), so a reset period of 24 hours
-            // or more would never pass this check.
-            if ((DataHandler.TimeFromServer - DialoguePopupScript.MaxWatchAdStartTime).Hours >= DialoguePopupScript.HoursToResetAds)
+            // TimeSpan.TotalHours counts the whole elapsed time, so a reset period of 24 hours
+            // or more still passes this check.
+            if ((DataHandler.TimeFromServer - DialoguePopupScript.MaxWatchAdStartTime).TotalHours >= DialoguePopupScript.HoursToResetAds)
             {
                 LocalizationManager.Instance.SetManualText(DialoguePopupScript.WatchAdText_text, LocalizationManager.Instance.GetCodeText("Dialogue_Watch Add"));
                 DialoguePopupScript.AdButton.interactable = true;
