@@ -48,7 +48,7 @@ public class FastForward : MonoBehaviour
     [Header("Animation Elements:")]
     public Animator animator;
 
-    float _timer;
+    static float _timer;
 
     static public int ReFillGemsPrice;
 
@@ -56,7 +56,7 @@ public class FastForward : MonoBehaviour
     public GameObject noMoneyPopUp;
     public Text noMoneyText;
 
-    float _currentTimeConvertor;
+    static float _currentTimeConvertor;
 
     static public float StopTime;
     public static bool FFClicked = false;
