@@ -369,11 +369,13 @@ public class FriendsScript : MonoBehaviour
                             trends[i].transform.GetChild(3).GetComponent<Image>().sprite = SetChannelLogoAndName.SetChannelLogoAndNameScript.AllChanelsLogo[0];
                         }
 
+                        trends[i].transform.GetChild(6).GetComponent<Button>().onClick.RemoveAllListeners();
                         trends[i].transform.GetChild(6).GetComponent<Button>().onClick.AddListener(() => OnVoteFriendBtnClicked(entry.PlayFabId, entry.DisplayName));
+                        trends[i].transform.GetChild(4).GetComponent<Button>().onClick.RemoveAllListeners();
 
                         // Whether a trend player is already followed is checked by display name
                         // against the loaded friends list. Followed players get no add button.
-                        if (friends.Exists(_ => _.TitleDisplayName == entry.DisplayName))
+                        if (friends != null && friends.Exists(_ => _.TitleDisplayName == entry.DisplayName))
                         {
                             trends[i].transform.GetChild(4).gameObject.SetActive(false);
                         }
@@ -519,6 +521,7 @@ public class FriendsScript : MonoBehaviour
             if (result.Data == null)
             {
                 Debug.Log("No user data available");
+                LoadingAnimation_go.SetActive(false);
             }
             else
             {
@@ -631,6 +634,7 @@ public class FriendsScript : MonoBehaviour
         {
             Debug.Log("Got error retrieving user data:");
             Debug.Log(error.ErrorMessage);
+            LoadingAnimation_go.SetActive(false);
         });
     }
 
