@@ -189,9 +189,9 @@ public class GetInfoFromServer : MonoBehaviour
                 LoadingProgressBar.fillAmount += .02f;
                 ProgressTimer = 0;
             }
-            // 45 seconds is the hard limit. A failed table download only logs its error and never
-            // sets its Done flag, so this timeout is the way out of such a run.
-            if (TimeoutTimer > 45f)
+            // 45 seconds is the limit while neither popup is showing. A failed table download only
+            // logs its error and never sets its Done flag, so this timeout is the way out of such a run.
+            if (TimeoutTimer > 45f && !ForcePopUp.activeSelf && !DataPopUp.activeSelf)
             {
                 LoadingProgressBar.fillAmount = 1f;
                 SceneManager.LoadScene("Main Scene");

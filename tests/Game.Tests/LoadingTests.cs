@@ -88,6 +88,7 @@ public class LoadingTests
         Assert.False(File.Exists(Path.Combine(dir, "playfab-server.json")));
     }
 
+    /// <summary>The popup holds the loading past its 45 s timeout: only updating goes on.</summary>
     [Fact]
     public void ANewerTitleVersionShowsTheForcePopupWhichQuits()
     {
@@ -95,7 +96,7 @@ public class LoadingTests
         File.WriteAllText(Path.Combine(dir, "playfab-server.json"), "{\"TitleData\":{\"Version\":\"1.0.1\"}}");
         string output = Play.Run(dir,
             "wait 5\nshow GetInfoFromServer.ForcePopUp\nshow ChangeLoadingTexts.ForceUpdateTxt\nshow ChangeLoadingTexts.txt\n" +
-            "show GetInfoFromServer.LoadingProgressBar\nscene\nclick GetInfoFromServer.OnVersionRecive\nscene\n");
+            "show GetInfoFromServer.LoadingProgressBar\nwait 45\nscene\nclick GetInfoFromServer.OnVersionRecive\nscene\n");
         Assert.Contains("App Version is not valid", output);
         Assert.Contains("GetInfoFromServer.ForcePopUp: active", output);
         Assert.Contains("ChangeLoadingTexts.ForceUpdateTxt: \"A new version of the game is available. Please update the game to keep playing.\"", output);
