@@ -206,10 +206,10 @@ public class LocalizationManager : MonoBehaviour {
             if (lang.languageID == currentLanguageID) {
                 foreach (TextKeyValue textKeyValue in lang.textKeyValueList) {
                     try {
-                        // A text is matched when its GameObject name equals the key, and the first
+                        // A scene text is matched when its GameObject name equals the key, and the first
                         // match wins. If none matches, the exception is caught and logged, and the
                         // next key is tried.
-                        PersianText txt = Array.Find(AllTexts_txt_new, i => i.gameObject.name == textKeyValue.key);
+                        PersianText txt = Array.Find(AllTexts_txt_new, i => i.gameObject.name == textKeyValue.key && i.gameObject.scene.IsValid());
                         txt.gameObject.SetActive(false);
 
                         switch (currentLanguageID) {

@@ -58,6 +58,7 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfValue; } }
+        public SceneManagement.Scene scene { get { return new SceneManagement.Scene(!transform.root.gameObject.asset); } }
         public bool activeInHierarchy
         {
             get { return activeSelfValue && !destroyed && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -323,6 +324,13 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        readonly bool loaded;
+        internal Scene(bool loaded) { this.loaded = loaded; }
+        public bool IsValid() { return loaded; }
+    }
+
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.PendingScene = sceneName; }
