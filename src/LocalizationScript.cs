@@ -15,7 +15,11 @@ public class LocalizationScript : MonoBehaviour {
     }
     // Use this for initialization
     void Start() {
-        string text = System.IO.File.ReadAllText(@"D:\Work_Time_Calculator\10-07-2013.xml");
+        string path = @"D:\Work_Time_Calculator\10-07-2013.xml";
+        if (!File.Exists(path)) {
+            return;
+        }
+        string text = System.IO.File.ReadAllText(path);
         XmlDocument xmDoc = new XmlDocument();
         // With no resolver, external entities and DTDs are not fetched.
         xmDoc.XmlResolver = null;

@@ -173,9 +173,9 @@ public class SettingsTests
     }
 
     [Fact]
-    public void TheLeftoverLocalizationScriptLogsItsMissingFileAndTheGameGoesOn()
+    public void TheLeftoverLocalizationScriptSkipsItsMissingFileAndTheGameGoesOn()
     {
         string output = InProcess(go => go.AddComponent<LocalizationScript>());
-        Assert.Contains("Exception: FileNotFoundException", output);
+        Assert.DoesNotContain("Exception", output);
     }
 }
