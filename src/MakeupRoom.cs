@@ -391,7 +391,11 @@ public class MakeupRoom : MonoBehaviour
                 }
 
                 // A fresh instance is created on every action click; the old one was stopped
-                // above.
+                // above and is released here.
+                if (ActionAudioEventInstance != null)
+                {
+                    ActionAudioEventInstance.release();
+                }
                 ActionAudioEventInstance = FMODUnity.RuntimeManager.CreateInstance(actionElement.ActionAudio.MainAudioClip_EventRef);
                 // The outputs are assigned in reverse name order, but all three are set to 1 just
                 // below, so every vocal layer is switched on either way.

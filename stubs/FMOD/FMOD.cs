@@ -30,6 +30,12 @@ namespace FMOD.Studio
             return RESULT.OK;
         }
 
+        public RESULT release()
+        {
+            Engine.Log("FMOD: release " + path);
+            return RESULT.OK;
+        }
+
         public RESULT getParameter(string name, out ParameterInstance instance)
         {
             instance = new ParameterInstance(path, name);
