@@ -64,9 +64,9 @@ public class NewShift : MonoBehaviour
 
         tempGameObject = todayParentParent.GetChild(0);
         tempGameObject.SetParent(yesterdayParent);
-        // Index 1 keeps the yesterday layout in the same order, with the schedule container first
-        // and the graph holder second.
-        tempGameObject.SetSiblingIndex(1);
+        // The last sibling index keeps the yesterday layout in the same order, with the schedule
+        // container first and the graph holder second.
+        tempGameObject.SetAsLastSibling();
         tempGameObject.name = "Graph holder Yesterday";
         tempGameObject.position = new Vector3(tempGameObject.position.x, tempGameObject.position.y, 0);
 
