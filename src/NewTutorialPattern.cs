@@ -18,7 +18,7 @@ public class NewTutorialPattern : MonoBehaviour
             TimeManager.TimeManagerScript.isTutorial = false;
             // States 1 and 2 run before the Live page is shown to the player, so a skip from there
             // turns it on here.
-            if (State < 2)
+            if (State <= 2)
             {
                 Live.SetActive(true);
             }
@@ -109,13 +109,14 @@ public class NewTutorialPattern : MonoBehaviour
 
     void Awake()
     {
-        // This is set before the finished check, so it is true here even when the tutorial is
+        // This is set before the finished check and cleared again below when the tutorial is
         // already done and this object disables itself.
         TimeManager.TimeManagerScript.isTutorial = true;
         // Only the presence of the key matters, not its value. Both ONSkip and ToturialEnd store 1
         // under it.
         if (PlayerPrefs.HasKey("TutorialFinished"))
         {
+            TimeManager.TimeManagerScript.isTutorial = false;
             gameObject.SetActive(false);
         }
         else

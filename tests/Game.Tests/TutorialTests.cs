@@ -355,15 +355,16 @@ public class TutorialTests
             "add NewTutorialPattern\nshow NewTutorialPattern.TextBox\nshow TimeManager.TimeManagerScript.isTutorial\n" + Repeat("click NewTutorialPattern.SetState", 2) +
             "show NewTutorialPattern.TextBox\nshow NewTutorialPattern.Here[0]\nclick NewTutorialPattern.ONSkip\nshow TimeManager.TimeManagerScript.isTutorial\n" +
             "type NewTutorialPattern.ChannelNameInputField Retro TV\nclick NewTutorialPattern.ToturialEnd\nshow DataHandler.ChannelName\nshow NewTutorialPattern.gameObject\n" +
-            "add NewTutorialPattern\nshow NewTutorialPattern[1].gameObject\nquit\n");
+            "add NewTutorialPattern\nshow NewTutorialPattern[1].gameObject\nshow TimeManager.TimeManagerScript.isTutorial\nquit\n");
         Assert.Contains("TextBox: \"Hello! Welcome to your new TV channel. I'm here to help you get started.\"", output);
         Assert.Contains("TextBox: \"This is the Live page. Here you see what is on air right now.\"", output);
         Assert.Contains("NewTutorialPattern.Here[0]: active", output);
         Assert.Matches("isTutorial: true(.|\n)*isTutorial: false", output);
         Assert.Contains("DataHandler.ChannelName: \"Retro TV\"", output);
         Assert.Contains("NewTutorialPattern.gameObject: inactive", output);
-        // Once finished, a new one turns itself off and keeps the saved data; the first wiped the player's.
+        // Once finished, a new one turns itself off, leaves the clock running and keeps the saved data; the first wiped the player's.
         Assert.Contains("NewTutorialPattern[1].gameObject: inactive", output);
+        Assert.EndsWith("false", Regex.Matches(output, "isTutorial: \\w+").Cast<Match>().Last().Value);
         var prefs = Prefs(dir);
         Assert.Null(prefs["username"]);
         Assert.Equal(1, (int)prefs["TutorialFinished"]["value"]);
