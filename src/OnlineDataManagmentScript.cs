@@ -191,7 +191,7 @@ public class OnlineDataManagmentScript : MonoBehaviour {
             };
             #endregion
 
-            var json_gd = JsonUtility.ToJson(gd);
+            var json_gd = JsonConvert.SerializeObject(gd);
 
             Debug.Log(json_gd);
             // The upload is asynchronous. This method returns before the server has answered.
