@@ -75,7 +75,7 @@ public class PlayAnimation : MonoBehaviour
         CurrentAnimationAE = animationAE;
         IsAnimationPlaying = true;
         // Shows the first frame at once. FrameNo is not reset here, so a new programme starts
-        // where the old counter stands, and wraps only if that equals its frame count.
+        // where the old counter stands, and wraps only if that reaches its frame count.
         ChangeFrame();
     }
 
@@ -147,7 +147,7 @@ public class PlayAnimation : MonoBehaviour
         {
             // Wraps before indexing. For 3 frames, FrameNo goes 0,1,2 and then back to 0 on the
             // fourth call. An empty frame list would still throw.
-            if (FrameNo == CurrentAnimationAE.frameAEs.Count)
+            if (FrameNo >= CurrentAnimationAE.frameAEs.Count)
             {
                 FrameNo = 0;
             }
@@ -221,6 +221,7 @@ public class PlayAnimation : MonoBehaviour
 
 
                     ActionAudioEventInstance.start();
+                    ActionAudioEventInstance.release();
                 }
 
 
