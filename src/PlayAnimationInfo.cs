@@ -78,6 +78,7 @@ public class PlayAnimationInfo : MonoBehaviour {
         if (ActionAudioEventInstance != null)
         {
             ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            ActionAudioEventInstance.release();
         }
 
         #region Background and Action
