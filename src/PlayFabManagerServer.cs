@@ -17,7 +17,7 @@ public class PlayFabManagerServer : MonoBehaviour
     void Start()
     {
         PlayFabSettings.TitleId = "YOUR_TITLE_ID"; // Please change this value to your own titleId from PlayFab Game Manager
-        Login(PlayFabId);
+        Login(PlayFabSettings.TitleId);
     }
 
 
