@@ -88,6 +88,7 @@ public class PlayFriendSharedAnimation : MonoBehaviour
             {
                 // Cuts the previous frame's sound at once, so two frames' audio never overlap.
                 ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+                ActionAudioEventInstance.release();
             }
 
             // A positive ActionIndex means an action frame, with an animation, a background sprite
