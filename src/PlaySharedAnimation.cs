@@ -76,7 +76,7 @@ public class PlaySharedAnimation : MonoBehaviour
             // Wrap to the first frame once every frame has been shown, so playback loops. FrameNo
             // is static and is only reset here, so it carries over between instances and shown
             // animations.
-            if (FrameNo == ShareVoteAnimation.CurrentAnimationAE.frameAEs.Count)
+            if (FrameNo >= ShareVoteAnimation.CurrentAnimationAE.frameAEs.Count)
             {
                 FrameNo = 0;
             }
@@ -84,6 +84,7 @@ public class PlaySharedAnimation : MonoBehaviour
             if (ActionAudioEventInstance != null)
             {
                 ActionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+                ActionAudioEventInstance.release();
             }
 
             // An action index above zero draws an action scene with background and voice. Zero or
