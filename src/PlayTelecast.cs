@@ -932,7 +932,7 @@ public class PlayTelecast : MonoBehaviour
                 GameObject[] swapSlots = new GameObject[24];
                 Array.Copy(TodaySlots, swapSlots, 24);
                 Array.Copy(TomorrowSlots, TodaySlots, 24);
-                Array.Copy(YesterdaySlots, swapSlots, 24);
+                Array.Copy(swapSlots, YesterdaySlots, 24);
                 for (int slot = 0; slot < 24; slot++)
                     TomorrowSlots[slot] = TomorrowParent.GetChild(slot).gameObject;
                 // The hour wraps into the new day. Example: exit 22 plus 5 hours gives 27, and 27
@@ -1135,7 +1135,7 @@ public class PlayTelecast : MonoBehaviour
                     TomorrowParent = NewDragAndDrop.TomorrowList.transform;
                     Array.Copy(TodaySlots, swapSlots, 24);
                     Array.Copy(TomorrowSlots, TodaySlots, 24);
-                    Array.Copy(YesterdaySlots, swapSlots, 24);
+                    Array.Copy(swapSlots, YesterdaySlots, 24);
                     for (int slot = 0; slot < 24; slot++)
                         TomorrowSlots[slot] = TomorrowParent.GetChild(slot).gameObject;
                     DataHandler.time_min = 0f;
@@ -1307,9 +1307,6 @@ public class PlayTelecast : MonoBehaviour
                 // Runs before the counter is advanced, so the current show is indexed.
                 if (DataHandler.today_schedule[telecastCounter].category.CatName != DataHandler.Categories[Category.CategoryName.Commercials].CatName)
                     FindFanReward(DataHandler.today_schedule[telecastCounter]);
-                // Category averages are updated from the whole of today's schedule at every show
-                // start.
-                FindingAverageView();
                 telecastCounter++;
                 if (telecastCounter == DataHandler.today_schedule.Count)
                     TheLastVideo = true;
@@ -1486,10 +1483,9 @@ public class PlayTelecast : MonoBehaviour
             tele.category.BroadcastedNo++;
             tele.category.ViewSum += tele.FinalView;
             // Keep the order: BroadcastedNo and ViewSum are bumped first, and only then is the
-            // average taken. FinalView is then added once more on top of ViewSum. Example: ViewSum
-            // 100 grows to 200 with FinalView 100, BroadcastedNo becomes 2, so AverageView = (200
-            // + 100) / 2 = 150.
-            tele.category.AverageView = (tele.category.ViewSum + tele.FinalView) / tele.category.BroadcastedNo;
+            // average taken. Example: ViewSum 100 grows to 200 with FinalView 100, BroadcastedNo
+            // becomes 2, so AverageView = 200 / 2 = 100.
+            tele.category.AverageView = tele.category.ViewSum / tele.category.BroadcastedNo;
         }
     }
 
@@ -1557,9 +1553,9 @@ public class PlayTelecast : MonoBehaviour
         // The reward adds to any FanReward already on the show rather than replacing it, so
         // calling this twice for one show accumulates.
         tele.FanReward += (int)(fans + fans * ((DataHandler.BoosterItems[2].IsActive ? GainFanPercentage : 0) / 100f));
-        // A total below zero is replaced by a flat 100, not clamped to zero.
+        // A total below zero is clamped to zero.
         if (tele.FanReward < 0)
-            tele.FanReward = 100;
+            tele.FanReward = 0;
         if (tele.FanReward > DataHandler.MaxTeleFans)
             DataHandler.MaxTeleFans = tele.FanReward;
     }
@@ -2055,7 +2051,7 @@ public class PlayTelecast : MonoBehaviour
                 GameObject[] swapSlots = new GameObject[24];
                 Array.Copy(TodaySlots, swapSlots, 24);
                 Array.Copy(TomorrowSlots, TodaySlots, 24);
-                Array.Copy(YesterdaySlots, swapSlots, 24);
+                Array.Copy(swapSlots, YesterdaySlots, 24);
                 for (int slot = 0; slot < 24; slot++)
                     TomorrowSlots[slot] = TomorrowParent.GetChild(slot).gameObject;
                 DataHandler.time_hour = ((int)exitHour + (int)pastHours) % 24;
@@ -2247,7 +2243,7 @@ public class PlayTelecast : MonoBehaviour
                     TomorrowParent = NewDragAndDrop.TomorrowList.transform;
                     Array.Copy(TodaySlots, swapSlots, 24);
                     Array.Copy(TomorrowSlots, TodaySlots, 24);
-                    Array.Copy(YesterdaySlots, swapSlots, 24);
+                    Array.Copy(swapSlots, YesterdaySlots, 24);
                     for (int slot = 0; slot < 24; slot++)
                         TomorrowSlots[slot] = TomorrowParent.GetChild(slot).gameObject;
                     DataHandler.time_min = 0f;

@@ -93,24 +93,43 @@ public class ScheduleTests
         Assert.Contains("Archive.ArchiveParent.children[0].tag: \"Dragable\"", output);
     }
 
+    /// <summary>A player whose news shows have averaged 50 views, on a title that gives up to 25000 fans for a
+    /// news show: the starter news show (350 views) earns fans, from how far it beats that average.</summary>
+    public const string LowNewsAverage = ",\"NewsTableVer\":{\"type\":\"int\",\"value\":1},\"News\":{\"type\":\"string\",\"value\":" +
+        "\"{\\\"CatName\\\":0,\\\"BaseView\\\":3000,\\\"MaxView\\\":25000,\\\"MaxIncome\\\":1000,\\\"MaxFan\\\":25000,\\\"AverageView\\\":50," +
+        "\\\"BaseCost\\\":100,\\\"MaxTeleViewStudio\\\":23625,\\\"UnlockLevel\\\":1,\\\"ViewSum\\\":50,\\\"BroadcastedNo\\\":1}\"}";
+
     /// <summary>Today's plan has News at 11 to 14 and Cartoon at 9 and 10; ColoredSlotsFanFactorRightSlot is 1.5;
     /// FanBalancePercentage (title data) keeps 80 percent of the fans.</summary>
     [Theory]
-    [InlineData(11, 300, 120)]
-    [InlineData(9, 185, 80)]
-    public void AShowAiredInHoursOfItsColourEarnsTheFanBonusWhenClaimed(int hour, int wait, int fans)
+    [InlineData(11, 300, 1.5)]
+    [InlineData(9, 185, 1)]
+    public void AShowAiredInHoursOfItsColourEarnsTheFanBonusWhenClaimed(int hour, int wait, double factor)
     {
         string output = Run(FreeAnEpisode + "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[" + hour + "]\n" +
             "show CategorizedColoredSlots.TodaySlotsCategory\nshow CategorizedColoredSlots.FanFactorRightSlot\nwait " + wait + "\n" +
             "show DataHandler.today_GameObjects[5].tag\nshow DataHandler.today_schedule[5].FanReward\n" + Claim +
-            "show DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\nwait 3\nshow DataHandler.Fans\n" + Claim + "wait 3\nshow DataHandler.Fans\n");
+            "show DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\nwait 3\nshow DataHandler.Fans\n" + Claim + "wait 3\nshow DataHandler.Fans\n",
+            LowNewsAverage);
         Assert.Contains("TodaySlotsCategory: [Cartoon, Cartoon, Cartoon, Cartoon, Cooking, Cooking, Cooking, Cooking, Cooking, Cartoon, Cartoon, NEWS, NEWS, NEWS, NEWS,", output);
         Assert.Contains("CategorizedColoredSlots.FanFactorRightSlot: 1.5", output);
         Assert.Contains("DataHandler.today_GameObjects[5].tag: \"Broadcasted\"", output);
-        Assert.Contains("DataHandler.today_schedule[5].FanReward: 100", output);
+        int reward = int.Parse(Regex.Match(output, "today_schedule\\[5\\].FanReward: (\\d+)").Groups[1].Value);
+        Assert.InRange(reward, 270, 300);
+        int fans = (int)(reward * factor) * 80 / 100;
         Assert.Contains("FanAmountText: \"" + fans + "\"", output);
         // Claimed once only.
         Assert.Equal(2, Regex.Matches(output, "DataHandler.Fans: " + fans + "\n").Count);
+    }
+
+    /// <summary>The starter news show (350 views) is far below its category's first average (2000 views): it earns no fans.</summary>
+    [Fact]
+    public void AShowBelowItsCategorysAverageEarnsNoFans()
+    {
+        string output = Run(FreeAnEpisode + "drag Archive.ArchiveParent.children[0] PlayTelecast.TodaySlots[9]\nwait 185\n" +
+            "show DataHandler.today_schedule[5].FanReward\n" + Claim + "wait 3\nshow DataHandler.Fans\n");
+        Assert.Contains("DataHandler.today_schedule[5].FanReward: 0", output);
+        Assert.Contains("DataHandler.Fans: 0", output);
     }
 
     [Fact]

@@ -216,12 +216,12 @@ public class StudioTests
         Assert.Contains("PlayAnimationInfo.Title_txt: \"Family Recipes\"", output);
     }
 
-    /// <summary>Today's 11:00 show (Evening Report) airs by 13:00; its claim adds coins, XP and fans once. A tile not aired opens its small info popup.</summary>
+    /// <summary>Today's 11:00 show (Evening Report) airs by 13:00; its claim adds coins, XP and fans (its views beat the news average) once. A tile not aired opens its small info popup.</summary>
     [Fact]
     public void ClaimingAnAiredShowAddsItsRewardsOnceOnly()
     {
         const string Claim = "click DataHandler.today_GameObjects[5].TelecastInfoController.TelecastSelectController\nwait 3\nshow DataHandler.Coins\nshow DataHandler.XP\nshow DataHandler.Fans\n";
-        string output = Play.Run(Player(), "click TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n" +
+        string output = Play.Run(Player(ScheduleTests.LowNewsAverage), "click TelecastInfoController[15].TelecastSelectController\nshow TelecastInfoController[15].MyInfoPopup\n" +
             "wait 310\nshow DataHandler.today_GameObjects[5].tag\n" + Claim + "show DataHandler.today_GameObjects[5].TelecastInfoController.CoinAmountText\n" +
             "show DataHandler.today_GameObjects[5].TelecastInfoController.XpAmountText\nshow DataHandler.today_GameObjects[5].TelecastInfoController.FanAmountText\n" + Claim +
             "show DataHandler.today_schedule[5].FanReward\nclick AchivementsInUI.gameObject.SetActive on\nshow AchivementsInUI.MostFans\n");
