@@ -190,9 +190,9 @@ public class SaveAnimation : MonoBehaviour
         if (!File.Exists(FilePath + fileName + ".txt"))
         {
             Debug.Log("File Found");
-            // The writer is opened in append mode, so a file that already exists gets its lines
-            // added at the end.
-            StreamWriter sw = new StreamWriter("Assets\\Scripts\\Animation Editor\\Save Editor\\SavedAnimationTexts\\" + fileName + ".txt", true);
+            // The writer is opened in overwrite mode, so a file that already exists is replaced
+            // by the current list.
+            StreamWriter sw = new StreamWriter("Assets\\Scripts\\Animation Editor\\Save Editor\\SavedAnimationTexts\\" + fileName + ".txt", false);
             for (int i = 0; i < savedList.Count; i++)
             {
                 sw.WriteLine(StringCompiler.CNV_TO_STR(savedList[i]));
