@@ -51,6 +51,10 @@ public class SelectEquipment : MonoBehaviour
 
         //Set Name
         LocalizationManager.Instance.SetManualText(EquipmentName, LocalizationManager.Instance.GetExcelText("Controls_Equipments_Name_" + (EquipmentIndex + 1)));
+        if (Studio.StudioScript == null)
+        {
+            return;
+        }
         switch (DataHandler.EquipmentItems[EquipmentIndex].Level)
         {
             // Levels 0 and 1 both show the level-1 effect and first-level cost; any other level
@@ -58,26 +62,26 @@ public class SelectEquipment : MonoBehaviour
             case 0:
                 // "$" in the localized text is the placeholder for the effect amount.
                 LocalizationManager.Instance.SetManualText(Discription, LocalizationManager.Instance.GetExcelText("Controls_Equipments_GamePlayDescription_" + (EquipmentIndex + 1)).Replace("$", Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[EquipmentIndex].Effectamount.ToString()));
-                Price.text = Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[transform.GetSiblingIndex()].Firstlvlusecost.ToString();
+                Price.text = Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[EquipmentIndex].Firstlvlusecost.ToString();
                 // Toggling the object forces the text to redraw with its new content.
                 Discription.gameObject.SetActive(false);
                 Discription.gameObject.SetActive(true);
                 break;
             case 1:
                 LocalizationManager.Instance.SetManualText(Discription, LocalizationManager.Instance.GetExcelText("Controls_Equipments_GamePlayDescription_" + (EquipmentIndex + 1)).Replace("$", Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[EquipmentIndex].Effectamount.ToString()));
-                Price.text = Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[transform.GetSiblingIndex()].Firstlvlusecost.ToString();
+                Price.text = Studio.StudioScript.EquipmentsExcelLevel1Excel.dataArray[EquipmentIndex].Firstlvlusecost.ToString();
                 Discription.gameObject.SetActive(false);
                 Discription.gameObject.SetActive(true);
                 break;
             case 2:
                 LocalizationManager.Instance.SetManualText(Discription, LocalizationManager.Instance.GetExcelText("Controls_Equipments_GamePlayDescription_" + (EquipmentIndex + 1)).Replace("$", Studio.StudioScript.EquipmentsExcelLevel2Excel.dataArray[EquipmentIndex].Effectamount.ToString()));
-                Price.text = Studio.StudioScript.EquipmentsExcelLevel2Excel.dataArray[transform.GetSiblingIndex()].Secondlvlusecost.ToString();
+                Price.text = Studio.StudioScript.EquipmentsExcelLevel2Excel.dataArray[EquipmentIndex].Secondlvlusecost.ToString();
                 Discription.gameObject.SetActive(false);
                 Discription.gameObject.SetActive(true);
                 break;
             case 3:
                 LocalizationManager.Instance.SetManualText(Discription, LocalizationManager.Instance.GetExcelText("Controls_Equipments_GamePlayDescription_" + (EquipmentIndex + 1)).Replace("$", Studio.StudioScript.EquipmentsExcelLevel3Excel.dataArray[EquipmentIndex].Effectamount.ToString()));
-                Price.text = Studio.StudioScript.EquipmentsExcelLevel3Excel.dataArray[transform.GetSiblingIndex()].Thirdlvlusecost.ToString();
+                Price.text = Studio.StudioScript.EquipmentsExcelLevel3Excel.dataArray[EquipmentIndex].Thirdlvlusecost.ToString();
                 Discription.gameObject.SetActive(false);
                 Discription.gameObject.SetActive(true);
                 break;
