@@ -212,7 +212,8 @@ public class ShareVoteAnimation : MonoBehaviour
     {
         
         RuntimeManager.PlayOneShot(VoteBtnSound_EventRef);
-        // The back button stays disabled until a random animation has loaded or the list runs out.
+        // The back button stays disabled until a random animation has loaded, the list runs out,
+        // or loading cannot proceed.
         BackMiddle_btn.interactable = false;
         if (Application.internetReachability != NetworkReachability.NotReachable && PlayFabClientAPI.IsClientLoggedIn())
         {
@@ -235,6 +236,7 @@ public class ShareVoteAnimation : MonoBehaviour
         {
             VoteOtherButton_go.SetActive(true);
             SeeingOtherShow_go.SetActive(false);
+            BackMiddle_btn.interactable = true;
             StatisticsScript.StatisticsScripts.ShowInternetAccessError();
         }
     }
@@ -521,6 +523,8 @@ public class ShareVoteAnimation : MonoBehaviour
                 {
                     Debug.Log("Got error retrieving user data:");
                     Debug.Log(error.ErrorMessage);
+                    LoadingAnimation_go.SetActive(false);
+                    BackMiddle_btn.interactable = true;
                 });
             }
         }
