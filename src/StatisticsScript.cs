@@ -108,6 +108,7 @@ public class StatisticsScript : MonoBehaviour
                     #endregion
 
                     #region ShowVoteMenu
+                    LeaderBoards.transform.GetChild(rankingList).GetComponent<Button>().onClick.RemoveAllListeners();
                     LeaderBoards.transform.GetChild(rankingList).GetComponent<Button>().onClick.AddListener(() =>
                     {
                         FriendsScript.Instance.OnVoteFriendBtnClicked(item.PlayFabId, item.DisplayName);
