@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using System.IO.Compression;
+using System.Globalization;
 
 public class StringCompiler : MonoBehaviour
 {
@@ -61,7 +62,7 @@ public class StringCompiler : MonoBehaviour
     {
         string[] ByteString = null;
 
-        ByteString = CNV_TO_SRV_STR(SrvStr).Split(' ');
+        ByteString = SrvStr.Split(' ');
 
         // The trailing space leaves an empty last element after Split, which is skipped here.
         int ByteStringLength = ByteString.Length - 1;
@@ -85,6 +86,7 @@ public class StringCompiler : MonoBehaviour
         CNV_STR_TO_VAR(animString);
 
         AnimationAE anim = new AnimationAE(NumOfFrames);
+        anim.effectIndex = EffectID;
 
         List<FrameAE> Frames = new List<FrameAE>();
 
@@ -197,9 +199,8 @@ public class StringCompiler : MonoBehaviour
             Match MatchActionID = _regFindActionID.Match(BlocActioVAL);
             int tmpActionID = Int32.Parse(MatchActionID.Value.Replace("$", string.Empty));
             Match MatchAudioPitch = _regFindAudioPitch.Match(BlocActioVAL);
-            // float.Parse uses the current culture, so "12.0" relies on '.' being the decimal
-            // separator.
-            float tmpAudioPitch = float.Parse( MatchAudioPitch.Value.Replace("/", string.Empty));
+            // float.Parse uses the invariant culture, so '.' is always the decimal separator.
+            float tmpAudioPitch = float.Parse( MatchAudioPitch.Value.Replace("/", string.Empty), CultureInfo.InvariantCulture);
             MatchCollection mc2 = _regFindSatrsBlock.Matches(BlocActioVAL);
             int numOfStars = mc2.Count;
             int[] tmpStarsIDs = new int[numOfStars];
