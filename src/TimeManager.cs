@@ -122,6 +122,11 @@ public class TimeManager : MonoBehaviour
             DataHandler.DayIsDone = true;
             DataHandler.time_hour = 0;
             DataHandler.time_day++;
+            if (DataHandler.time_day == 31)
+            {
+                DataHandler.time_day = 1;
+                DataHandler.time_mounth++;
+            }
             DataHandler.TotalInGamePassedDays++;
             // Analytics fire only on these milestone day counts.
             switch (DataHandler.TotalInGamePassedDays)
@@ -200,16 +205,16 @@ public class TimeManager : MonoBehaviour
             todayGainedCoins = 0;
         }
 
-        // Day 31 becomes day 0 of the next month; month 13 becomes month 0 of the next year.
+        // Day 31 becomes day 1 of the next month; month 13 becomes month 1 of the next year.
         if (DataHandler.time_day == 31)
         {
-            DataHandler.time_day = 0;
+            DataHandler.time_day = 1;
             DataHandler.time_mounth++;
         }
 
         if (DataHandler.time_mounth == 13)
         {
-            DataHandler.time_mounth = 0;
+            DataHandler.time_mounth = 1;
             DataHandler.time_year++;
             if (DataHandler.time_year == 2 && !PlayerPrefs.HasKey("ManageChannelFor2Years"))
             {

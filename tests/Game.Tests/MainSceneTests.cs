@@ -77,6 +77,20 @@ public class MainSceneTests
         NoExceptionIn(output);
     }
 
+    /// <summary>Months have 30 days and years 12 months.</summary>
+    [Fact]
+    public void TheThirtiethDayOfTheTwelfthMonthIsFollowedByTheFirstDayOfANewYear()
+    {
+        string dir = ReturningPlayer();
+        SetPref(dir, "time_day", "int", 30);
+        SetPref(dir, "time_mounth", "int", 12);
+        string output = Play.Run(dir, "wait 968\nshow DataHandler.time_day\nshow DataHandler.time_mounth\nshow DataHandler.time_year\nshow TimeManager.today_btn_txt\n");
+        Assert.Contains("DataHandler.time_day: 1\n", output);
+        Assert.Contains("DataHandler.time_mounth: 1\n", output);
+        Assert.Contains("DataHandler.time_year: 2\n", output);
+        Assert.Contains("TimeManager.today_btn_txt: \"1\"", output);
+    }
+
     [Fact]
     public void ARestartFindsTheGameAsItWasAndCatchesUpTheTimeAway()
     {
