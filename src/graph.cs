@@ -41,9 +41,9 @@ public class graph : MonoBehaviour
         //necessities
         foreach (Sprite sprite in GSprites)
         {
-            // Sprite names must be unique. Add throws on a duplicate key, and this static
+            // Sprite names must be unique. A repeated key replaces the stored sprite, and this static
             // dictionary keeps any keys added by an earlier Awake.
-            GraphSprites.Add(sprite.name, sprite);
+            GraphSprites[sprite.name] = sprite;
         }
 
         if (PlayerPrefs.HasKey("AverageOfAverages"))
