@@ -70,9 +70,7 @@ public class BusySudio : MonoBehaviour
                 DataAccessManager.Serialize("MaxAdTime", DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime);
             }
 
-            // TimeSpan.Hours is only the hours component (0-23), not total hours, so an elapsed
-            // time of 25 hours reads as 1 here.
-            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).Hours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
+            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).TotalHours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
             {
                 DataHandler.NumberOfWatchedAds = 0;
                 PlayerPrefs.DeleteKey("MaxAdTime"); 

@@ -156,7 +156,7 @@ public class CommercialSugestion : MonoBehaviour
                 DataAccessManager.Serialize("MaxAdTime", DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime);
             }
 
-            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).Hours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
+            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).TotalHours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
             {
                 DataHandler.NumberOfWatchedAds = 0;
                 PlayerPrefs.DeleteKey("MaxAdTime");

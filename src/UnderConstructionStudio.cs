@@ -50,9 +50,7 @@ public class UnderConstructionStudio : MonoBehaviour
                 DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime = DataHandler.TimeFromServer;
                 DataAccessManager.Serialize("MaxAdTime", DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime);
             }
-            // TimeSpan.Hours is only the hours component (0 to 23), not total hours, so a gap of
-            // one day and two hours reads as 2.
-            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).Hours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
+            if ((DataHandler.TimeFromServer - DialoguePopup.DialoguePopupScript.MaxWatchAdStartTime).TotalHours >= DialoguePopup.DialoguePopupScript.HoursToResetAds)
             {
                 DataHandler.NumberOfWatchedAds = 0;
                 PlayerPrefs.DeleteKey("MaxAdTime");
