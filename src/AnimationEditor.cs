@@ -395,6 +395,7 @@ public class AnimationEditor : MonoBehaviour
             if (_actionAudioEventInstance != null)
             {
                 _actionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+                _actionAudioEventInstance.release();
             }
 
             _actionAudioEventInstance = RuntimeManager.CreateInstance(act.ActionAudio.MainAudioClip_EventRef);
@@ -711,6 +712,7 @@ public class AnimationEditor : MonoBehaviour
                     if (_actionAudioEventInstance != null)
                     {
                         _actionAudioEventInstance.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+                        _actionAudioEventInstance.release();
                     }
 
                     _actionAudioEventInstance = RuntimeManager.CreateInstance(DataHandler.AnimationElements_Action[CurrentAnimationAE.frameAEs[frameNo].ActionAE.ActionIndex].ActionAudio.MainAudioClip_EventRef);
