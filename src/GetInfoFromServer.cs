@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using PlayFab;
 using PlayFab.Json;
+using Newtonsoft.Json;
 using PlayFab.ClientModels;
 /// <summary>
 /// Loading-screen driver. It signs in, asks the server which balance tables changed, downloads only
@@ -454,7 +455,7 @@ public class GetInfoFromServer : MonoBehaviour
         {
             // If the JSON cannot be parsed, gc keeps its earlier value. The block below then works
             // on that object or throws on a null reference.
-            gc = JsonUtility.FromJson<GameDatas>(data);
+            gc = JsonConvert.DeserializeObject<GameDatas>(data);
             Debug.Log("Class Has Been Set");
         }
         catch (Exception r)

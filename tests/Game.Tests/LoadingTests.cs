@@ -107,11 +107,12 @@ public class LoadingTests
         Assert.DoesNotContain("scene loaded: Main Scene", output);
     }
 
-    /// <summary>An earlier run of this player backs up its progress from the main scene.</summary>
+    /// <summary>An earlier run of this player buys an investment and backs up its progress from the main scene.</summary>
     static string BackedUp()
     {
         string dir = Player(SignedIn + ",\"exitTime\":{\"type\":\"string\",\"value\":\"\\\"2024-01-01T10:00:00\\\"\"}");
-        Play.Run(dir, "click CheatCodes.MoneyMakerBtn_onClicked\nclick OnlineDataManagmentScript.SaveDataToServer\n");
+        Play.Run(dir, "click CheatCodes.MoneyMakerBtn_onClicked\nclick InvestmentsControl.gameObject.SetActive on\nclick InvestmentsControl.BuyBtnClick\n" +
+            "press DialoguePopup.Yes_btn\nclick OnlineDataManagmentScript.SaveDataToServer\n");
         return dir;
     }
 
@@ -147,6 +148,7 @@ public class LoadingTests
         Assert.Contains("data has been set", yes);
         Assert.Contains("scene: Main Scene", yes);
         Assert.Equal(saved, (int)Prefs(dir)["Coins"]["value"]);
+        Assert.Equal("true", (string)Prefs(dir)["InvestmentItems0"]["value"]);
         Assert.Equal("none", Data(dir, "id").ToString());
 
         // A restored backup is offered no more.
