@@ -352,14 +352,14 @@ public class Studio : MonoBehaviour
 
         // These labels show the extra coins for each option at the current category, as a percent
         // of its base cost.
-        Length1CostText.text = ((LengthExcel.dataArray[0].Extracost * (int)CatagoryCost / 100)).ToString();
-        Length2CostText.text = ((LengthExcel.dataArray[1].Extracost * (int)CatagoryCost / 100)).ToString();
-        Length3CostText.text = ((LengthExcel.dataArray[2].Extracost * (int)CatagoryCost / 100)).ToString();
+        Length1CostText.text = ((LengthExcel.dataArray[0].Extracost * CatagoryCost / 100)).ToString();
+        Length2CostText.text = ((LengthExcel.dataArray[1].Extracost * CatagoryCost / 100)).ToString();
+        Length3CostText.text = ((LengthExcel.dataArray[2].Extracost * CatagoryCost / 100)).ToString();
 
-        Episodes3CostText.text = ((EpisodesExcel.dataArray[0].Costeffect * (int)CatagoryCost / 100)).ToString();
-        Episodes5CostText.text = ((EpisodesExcel.dataArray[1].Costeffect * (int)CatagoryCost / 100)).ToString();
-        Episodes7CostText.text = ((EpisodesExcel.dataArray[2].Costeffect * (int)CatagoryCost / 100)).ToString();
-        Episodes10CostText.text = ((EpisodesExcel.dataArray[3].Costeffect * (int)CatagoryCost / 100)).ToString();
+        Episodes3CostText.text = ((EpisodesExcel.dataArray[0].Costeffect * CatagoryCost / 100)).ToString();
+        Episodes5CostText.text = ((EpisodesExcel.dataArray[1].Costeffect * CatagoryCost / 100)).ToString();
+        Episodes7CostText.text = ((EpisodesExcel.dataArray[2].Costeffect * CatagoryCost / 100)).ToString();
+        Episodes10CostText.text = ((EpisodesExcel.dataArray[3].Costeffect * CatagoryCost / 100)).ToString();
 
         ExitCalculations();
 
