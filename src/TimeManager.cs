@@ -239,9 +239,9 @@ public class TimeManager : MonoBehaviour
         int AllFan = 0;
         for (int i = 0; i < DataHandler.today_schedule.Count; i++)
         {
-            AllFan += (int)DataHandler.today_schedule[i].FanReward;
+            AllFan += DataHandler.today_schedule[i].FanReward;
         }
-        SendAnalytics.Instance.SendFan((int)AllFan);
+        SendAnalytics.Instance.SendFan(AllFan);
         int TelecastsAtDay = 0;
         for (int i = 0; i < DataHandler.today_schedule.Count; i++)
         {
