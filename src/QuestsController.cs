@@ -1024,7 +1024,7 @@ public class QuestsController : MonoBehaviour {
                 ActiveQuests[i].ValueCounter1++;
                 // The progress bar is updated before the completion check. The claim UI that
                 // follows hides the bar.
-                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
                 if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
@@ -1049,7 +1049,7 @@ public class QuestsController : MonoBehaviour {
             if (ActiveQuests[i] != null && !IsDone[i] && ActiveQuests[i].CType == Quest.QuestType.MakeCate && ActiveQuests[i].CategoryType == category)
             {
                 ActiveQuests[i].ValueCounter1++;
-                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
                 if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
@@ -1091,7 +1091,7 @@ public class QuestsController : MonoBehaviour {
             if (ActiveQuests[i] != null && !IsDone[i] && ActiveQuests[i].CType == Quest.QuestType.TeleCateFan && ActiveQuests[i].CategoryType == category && fan >= ActiveQuests[i].FinalValue2)
             {
                 ActiveQuests[i].ValueCounter1++;
-                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
                 if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
@@ -1115,7 +1115,7 @@ public class QuestsController : MonoBehaviour {
             if (ActiveQuests[i] != null && !IsDone[i] && ActiveQuests[i].CType == Quest.QuestType.TeleCateStar && star >= ActiveQuests[i].FinalValue2)
             {
                 ActiveQuests[i].ValueCounter1++;
-                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
                 if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
@@ -1138,7 +1138,7 @@ public class QuestsController : MonoBehaviour {
             if (ActiveQuests[i] != null && ActiveQuests[i].CType == Quest.QuestType.FastForwardClick && ActiveQuests[i] != null && !IsDone[i])
             {
                 ActiveQuests[i].ValueCounter1++;
-                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                 VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
 
                 if (ActiveQuests[i].ValueCounter1 >= ActiveQuests[i].FinalValue1)
@@ -1178,7 +1178,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1208,7 +1208,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1239,7 +1239,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1270,7 +1270,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1301,7 +1301,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1332,7 +1332,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1363,7 +1363,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1393,7 +1393,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
@@ -1423,7 +1423,7 @@ public class QuestsController : MonoBehaviour {
                     }
                     else
                     {
-                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / (float)ActiveQuests[i].FinalValue1;
+                        VarHolders[i].ProgressImage_img.fillAmount = ActiveQuests[i].ValueCounter1 / ActiveQuests[i].FinalValue1;
                         VarHolders[i].ProgressText_txt.text = ActiveQuests[i].ValueCounter1 + " / " + ActiveQuests[i].FinalValue1;
                     }
                 }
