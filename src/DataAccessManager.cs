@@ -23,7 +23,6 @@ public class DataAccessManager
             return default(T);
         }
 
-        T final = JsonConvert.DeserializeObject<T>(response);
-        return final;
+        return JsonConvert.DeserializeObject<T>(response);
     }
 }
