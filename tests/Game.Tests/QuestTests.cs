@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Quest;
 
 /// <summary>Contracts, the special chain, daily quests, the daily reward, achievements and viewer
 /// comments, played from the start (a player past the tutorial, through the loading scene).</summary>
@@ -27,20 +28,20 @@ public class QuestTests
     }
 
     /// <summary>A contract as the game saves it (QuestType and RewardsCurrencies as numbers).</summary>
-    static object Contract(int type, float count, int reward, int currency, string text, bool special = false, float counted = 0)
+    static object Contract(QuestType type, float count, int reward, RewardsCurrencies currency, string text, bool special = false, float counted = 0)
     {
-        return new { IsSpecialQuest = special, XPReward = 20, Reward_Amount = reward, RewardCurrency = currency, Discription = text,
-            ValueCounter1 = counted, FinalValue1 = count, ValueCounter2 = 0f, FinalValue2 = 0f, CType = type, CategoryType = 7, Chance = 100, ExcelIndex = 0 };
+        return new { IsSpecialQuest = special, XPReward = 20, Reward_Amount = reward, RewardCurrency = (int)currency, Discription = text,
+            ValueCounter1 = counted, FinalValue1 = count, ValueCounter2 = 0f, FinalValue2 = 0f, CType = (int)type,
+            CategoryType = (int)Category.CategoryName.nothing, Chance = 100, ExcelIndex = 0 };
     }
 
-    const int WatchTrends = 14, SpecialQuest = 15, AcceptCommercial = 8, Coin = 0, Gem = 1;
-    static readonly object AirACommercial = Contract(AcceptCommercial, 1, 200, Coin, "Air a commercial", special: true);
+    static readonly object AirACommercial = Contract(QuestType.AcceptCommercial, 1, 200, RewardsCurrencies.Coin, "Air a commercial", special: true);
     static readonly bool[] None = new bool[4];
 
     /// <summary>A board with slot 1 holding this contract.</summary>
     static string Board(object slot1, bool[] done = null, bool[] claimed = null)
     {
-        return Player(("ActiveQuests", new[] { AirACommercial, slot1, Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency") }),
+        return Player(("ActiveQuests", new[] { AirACommercial, slot1, Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times"), Contract(QuestType.BuyTeleFromAgency, 1, 150, RewardsCurrencies.Coin, "Buy 1 shows from the agency") }),
             ("QuestsIsDone", done ?? None), ("QuestsIsClaimed", claimed ?? None), ("HasSpecialQuest", true), ("SpecialQuestIndex", 0),
             ("QuestsTimerDate", DateTime.UtcNow));
     }
@@ -64,7 +65,7 @@ public class QuestTests
         Assert.StartsWith("\"0 / ", Line(fresh, "QuestsController.VarHolders[1].ProgressText_txt"));
 
         // A saved gem contract: claimed before it is done, nothing is paid.
-        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times")),
+        string output = Play.Run(Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times")),
             "show QuestsController.VarHolders[1].RewardCurrency_img\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\n" +
             "click FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[1].ProgressText_txt\nclick FriendListButtonsController.SelectTrend\n" +
             "show QuestsController.VarHolders[1].ClaimButton_go\nclick QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n" +
@@ -80,7 +81,7 @@ public class QuestTests
     [Fact]
     public void DiscardingAContractAsksThenEmptiesItsSlotWithoutPay()
     {
-        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times")),
+        string output = Play.Run(Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times")),
             "click QuestsController.OnDiscardBtnClicked 1\nshow DialoguePopup.DiscriptionText_txt\nshow QuestsController.VarHolders[1].QuestDoneParent_go\n" +
             "click DialoguePopup.OnYes\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ActiveQuestPerent_go\n" +
             "click QuestsController.OnClaimBtnClicked 1\nshow DataHandler.Gems\nshow DataHandler.Coins\n");
@@ -95,7 +96,7 @@ public class QuestTests
     public void AnEmptySlotIsRefilledForGemsOrTheNoMoneyPopupTellsTheShortfall()
     {
         var empty = new[] { false, true, false, false };
-        string output = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty),
+        string output = Play.Run(Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times"), empty, empty),
             "show QuestsController.VarHolders[1].RefillGem_txt\nclick QuestsController.OnResetBtnClicked 1\nshow DialoguePopup.DiscriptionText_txt\n" +
             "click DialoguePopup.OnYes\nshow DataHandler.Gems\nshow QuestsController.VarHolders[1].ActiveQuestPerent_go\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
         Assert.Contains("RefillGem_txt: \"10\"", output);
@@ -104,7 +105,7 @@ public class QuestTests
         Assert.Contains("ActiveQuestPerent_go: active", output);
         Assert.StartsWith("\"0 / ", Line(output, "QuestsController.VarHolders[1].ProgressText_txt"));
 
-        string poorDir = Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty);
+        string poorDir = Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times"), empty, empty);
         AddPref(poorDir, "Gems", 3);
         string poor = Play.Run(poorDir,
             "click QuestsController.OnResetBtnClicked 1\nshow DataHandler.NoMoneyPopup\nshow DataHandler.NoMoneyPrice_txt\nshow DataHandler.Gems\n" +
@@ -135,8 +136,8 @@ public class QuestTests
     public void AtTheServersMidnightEmptySlotsAreRefilledFree()
     {
         var empty = new[] { false, true, false, false };
-        string dir = OneMinuteToMidnight(("ActiveQuests", new[] { AirACommercial, Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"),
-            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency") }),
+        string dir = OneMinuteToMidnight(("ActiveQuests", new[] { AirACommercial, Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times"),
+            Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times"), Contract(QuestType.BuyTeleFromAgency, 1, 150, RewardsCurrencies.Coin, "Buy 1 shows from the agency") }),
             ("QuestsIsDone", empty), ("QuestsIsClaimed", empty), ("HasSpecialQuest", true), ("SpecialQuestIndex", 0), ("QuestsTimerDate", DateTime.UtcNow.Date));
         string output = Play.Run(dir, "click ClientScript.GoOffline\nwait 40\nshow QuestsController.VarHolders[1].QuestDoneParent_go\n" +
             "wait 30\nshow QuestsController.VarHolders[1].QuestDoneParent_go\nshow QuestsController.VarHolders[1].ProgressText_txt\nshow DataHandler.Gems\n" +
@@ -147,7 +148,7 @@ public class QuestTests
         Assert.Equal("\"Use fast forward 2 times\"", Line(output, "QuestsController.VarHolders[2].Description_txt"));
 
         // Back the next day: the slot left empty yesterday shows a new contract.
-        string yesterday = Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times"), empty, empty);
+        string yesterday = Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times"), empty, empty);
         AddPref(yesterday, "QuestsTimerDate", DateTime.UtcNow.AddDays(-1));
         string nextDay = Play.Run(yesterday,
             "show QuestsController.VarHolders[1].ActiveQuestPerent_go\nshow QuestsController.VarHolders[1].Description_txt\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
@@ -159,8 +160,8 @@ public class QuestTests
     [Fact]
     public void TheSpecialChainWalksOneMilestoneAtATimeAndStopsAfterTheLast()
     {
-        string dir = Player(("ActiveQuests", new[] { Contract(SpecialQuest, 1, 1300, Coin, "Add a friend", special: true, counted: 1),
-            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency"), Contract(5, 2, 100, Coin, "Use fast forward 2 times") }),
+        string dir = Player(("ActiveQuests", new[] { Contract(QuestType.SpecialQuest, 1, 1300, RewardsCurrencies.Coin, "Add a friend", special: true, counted: 1),
+            Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times"), Contract(QuestType.BuyTeleFromAgency, 1, 150, RewardsCurrencies.Coin, "Buy 1 shows from the agency"), Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times") }),
             ("QuestsIsDone", new[] { true, false, false, false }), ("QuestsIsClaimed", None), ("HasSpecialQuest", true), ("SpecialQuestIndex", 16),
             ("QuestsTimerDate", DateTime.UtcNow));
         string output = Play.Run(dir, "show QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nclick QuestsController.OnClaimBtnClicked 0\nshow DataHandler.Coins\n" +
@@ -282,7 +283,7 @@ public class QuestTests
     [Fact]
     public void ViewerCommentsComeOnAiredShowsAndATapPaysCoins()
     {
-        string dir = Board(Contract(0, 1, 100, Coin, "Tap 1 viewer comments"));
+        string dir = Board(Contract(QuestType.CommentClick, 1, 100, RewardsCurrencies.Coin, "Tap 1 viewer comments"));
         AddPref(dir, "YesterdayScheduleList", AiredYesterday);
         // Nothing on today's schedule and in the archive: the aired show of yesterday is the only one a comment can come on.
         AddPref(dir, "TodayScheduleList", new object[0]);
@@ -306,12 +307,12 @@ public class QuestTests
     [Fact]
     public void AContractPastItsCountFinishesAndAnEndedChainStaysEnded()
     {
-        string past = Play.Run(Board(Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times", counted: 3)),
+        string past = Play.Run(Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times", counted: 3)),
             "show QuestsController.VarHolders[1].ClaimButton_go\nclick FriendListButtonsController.SelectTrend\nshow QuestsController.VarHolders[1].ClaimButton_go\n");
         Assert.Equal(new[] { "inactive", "active" }, Shown(past, "QuestsController.VarHolders[1].ClaimButton_go"));
 
-        string ended = Play.Run(Player(("ActiveQuests", new[] { Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(9, 1, 150, Coin, "Buy 1 shows from the agency"),
-            Contract(5, 2, 100, Coin, "Use fast forward 2 times"), Contract(WatchTrends, 2, 5, Gem, "Watch the trends 2 times") }),
+        string ended = Play.Run(Player(("ActiveQuests", new[] { Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times"), Contract(QuestType.BuyTeleFromAgency, 1, 150, RewardsCurrencies.Coin, "Buy 1 shows from the agency"),
+            Contract(QuestType.FastForwardClick, 2, 100, RewardsCurrencies.Coin, "Use fast forward 2 times"), Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times") }),
             ("QuestsIsDone", None), ("QuestsIsClaimed", None), ("HasSpecialQuest", false), ("SpecialQuestIndex", 18), ("QuestsTimerDate", DateTime.UtcNow)),
             "show QuestsController.VarHolders[0].Description_txt\nshow QuestsController.VarHolders[0].DiscardQuest_btn.gameObject\nshow QuestsController.VarHolders[3].RewardCurrency_img\n");
         Assert.Contains("VarHolders[0].Description_txt: \"Use fast forward 2 times\"", ended);
