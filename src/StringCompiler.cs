@@ -60,9 +60,7 @@ public class StringCompiler : MonoBehaviour
     }
     public static byte[] SRV_STR_TO_BYT (string SrvStr)
     {
-        string[] ByteString = null;
-
-        ByteString = SrvStr.Split(' ');
+        string[] ByteString = SrvStr.Split(' ');
 
         // The trailing space leaves an empty last element after Split, which is skipped here.
         int ByteStringLength = ByteString.Length - 1;
