@@ -692,8 +692,8 @@ public class GetInfoFromServer : MonoBehaviour
             var request1 = new GetTimeRequest();
             PlayFabClientAPI.GetTime(request1, TimeResult =>
             {
-                var arx = new DateTime(TimeResult.Time.Year, TimeResult.Time.Month, TimeResult.Time.Day, TimeResult.Time.Hour, TimeResult.Time.Minute, TimeResult.Time.Second);
-                DataAccessManager.Serialize("TimeFromServer", arx);
+                var serverTime = new DateTime(TimeResult.Time.Year, TimeResult.Time.Month, TimeResult.Time.Day, TimeResult.Time.Hour, TimeResult.Time.Minute, TimeResult.Time.Second);
+                DataAccessManager.Serialize("TimeFromServer", serverTime);
             }, error => { });
 
         }, error =>
