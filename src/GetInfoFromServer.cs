@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using PlayFab;
 using PlayFab.Json;
+using Newtonsoft.Json;
 using PlayFab.ClientModels;
 /// <summary>
 /// Loading-screen driver. It signs in, asks the server which balance tables changed, downloads only
@@ -189,9 +190,9 @@ public class GetInfoFromServer : MonoBehaviour
                 LoadingProgressBar.fillAmount += .02f;
                 ProgressTimer = 0;
             }
-            // 45 seconds is the hard limit. A failed table download only logs its error and never
-            // sets its Done flag, so this timeout is the way out of such a run.
-            if (TimeoutTimer > 45f)
+            // 45 seconds is the limit while neither popup is showing. A failed table download only
+            // logs its error and never sets its Done flag, so this timeout is the way out of such a run.
+            if (TimeoutTimer > 45f && !ForcePopUp.activeSelf && !DataPopUp.activeSelf)
             {
                 LoadingProgressBar.fillAmount = 1f;
                 SceneManager.LoadScene("Main Scene");
@@ -454,7 +455,7 @@ public class GetInfoFromServer : MonoBehaviour
         {
             // If the JSON cannot be parsed, gc keeps its earlier value. The block below then works
             // on that object or throws on a null reference.
-            gc = JsonUtility.FromJson<GameDatas>(data);
+            gc = JsonConvert.DeserializeObject<GameDatas>(data);
             Debug.Log("Class Has Been Set");
         }
         catch (Exception r)
@@ -691,8 +692,8 @@ public class GetInfoFromServer : MonoBehaviour
             var request1 = new GetTimeRequest();
             PlayFabClientAPI.GetTime(request1, TimeResult =>
             {
-                var arx = new DateTime(TimeResult.Time.Year, TimeResult.Time.Month, TimeResult.Time.Day, TimeResult.Time.Hour, TimeResult.Time.Minute, TimeResult.Time.Second);
-                DataAccessManager.Serialize("TimeFromServer", arx);
+                var serverTime = new DateTime(TimeResult.Time.Year, TimeResult.Time.Month, TimeResult.Time.Day, TimeResult.Time.Hour, TimeResult.Time.Minute, TimeResult.Time.Second);
+                DataAccessManager.Serialize("TimeFromServer", serverTime);
             }, error => { });
 
         }, error =>

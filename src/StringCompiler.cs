@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using System.IO.Compression;
+using System.Globalization;
 
 public class StringCompiler : MonoBehaviour
 {
@@ -59,9 +60,7 @@ public class StringCompiler : MonoBehaviour
     }
     public static byte[] SRV_STR_TO_BYT (string SrvStr)
     {
-        string[] ByteString = null;
-
-        ByteString = CNV_TO_SRV_STR(SrvStr).Split(' ');
+        string[] ByteString = SrvStr.Split(' ');
 
         // The trailing space leaves an empty last element after Split, which is skipped here.
         int ByteStringLength = ByteString.Length - 1;
@@ -85,6 +84,7 @@ public class StringCompiler : MonoBehaviour
         CNV_STR_TO_VAR(animString);
 
         AnimationAE anim = new AnimationAE(NumOfFrames);
+        anim.effectIndex = EffectID;
 
         List<FrameAE> Frames = new List<FrameAE>();
 
@@ -197,9 +197,8 @@ public class StringCompiler : MonoBehaviour
             Match MatchActionID = _regFindActionID.Match(BlocActioVAL);
             int tmpActionID = Int32.Parse(MatchActionID.Value.Replace("$", string.Empty));
             Match MatchAudioPitch = _regFindAudioPitch.Match(BlocActioVAL);
-            // float.Parse uses the current culture, so "12.0" relies on '.' being the decimal
-            // separator.
-            float tmpAudioPitch = float.Parse( MatchAudioPitch.Value.Replace("/", string.Empty));
+            // float.Parse uses the invariant culture, so '.' is always the decimal separator.
+            float tmpAudioPitch = float.Parse( MatchAudioPitch.Value.Replace("/", string.Empty), CultureInfo.InvariantCulture);
             MatchCollection mc2 = _regFindSatrsBlock.Matches(BlocActioVAL);
             int numOfStars = mc2.Count;
             int[] tmpStarsIDs = new int[numOfStars];
