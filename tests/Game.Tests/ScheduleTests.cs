@@ -95,9 +95,8 @@ public class ScheduleTests
 
     /// <summary>A player whose news shows have averaged 50 views, on a title that gives up to 25000 fans for a
     /// news show: the starter news show (350 views) earns fans, from how far it beats that average.</summary>
-    public const string LowNewsAverage = ",\"NewsTableVer\":{\"type\":\"int\",\"value\":1},\"News\":{\"type\":\"string\",\"value\":" +
-        "\"{\\\"CatName\\\":0,\\\"BaseView\\\":3000,\\\"MaxView\\\":25000,\\\"MaxIncome\\\":1000,\\\"MaxFan\\\":25000,\\\"AverageView\\\":50," +
-        "\\\"BaseCost\\\":100,\\\"MaxTeleViewStudio\\\":23625,\\\"UnlockLevel\\\":1,\\\"ViewSum\\\":50,\\\"BroadcastedNo\\\":1}\"}";
+    public static readonly string LowNewsAverage = Int("NewsTableVer", 1) + StudioTests.Str("News", "{\"CatName\":0,\"BaseView\":3000,\"MaxView\":25000," +
+        "\"MaxIncome\":1000,\"MaxFan\":25000,\"AverageView\":50,\"BaseCost\":100,\"MaxTeleViewStudio\":23625,\"UnlockLevel\":1,\"ViewSum\":50,\"BroadcastedNo\":1}");
 
     /// <summary>Today's plan has News at 11 to 14 and Cartoon at 9 and 10; ColoredSlotsFanFactorRightSlot is 1.5;
     /// FanBalancePercentage (title data) keeps 80 percent of the fans.</summary>

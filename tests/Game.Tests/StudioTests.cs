@@ -147,7 +147,7 @@ public class StudioTests
     }
 
     static string Int(string key, int value) { return ",\"" + key + "\":{\"type\":\"int\",\"value\":" + value + "}"; }
-    static string Str(string key, string value) { return ",\"" + key + "\":{\"type\":\"string\",\"value\":\"" + value.Replace("\"", "\\\"") + "\"}"; }
+    internal static string Str(string key, string value) { return ",\"" + key + "\":{\"type\":\"string\",\"value\":\"" + value.Replace("\"", "\\\"") + "\"}"; }
 
     [Fact]
     public void BuyAnArchiveSlotRaisesTheCapacity()
