@@ -599,9 +599,7 @@ public class AnimationEditor : MonoBehaviour
     {
         FrameAE frameAE = new FrameAE();
 
-        // The range starts at 1, so the first owned action is never chosen. With only one owned
-        // action the range is empty and Random.Range returns 1, which is out of range.
-        frameAE.ActionAE.ActionIndex = AvailableActions[Random.Range(1, AvailableActions.Count)].ElementIndex;
+        frameAE.ActionAE.ActionIndex = AvailableActions[Random.Range(0, AvailableActions.Count)].ElementIndex;
         frameAE.BackGroundIndex = AvailableBackGs[Random.Range(0, AvailableBackGs.Count)].ElementIndex;
         for (int i = 0; i < frameAE.ActionAE.StarAEs.Length; i++)
         {

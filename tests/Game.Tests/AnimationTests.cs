@@ -53,6 +53,17 @@ public class AnimationTests
         Assert.InRange((int)clip["frameAEs"][2]["ActionAE"]["ActionIndex"], -6, -4);
     }
 
+    [Fact]
+    public void ARandomClipDrawsFromEveryOwnedAction()
+    {
+        string clicks = string.Concat(Enumerable.Repeat("click AnimationEditor.OnRandomAnimationClicked\nshow AnimationEditor.CurrentAnimationAE\n", 12));
+        string output = Play.Run(Player(), "click EachStudioStat.ChoseStudio 1\nclick AnimationEditor.OnPopupEnabled\n" + clicks);
+        // The three free actions (0, 1, 2) are owned; about 40 drawn frames hold each of them.
+        var actions = Shown(output, "AnimationEditor.CurrentAnimationAE").SelectMany(clip => JObject.Parse(clip)["frameAEs"].Skip(1))
+            .Select(frame => (int)frame["ActionAE"]["ActionIndex"]).Distinct().OrderBy(a => a);
+        Assert.Equal(new[] { 0, 1, 2 }, actions);
+    }
+
     /// <summary>The player leaves live TV for the studio: a Cooking show of 5 episodes of 2 hours, its clip composed, finished with
     /// gems, archived and dragged onto today's 09:00 (free at 08:30); back on live TV after 09:00.</summary>
     [Fact]
