@@ -743,22 +743,17 @@ public class QuestsController : MonoBehaviour {
         
         while (!isSelected)
         {
-            // The slot's own current quest is marked with -1, so it does not count as a duplicate
-            // of itself. This writes into that quest object, which is shared with
-            // _availableQuestsList.
-            if (ActiveQuests[questNO] != null)
-                ActiveQuests[questNO].ExcelIndex = -1;
-       
             randomQuestsCounter1 = 0;
             // The duplicate scan restarts (j = 0) each time a collision forces a new candidate.
-            // randomQuestsCounter1 stops it after about five iterations. Because the counter also
-            // grows on positions that don't collide, the scan can stop before every slot has been
-            // checked.
+            // The slot's own current quest is skipped, so it does not count as a duplicate of
+            // itself. randomQuestsCounter1 stops it after about five iterations. Because the
+            // counter also grows on positions that don't collide, the scan can stop before every
+            // slot has been checked.
             for (int j = 0; j < ActiveQuests.Length; j++)
             {
-                if (ActiveQuests[j] != null && randomQuestIndex == ActiveQuests[j].ExcelIndex)
+                if (j != questNO && ActiveQuests[j] != null && _availableQuestsList[randomQuestIndex].ExcelIndex == ActiveQuests[j].ExcelIndex)
                 {
-                    if (randomQuestsCounter1 == 5)
+                    if (randomQuestsCounter1 >= 5)
                         break;
 
                     randomQuestIndex = Random.Range(0, _availableQuestsList.Count);
