@@ -104,7 +104,9 @@ public class StringCompiler : MonoBehaviour
                 Stars[j] = star;
             }
             action.StarAEs = Stars;
+            action.ActionIndex = item._ActionID;
             frame.ActionAE = action;
+            frame.BackGroundIndex = item._BackGroundName;
             Frames.Add(frame);
         }
         anim.frameAEs = Frames;
