@@ -475,6 +475,9 @@ public class BuyCoinAndGem : MonoBehaviour
 		else for (int i = 0; i < AnimationCoins_img.Length; i++)
 				AnimationCoins_img[i].sprite = Gem_spt;
 
+		// A discounted bag is checked and charged at its discounted price.
+		if (shopItem.HasDiscount)
+			shopItem.PriceValue = shopItem.DiscountedPrice;
 		// Stored in a static so BuyCoinOrGem_OnYes, called later from the confirmation popup,
 		// knows which bag was chosen; it must be set before the popup is shown.
 		CurrentShopItem = shopItem;
@@ -546,6 +549,9 @@ public class BuyCoinAndGem : MonoBehaviour
 
 	public void OnBuyPacksClicked(ChancyPack.EachPackInfo packInfo)
 	{
+		// A discounted pack is checked and charged at its discounted price.
+		if (packInfo.HasDiscount)
+			packInfo.price = (int)packInfo.DiscountedPrice;
 		// Any currency other than Coin is checked against gems.
 		if (packInfo.PriceCurrency == ChancyPack.ValueTypes.Coin)
 		{

@@ -60,16 +60,20 @@ public class ShopTests
         Assert.Contains("ShopDeactivationController.ShopPage: inactive\n> show ShopDeactivationController.LivePage\nShopDeactivationController.LivePage: active", output);
     }
 
-    /// <summary>The server's shop table (stored by the loading scene) sets the discounts and their prices.</summary>
+    /// <summary>The server's shop table (stored by the loading scene) sets the discounts and their prices, which are charged.</summary>
     [Fact]
-    public void TheServersDiscountPricesAreShown()
+    public void TheServersDiscountPricesAreShownAndCharged()
     {
-        string output = Run("click ShopDeactivationController.StartShopping\nshow BuyCoinAndGem.SpecialOfferHeader_go\nshow " + Item(4) + ".children[3].children[0].gameObject\n",
+        string output = Run("click ShopDeactivationController.StartShopping\nshow BuyCoinAndGem.SpecialOfferHeader_go\nshow " + Item(4) + ".children[3].children[0].gameObject\n" +
+            "press " + Item(4) + "\npress DialoguePopup.Yes_btn\nshow DataHandler.Gems\nwait 3\npress " + Item(0) + "\npress DialoguePopup.Yes_btn\nshow DataHandler.Coins\n",
             Pref("ShopVer", "int", "1") +
-            Pref("ShopItemHasDiscount", "string", "\"[false,false,false,false,true,false,false,false,false,false,false,false]\"") +
-            Pref("ShopItemDiscountPrice", "string", "\"[7000,10000,400,600,15,50,300,550,4000,10000,20000,30000]\""));
+            Pref("ShopItemHasDiscount", "string", "\"[true,false,false,false,true,false,false,false,false,false,false,false]\"") +
+            Pref("ShopItemDiscountPrice", "string", "\"[900,10000,400,600,15,50,300,550,4000,10000,20000,30000]\""));
         Assert.Contains("BuyCoinAndGem.SpecialOfferHeader_go: active", output);
         Assert.Contains(".children[4].children[3].children[0].gameObject: active text=\"15 Toman\"", output);
+        Assert.Contains("DataHandler.Gems: 35\n", output);
+        Assert.Contains("GameAnalytics: resource Sink 900 Coin (Pack: Wooden)", output);
+        Assert.Contains("DataHandler.Coins: 1600\n", output);
     }
 
     [Fact]
