@@ -193,6 +193,7 @@ public class UnderConstructionStudio : MonoBehaviour
             // Moving the start back 30 minutes cuts 30 minutes off the remaining time; the flag is
             // cleared so each ad counts only once.
             BeginnigOfConstruction = BeginnigOfConstruction.AddMinutes(-30);
+            DataAccessManager.Serialize("BeginnigOfConstruction", BeginnigOfConstruction);
             WatchAdToDecreaseConstructionTime = false;
         }
         RemainedTimeText.text = string.Empty;

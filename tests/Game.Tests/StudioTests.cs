@@ -129,6 +129,17 @@ public class StudioTests
     }
 
     [Fact]
+    public void TheHalfHourAnAdTakesOffAConstructionIsKeptOverARestart()
+    {
+        string dir = Player(Int("NumberOfStudios", 4));
+        string output = Play.Run(dir, "click BuyStudio.BuyNewStudio\nclick DialoguePopup.OnYes\npress UnderConstructionStudio.WatchAdButton\npress DialoguePopup.AdButton\n" +
+            "wait 1\nshow UnderConstructionStudio.RemainedTimeText\n");
+        Assert.Contains("UnderConstructionStudio.RemainedTimeText: \"0 : 29 : ", output);
+        output = Play.Run(dir, "wait 2\nshow UnderConstructionStudio.RemainedTimeText\n");
+        Assert.Contains("UnderConstructionStudio.RemainedTimeText: \"0 : 29 : ", output);
+    }
+
+    [Fact]
     public void UpgradeAStudioItIsOneLevelHigherAfterItsConstruction()
     {
         string dir = Player();
