@@ -170,6 +170,7 @@ public class Studio : MonoBehaviour
     int EquipmentsFan;
     int EquipmentsFanPercent;
     int EquipmentsCost;
+    int EquipmentsCostPercent;
     int EquipmentsEpisodesEffect;
     SendAnalytics.Genres GenresForAnalytics;
     int NEWSLevel;
@@ -222,6 +223,7 @@ public class Studio : MonoBehaviour
         TelecastStars = 0.5f;
         EquipmentsFan = 0;
         EquipmentsCost = 0;
+        EquipmentsCostPercent = 0;
         EquipmentsFanPercent = 0;
         EquipmentType3Percents.Clear();
         EquipmentsEpisodesEffect = 0;
@@ -516,9 +518,8 @@ public class Studio : MonoBehaviour
                         // Type 4 lowers cost by the use cost taken as a percent of the category
                         // base cost, minus the flat use cost it was charged. Example: base 200 and
                         // use cost 10 gives a net change of -20 + 10 = -10 when added, and +10
-                        // when removed. CatagoryCost must not change between add and remove, or
-                        // the two amounts differ.
-                        EquipmentsCost += (CatagoryCost * EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost / 100);
+                        // when removed. The percent is applied to whichever category is chosen.
+                        EquipmentsCostPercent -= EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost;
                         EquipmentsCost -= EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost;
                         break;
                     case 5:
@@ -549,7 +550,7 @@ public class Studio : MonoBehaviour
                         EquipmentsCost -= EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         break;
                     case 4:
-                        EquipmentsCost += (CatagoryCost * EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost / 100);
+                        EquipmentsCostPercent -= EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         EquipmentsCost -= EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         break;
                     case 5:
@@ -578,7 +579,7 @@ public class Studio : MonoBehaviour
                         EquipmentsCost -= EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         break;
                     case 4:
-                        EquipmentsCost += (CatagoryCost * EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost / 100);
+                        EquipmentsCostPercent -= EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         EquipmentsCost -= EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         break;
                     case 5:
@@ -610,7 +611,7 @@ public class Studio : MonoBehaviour
                         EquipmentsCost += EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost;
                         break;
                     case 4:
-                        EquipmentsCost -= (CatagoryCost * EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost / 100);
+                        EquipmentsCostPercent += EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost;
                         EquipmentsCost += EquipmentsExcelLevel1Excel.dataArray[SelecectedEquipmentIndex].Firstlvlusecost;
                         break;
                     case 5:
@@ -638,7 +639,7 @@ public class Studio : MonoBehaviour
                         EquipmentsCost += EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         break;
                     case 4:
-                        EquipmentsCost -= (CatagoryCost * EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost / 100);
+                        EquipmentsCostPercent += EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         EquipmentsCost += EquipmentsExcelLevel2Excel.dataArray[SelecectedEquipmentIndex].Secondlvlusecost;
                         break;
                     case 5:
@@ -667,7 +668,7 @@ public class Studio : MonoBehaviour
                         EquipmentsCost += EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         break;
                     case 4:
-                        EquipmentsCost -= (CatagoryCost * EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost / 100);
+                        EquipmentsCostPercent += EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         EquipmentsCost += EquipmentsExcelLevel3Excel.dataArray[SelecectedEquipmentIndex].Thirdlvlusecost;
                         break;
                     case 5:
@@ -771,10 +772,10 @@ public class Studio : MonoBehaviour
         NoMoneyPopUp.SetActive(false);
         TelecastView = CatagoryView;
         // The episode and length entries are percentages of the category base cost, each divided
-        // separately with integer division. EquipmentsCost is a flat amount and may already be
-        // reduced by type 4 equipment. Example: base 200, episodes 50, length 25, equipment 30
-        // gives 200 + 100 + 50 + 30 = 380.
-        TelecastCost = CatagoryCost + CatagoryCost * EpisodesCost / 100 + CatagoryCost * LengthCost / 100 + EquipmentsCost;
+        // separately with integer division. EquipmentsCost is a flat amount, and type 4
+        // equipment takes its percent of the base cost off. Example: base 200, episodes 50,
+        // length 25, equipment 30 gives 200 + 100 + 50 + 30 = 380.
+        TelecastCost = CatagoryCost + CatagoryCost * EpisodesCost / 100 + CatagoryCost * LengthCost / 100 + EquipmentsCost - CatagoryCost * EquipmentsCostPercent / 100;
         // Production time follows a power curve through two points. At MinVForRequiredTime views
         // it is MinTForRequiredTime seconds, and at MaxVForRequiredTime views it is
         // MaxTForRequiredTime seconds. With the defaults, 3000 views gives 30 s and 23625 views
@@ -814,7 +815,7 @@ public class Studio : MonoBehaviour
     void ExitCalculations()
     {
         int CatagoryViewHolder = CatagoryView;
-        int CatagoryCostHolder = CatagoryCost + CatagoryCost * EpisodesCost / 100 + CatagoryCost * LengthCost / 100 + EquipmentsCost;
+        int CatagoryCostHolder = CatagoryCost + CatagoryCost * EpisodesCost / 100 + CatagoryCost * LengthCost / 100 + EquipmentsCost - CatagoryCost * EquipmentsCostPercent / 100;
         float CostTimeHolder = MinTForRequiredTime + Mathf.Pow((CatagoryViewHolder - MinVForRequiredTime), GForRequiredTime) * (MaxTForRequiredTime - MinTForRequiredTime) / Mathf.Pow((MaxVForRequiredTime - MinVForRequiredTime), GForRequiredTime);
 
         CostTimeHolder = CostTimeHolder + CostTimeHolder * EpisodesTime / 100 + CostTimeHolder * LengthTime / 100;

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -335,6 +337,21 @@ public class StudioTests
         Assert.Contains("NumberofEpisodes: 6", output);
         Assert.Contains("NumberofEpisodes: 5", output);
         Assert.Contains("DataHandler.Coins: 426", output);
+    }
+
+    /// <summary>A cost-cutting equipment (type 4) chosen under News and dropped under Game Show leaves Game Show's cost as it was.</summary>
+    [Fact]
+    public void ACostCuttingEquipmentDroppedUnderAnotherCategoryLeavesItsCostAsItWas()
+    {
+        string owned = "";
+        for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
+        string output = Play.Run(Player(owned),
+            "click EachStudioStat.ChoseStudio 1\nclick Studio.FirstInitialize\nclick Studio.SetCatagory Gameshow\nshow Studio.CostText\n" +
+            "click Studio.SetCatagory NEWS\nclick SelectEquipment[3].SelectThisEquipment\nclick Studio.SetCatagory Gameshow\nshow Studio.CostText\n" +
+            "click SelectEquipment[3].SelectThisEquipment\nshow Studio.CostText\n");
+        var costs = Regex.Matches(output, "Studio.CostText: \"(\\d+)\"").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+        // Its 10 percent of Game Show's 500 less its use cost of 10, while chosen.
+        Assert.Equal(new[] { costs[0], costs[0] - 40, costs[0] }, costs);
     }
 
     /// <summary>The seventh studio, built by time while the game was closed: the buy button stays hidden.</summary>
