@@ -237,7 +237,7 @@ public class SocialTests
             "click ShareVoteAnimation.OnVoteOthersBtnClicked\nclick ShareVoteAnimation.OnDis_likeBtnClicked true\nshow Ranking.Rank\n" + OpenRanking + "quit\n");
         Assert.Contains("Ranking.CurrentFamePoints: \"98\"", output);
         Assert.Contains("Ranking.NextRequiredFamePoints: \"100\"", output);
-        Assert.Matches("Ranking.DayTextCounter: \"[1-7]\"", output);
+        Assert.Matches("Ranking.DayTextCounter: \"[0-6]\"", output);
         Assert.Contains("Ranking.Rank: 9", output);
         Assert.Contains("Ranking.CurrentFamePoints: \"0\"", output);
         Assert.Contains("Ranking.NextRequiredFamePoints: \"250\"", output);
