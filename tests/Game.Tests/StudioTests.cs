@@ -159,6 +159,14 @@ public class StudioTests
         Assert.Equal(1, (int)Pref(dir, "NumberOfStudios"));
     }
 
+    /// <summary>The five equipments bought, each at level 1.</summary>
+    static string AllEquipmentAtLevel1()
+    {
+        string owned = "";
+        for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
+        return owned;
+    }
+
     static string Int(string key, int value) { return ",\"" + key + "\":{\"type\":\"int\",\"value\":" + value + "}"; }
     internal static string Str(string key, string value) { return ",\"" + key + "\":{\"type\":\"string\",\"value\":\"" + value.Replace("\"", "\\\"") + "\"}"; }
 
@@ -328,9 +336,7 @@ public class StudioTests
     [Fact]
     public void EquipmentEffectsAreNotCarriedIntoTheNextTelecast()
     {
-        string owned = "";
-        for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
-        string output = Play.Run(Player(owned), Produce.Replace("click AnimationEditor", "click SelectEquipment[4].SelectThisEquipment\nclick AnimationEditor") +
+        string output = Play.Run(Player(AllEquipmentAtLevel1()), Produce.Replace("click AnimationEditor", "click SelectEquipment[4].SelectThisEquipment\nclick AnimationEditor") +
             "show Studio.StudioTelecstsList[0].NumberofEpisodes\npress BusySudio[0].WatchAdButton\npress DialoguePopup.Yes_btn\nclick ReadyToArchiveStudio.SaveFinalTelecast\n" +
             Produce + "show Studio.StudioTelecstsList[0].NumberofEpisodes\nshow DataHandler.Coins\n");
         Assert.Contains("Studio.CostText: \"312\"", output);
@@ -343,9 +349,7 @@ public class StudioTests
     [Fact]
     public void ACostCuttingEquipmentDroppedUnderAnotherCategoryLeavesItsCostAsItWas()
     {
-        string owned = "";
-        for (int i = 0; i < 5; i++) owned += Str("EquipmentItemsIsBought" + i, "true") + Int("EquipmentItemsLevel" + i, 1);
-        string output = Play.Run(Player(owned),
+        string output = Play.Run(Player(AllEquipmentAtLevel1()),
             "click EachStudioStat.ChoseStudio 1\nclick Studio.FirstInitialize\nclick Studio.SetCatagory Gameshow\nshow Studio.CostText\n" +
             "click Studio.SetCatagory NEWS\nclick SelectEquipment[3].SelectThisEquipment\nclick Studio.SetCatagory Gameshow\nshow Studio.CostText\n" +
             "click SelectEquipment[3].SelectThisEquipment\nshow Studio.CostText\n");
