@@ -60,9 +60,13 @@ public class QuestTests
     [Fact]
     public void AContractIsDealtAdvancedByItsHookAndPaidInItsOwnCurrency()
     {
-        string fresh = Play.Run(Player(), "show QuestsController.VarHolders[1].Description_txt\nshow QuestsController.VarHolders[1].ProgressText_txt\n");
+        string fresh = Play.Run(Player(), "show QuestsController.VarHolders[1].Description_txt\nshow QuestsController.VarHolders[1].ProgressText_txt\n" +
+            "show QuestsController._availableQuestsList[10].Discription\nshow QuestsController._availableQuestsList[11].Discription\n");
         Assert.Matches("\"(Tap|Make|Win|Use|Buy|Air|Activate) .+\"", Line(fresh, "QuestsController.VarHolders[1].Description_txt"));
         Assert.StartsWith("\"0 / ", Line(fresh, "QuestsController.VarHolders[1].ProgressText_txt"));
+        // The length and episode contracts name the length and episode count that they ask for.
+        Assert.Equal("\"Make 1 shows 2 hours long\"", Line(fresh, "QuestsController._availableQuestsList[10].Discription"));
+        Assert.Equal("\"Make 1 shows with 5 episodes\"", Line(fresh, "QuestsController._availableQuestsList[11].Discription"));
 
         // A saved gem contract: claimed before it is done, nothing is paid.
         string output = Play.Run(Board(Contract(QuestType.WatchTrends, 2, 5, RewardsCurrencies.Gem, "Watch the trends 2 times")),
